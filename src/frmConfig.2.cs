@@ -169,7 +169,7 @@ namespace ELVELIA
             {
                 ThreadStart delegatedCheckon = delegate
                 {
-                    string kawpdfEXE = kawpdftEXE;
+                    string kawpdfEXE = frmCostAppHome.kawpdftEXE;
                     if (File.Exists(kawpdfEXE))
                     {
                         ProcessStartInfo start = new ProcessStartInfo();

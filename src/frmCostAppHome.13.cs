@@ -207,7 +207,6 @@ namespace ELVELIA
             return (v6GlobalAddress);
         }
 
-        delegate void SetTextCallback(string text);
 
         private void SetText(string someText)
         {

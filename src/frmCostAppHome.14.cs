@@ -15,7 +15,7 @@ namespace ELVELIA
         /// are fixed for the process. In a 32-bit process on 64-bit Windows it points to the x86
         /// common folder.
         /// </summary>
-        static string kawpdftEXE = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles) + @"\KIP\EXE\Kawpdft.exe";
+        internal static string kawpdftEXE = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles) + @"\KIP\EXE\Kawpdft.exe";
         static string GetIPSDataEXE = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles) + @"\KIP\EXE\GetIPSData.exe";
         
         #region Socket stuff

@@ -13,68 +13,6 @@ namespace ELVELIA
 {
     public partial class frmCostAppHome : Form
     {
-        Bitmap memoryImage2;
-        private bool exclusivescan;
-        private Bitmap[] bpPrintPages;
-        private int page_to_print;
-        private int pages_to_print;
-        private DateTimePicker dateTimePicker2;
-        private DateTimePicker dateTimePicker1;
-        private Panel panel2A;
-        private Panel panel5A;
-        private DataGridView dgvUsers;
-        private Chart chart2;
-        private Panel panPrint2;
-        private Chart chPUser;
-        private Label lblP2Model;
-        private PictureBox pbP2C2;
-        private PictureBox pbP2C1;
-        private Panel panP2P1;
-        private Label lblP2T7v;
-        private Label lblP2T3v;
-        private Label lblP2v4;
-        private Label lblP2v3;
-        private Label lblP2v2;
-        private Label lblP2v1;
-        private Label lblP2T4;
-        private Label lblP2T5v;
-        private Label lblP2T5;
-        private Label lblP2T2v;
-        private Label lblP2T2;
-        private PictureBox pbP2L;
-        private PictureBox pbP2a;
-        private Label lblP2aModel;
-        private Label label59;
-        private Label label60;
-        private Label label61;
-        private PictureBox pbP2aHead;
-        private Label lblP2aPage;
-        private Label lblP2Page;
-        private string PrinterIP;
-        private string ModelName;
-        private Chart tfsChartC;
-        private bool scanmode;
-        private bool cyanmode;
-        private ToolStripTextBox menuStripSerialTb;
-        private ToolStripTextBox menuStripCustomerTb;
-        private Label lblP2T1;
-        private Label lblP2T1v;
-        private Label label67;
-        private Label label57;
-        private Label label52;
-        private Label label51;
-        private Label label75;
-        private Label label74;
-        private Label label79;
-        private Label label78;
-        private Label label77;
-        private Label label76;
-        private Label lblCyanTonerCase;
-        private Label lblCyanExcess;
-        private Label lblCyanAllowance;
-        private Label label88;
-        private bool monthlymode;
-
         /// <summary>
         /// Captures the User Report screen.
         /// </summary>

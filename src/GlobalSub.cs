@@ -1,0 +1,9 @@
+namespace ELVELIA
+{
+	/// <summary>
+	/// Target of the using static in frmCostAppHome.9.cs; it has no members of its own.
+	/// </summary>
+	public static class GlobalSub
+	{
+	}
+}

@@ -1,0 +1,22 @@
+using System.Linq;
+using ELVELIA;
+using Xunit;
+
+public class SNMPPacketTests
+{
+    [Fact]
+    public void DiscoveryRequestBytes()
+    {
+        byte[] packet = SNMPPacket.Create("get", "public", "1.3.6.1.4.1.2699.1.2.1.2.1.1.3.1");
+        byte[] expected =
+        {
+            0x30, 0x30, 0x02, 0x01, 0x00, 0x04, 0x06, (byte)'p', (byte)'u', (byte)'b', (byte)'l', (byte)'i', (byte)'c',
+            0xa0, 0x23, 0x02, 0x04, 0x00, 0x00, 0x00, 0x01, 0x02, 0x01, 0x00, 0x02, 0x01, 0x00,
+            0x30, 0x15, 0x30, 0x15, 0x06, 0x0f, 0x2b, 0x06, 0x01, 0x04, 0x01, 0x95, 0x0b,
+            0x01, 0x02, 0x01, 0x02, 0x01, 0x01, 0x03, 0x01, 0x05, 0x00
+        };
+        Assert.Equal(1024, packet.Length);
+        Assert.Equal(expected, packet.Take(expected.Length));
+        Assert.All(packet.Skip(expected.Length), b => Assert.Equal(0, b));
+    }
+}

@@ -1,0 +1,13 @@
+#!/usr/bin/env bash
+# Builds the program and its tests, then runs the tests under Xvfb inside a private network
+# namespace that has only loopback, so nothing the code sends leaves this machine.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
+dotnet build tests/ELVELIA.Tests/ELVELIA.Tests.csproj
+exec unshare -n bash -c '
+  ip link set lo up
+  ip route add default dev lo
+  export MONO_IOMAP=all LANG=en_US.UTF-8
+  xvfb-run -a dotnet test tests/ELVELIA.Tests/ELVELIA.Tests.csproj --no-build "$@"
+' bash "$@"
