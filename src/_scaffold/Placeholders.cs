@@ -37,12 +37,6 @@ namespace ELVELIA
         public static string DumpLogData(object connection, string remotePath) { throw new NotImplementedException(); }
     }
 
-    // PLACEHOLDER small forms (issue 6)
-    public class Form4 : Form { }
-    public class Form6 : Form { }
-    public class Form7 : Form { }
-    public class frmEmail : Form { public bool okbutton; }
-
     // PLACEHOLDER frmConfig designer (issue 5)
     public partial class frmConfig
     {
