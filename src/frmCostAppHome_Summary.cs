@@ -252,15 +252,13 @@ namespace ELVELIA {
             // These pixel sizes keep the page's aspect ratio. 1614x2298 suits A4 portrait and
             // 1660x2160 suits Letter portrait, and the image is centred on the page below.
             Bitmap pdfimg = Utilities.ResizeImage(memoryImage, 1614, 2298);
-            // The file is saved as TIFF data even though its name ends in .jpeg. XImage.FromFile
-            // reads the file by its contents.
-            pdfimg.Save(pdfPath, ImageFormat.Tiff);
+            pdfimg.Save(pdfPath, ImageFormat.Jpeg);
             pdfimg.Dispose();
             page.Size = PageSize.A4;
             page.Orientation = PageOrientation.Portrait;
           } else {
             Bitmap pdfimg = Utilities.ResizeImage(memoryImage, 1660, 2160);
-            pdfimg.Save(pdfPath, ImageFormat.Tiff);
+            pdfimg.Save(pdfPath, ImageFormat.Jpeg);
             pdfimg.Dispose();
             page.Size = PageSize.Letter;
             page.Orientation = PageOrientation.Portrait;
@@ -342,11 +340,11 @@ namespace ELVELIA {
               // dimensions and use landscape.
               if (print_mode == 6) {
                 Bitmap pdfimg = Utilities.ResizeImage(bpPrintPages[page], 1614, 2298);
-                pdfimg.Save(pagePath, ImageFormat.Tiff);
+                pdfimg.Save(pagePath, ImageFormat.Jpeg);
                 pdfimg.Dispose();
               } else {
                 Bitmap pdfimg = Utilities.ResizeImage(bpPrintPages[page], 2298, 1614);
-                pdfimg.Save(pagePath, ImageFormat.Tiff);
+                pdfimg.Save(pagePath, ImageFormat.Jpeg);
                 pdfimg.Dispose();
               }
 
@@ -366,11 +364,11 @@ namespace ELVELIA {
               var pdfpage = new PdfPage();
               if (print_mode == 6) {
                 Bitmap pdfimg = Utilities.ResizeImage(bpPrintPages[page], 1660, 2160);
-                pdfimg.Save(pagePath, ImageFormat.Tiff);
+                pdfimg.Save(pagePath, ImageFormat.Jpeg);
                 pdfimg.Dispose();
               } else {
                 Bitmap pdfimg = Utilities.ResizeImage(bpPrintPages[page], 2160, 1660);
-                pdfimg.Save(pagePath, ImageFormat.Tiff);
+                pdfimg.Save(pagePath, ImageFormat.Jpeg);
                 pdfimg.Dispose();
               }
 
