@@ -53,19 +53,8 @@ namespace ELVELIA
     }
 
     // PLACEHOLDER main form designer (issue 7)
-    // Creates every designer field by reflection, then runs the designer parts, so the form can
-    // be opened while the real InitializeComponent is written.
     public partial class frmCostAppHome
     {
-        private void InitializeComponent()
-        {
-            components = new System.ComponentModel.Container();
-            foreach (var f in GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public))
-                if (f.GetValue(this) == null && typeof(System.ComponentModel.IComponent).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract && f.FieldType.GetConstructor(Type.EmptyTypes) != null)
-                    f.SetValue(this, Activator.CreateInstance(f.FieldType));
-            InitializeComponentPart3();
-            InitializeComponentPart4();
-        }
         // PLACEHOLDER for the lost tail of the designer code (helper "designer B")
         private void InitializeComponentPart4() { }
     }
