@@ -66,7 +66,5 @@ namespace ELVELIA
             InitializeComponentPart3();
             InitializeComponentPart4();
         }
-        // PLACEHOLDER for the lost tail of the designer code (helper "designer B")
-        private void InitializeComponentPart4() { }
     }
 }
