@@ -281,7 +281,7 @@ namespace ELVELIA {
 			panel4A.Controls.Add(this.dataGridView12);
 			panel4A.Location = new System.Drawing.Point(0, 41);
 			panel4A.Name = "panel4A";
-			panel4A.Size = new System.Drawing.Size(1020, 383);
+			panel4A.Size = new System.Drawing.Size(780, 383);
 			panel4A.TabIndex = 0;
 			dataGridView12.AllowUserToAddRows = false;
 			dataGridView12.AllowUserToDeleteRows = false;
@@ -294,7 +294,7 @@ namespace ELVELIA {
 			dataGridView12.Location = new System.Drawing.Point(5, 5);
 			dataGridView12.Name = "dataGridView12";
 			dataGridView12.RowHeadersVisible = false;
-			dataGridView12.Size = new System.Drawing.Size(1006, 369);
+			dataGridView12.Size = new System.Drawing.Size(770, 369);
 			dataGridView12.TabIndex = 0;
 			panel5.Controls.Add(this.label17);
 			panel5.Controls.Add(this.panel5A);
