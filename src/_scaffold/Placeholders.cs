@@ -45,11 +45,4 @@ namespace ELVELIA
         private void FillTheColorRanges(bool reset) { }
         private void FillTheCyanRanges(bool reset) { }
     }
-
-    // PLACEHOLDER main form designer (issue 7)
-    public partial class frmCostAppHome
-    {
-        // PLACEHOLDER for the lost tail of the designer code (helper "designer B")
-        private void InitializeComponentPart4() { }
-    }
 }
