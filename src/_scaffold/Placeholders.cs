@@ -30,13 +30,6 @@ namespace ELVELIA
         public static void GetFilesforScanJob(ref DataTable t, ref DataTable scandata, ref string jobname) { throw new NotImplementedException(); }
     }
 
-    // PLACEHOLDER Routines (issue 3)
-    public static class Routines
-    {
-        public static object ConnectKIPPrinter(string ip, int port) { throw new NotImplementedException(); }
-        public static string DumpLogData(object connection, string remotePath) { throw new NotImplementedException(); }
-    }
-
     // PLACEHOLDER small forms (issue 6)
     public class Form4 : Form { }
     public class Form6 : Form { }
