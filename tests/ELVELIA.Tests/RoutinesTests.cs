@@ -1,0 +1,59 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Sockets;
+using ELVELIA;
+using Xunit;
+
+// Runs the printer stand-in (stubs/Printer, built beside this project) on its sample disk.
+public class PrinterStandIn : IDisposable
+{
+    static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory.Replace(Path.Combine("tests", "ELVELIA.Tests"), Path.Combine("stubs", "Printer"));
+    public static readonly string Disk = Path.GetFullPath(Path.Combine(Bin, "../../../disk"));
+    readonly Process printer;
+
+    public PrinterStandIn()
+    {
+        if (Environment.GetEnvironmentVariable("Temp") == null)
+            Environment.SetEnvironmentVariable("Temp", Path.GetTempPath());
+        printer = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "Printer.exe") + "\" \"" + Disk + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+        if (printer.StandardOutput.ReadLine() == null)
+            throw new InvalidOperationException("printer stand-in did not start; build stubs/Printer");
+    }
+
+    public void Dispose() { printer.Kill(); }
+}
+
+[CollectionDefinition("Printer")]
+public class PrinterCollection : ICollectionFixture<PrinterStandIn> { }
+
+[Collection("Printer")]
+public class RoutinesTests
+{
+    [Fact]
+    public void FileArrivesIntact()
+    {
+        // a path from the printer root, and a bare log name from its log folder
+        foreach (var (remote, onDisk) in new[] { (@"\StatInfo\IPSUnattend.dat", "StatInfo/IPSUnattend.dat"), ("ColorLog-Nov26.Log", "Logdir/ColorLog-Nov26.Log") })
+        {
+            string local = Routines.DumpLogData(Routines.ConnectKIPPrinter("127.0.0.1", 8421), remote);
+            Assert.Equal(File.ReadAllBytes(Path.Combine(PrinterStandIn.Disk, onDisk)), File.ReadAllBytes(local));
+            File.Delete(local);
+        }
+    }
+
+    [Fact]
+    public void MissingFileLeavesNoFile()
+    {
+        // not even an older copy in Temp
+        File.WriteAllText(Environment.GetEnvironmentVariable("Temp") + "/ColorLog-Jan20.Log", "old");
+        string local = Routines.DumpLogData(Routines.ConnectKIPPrinter("127.0.0.1", 8421), "ColorLog-Jan20.Log");
+        Assert.False(File.Exists(local));
+    }
+
+    [Fact]
+    public void PrinterNotThereThrows()
+    {
+        Assert.ThrowsAny<SocketException>(() => Routines.ConnectKIPPrinter("127.0.0.1", 8420));
+    }
+}
