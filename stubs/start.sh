@@ -21,7 +21,7 @@ exec unshare -n bash -c '
   export MONO_IOMAP=all LANG=en_US.UTF-8 Temp="$1" TMP="$1"
   mono stubs/Printer/bin/Debug/net48/Printer.exe stubs/Printer/disk > "$1/printer.log" 2>&1 &
   python3 -m smtpd -n -c DebuggingServer 127.0.0.1:25 > "$1/smtp.log" 2>&1 &
-  trap "kill $(jobs -p) 2>/dev/null" EXIT
+  trap "kill \$(jobs -p) 2>/dev/null" EXIT
   sleep 1
   if [ -n "${DISPLAY:-}" ]; then mono src/bin/Debug/net48/ELVELIA.exe; else xvfb-run -a mono src/bin/Debug/net48/ELVELIA.exe; fi
 ' bash "$run"
