@@ -52,7 +52,7 @@ namespace ELVELIA
         }
 
 
-        private List<DataColumn> GetPrintColumnHeaders()
+        internal static List<DataColumn> GetPrintColumnHeaders()
         {
             var printColumnHeaders = new List<DataColumn>
             {
@@ -99,7 +99,7 @@ namespace ELVELIA
         }
 
 
-        private List<DataColumn> GetScanColumnHeaders()
+        internal static List<DataColumn> GetScanColumnHeaders()
         {
             var scanColumnHeaders = new List<DataColumn>
             {

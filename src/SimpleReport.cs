@@ -24,7 +24,7 @@ namespace ELVELIA
         /// </summary>
         static StringBuilder asciiReport = new StringBuilder();
         static string units = "SQ FT.";
-       private enum scanDestination
+       internal enum scanDestination
         {
             LOCAL = 0 , SMB =1 , FTP=2 , EMAIL = 3 , CLOUD=4 , COPY=5
         }

@@ -218,7 +218,7 @@ namespace ELVELIA
 
                         if (!File.Exists(temppath + "\\IPSUnattend.dat"))
                         {
-                            if (Directory.GetFiles(temppath, "STF*.LOG").Length > 0)
+                            if (Directory.GetFiles(temppath, "STF*.Log").Length > 0)
                             {//Just a scan log with no other logs
                                 exclusivescan = true;
                                 scanmode = true;
@@ -262,7 +262,7 @@ namespace ELVELIA
             {
 
                 localfiles = true;
-                string[] scanlogarray = Directory.GetFiles(Constants.ImageProLogDir, "STF*.LOG");
+                string[] scanlogarray = Directory.GetFiles(Constants.ImageProLogDir, "STF*.Log");
                 if (scanlogarray.Length > 0)
                 {
                     foreach (var scanlog in scanlogarray)

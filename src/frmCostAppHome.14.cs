@@ -16,7 +16,7 @@ namespace ELVELIA
         /// common folder.
         /// </summary>
         internal static string kawpdftEXE = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles) + @"\KIP\EXE\Kawpdft.exe";
-        static string GetIPSDataEXE = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles) + @"\KIP\EXE\GetIPSData.exe";
+        internal static string GetIPSDataEXE = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles) + @"\KIP\EXE\GetIPSData.exe";
         
         #region Socket stuff
 

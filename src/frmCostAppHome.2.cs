@@ -236,7 +236,7 @@ namespace ELVELIA
                 {
                     File.Delete(fileName);
                 }
-                fileName = directoryName + "\\IpsUnattend.Dat";
+                fileName = directoryName + "\\IPSUnattend.dat";
                 if (File.Exists(fileName))
                 {
                     File.Delete(fileName);
