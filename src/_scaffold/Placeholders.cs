@@ -6,13 +6,6 @@ using System.Windows.Forms;
 
 namespace ELVELIA
 {
-    // PLACEHOLDER Routines (issue 3)
-    public static class Routines
-    {
-        public static object ConnectKIPPrinter(string ip, int port) { throw new NotImplementedException(); }
-        public static string DumpLogData(object connection, string remotePath) { throw new NotImplementedException(); }
-    }
-
     // PLACEHOLDER small forms (issue 6)
     public class Form4 : Form { }
     public class Form6 : Form { }
