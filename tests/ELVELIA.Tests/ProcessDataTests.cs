@@ -14,6 +14,8 @@ using Xunit;
 // 003 (ann, PRJ-B, 5, Mono, K 50 %); 000 (03-04 23:59) and 004 (03-07 00:00) are out.
 // Grams = sq ft x cov / 5 x .029: 001 .232 + .348, 003 1.45 (mono 2.03 g at 1/g), 002 2.32 g at 2/g = 4.64.
 // Scans: s1 2 p mono file 3 sq ft, s2 1 p colour copy 4, s3 4 p colour file 1; s4 (03-08) out.
+// In the Printer collection: it shares the Temp variable with the Routines tests.
+[Collection("Printer")]
 public class ProcessDataTests : IDisposable
 {
     static readonly string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "ProcessData");
@@ -32,11 +34,11 @@ public class ProcessDataTests : IDisposable
 
     public void Dispose() => Directory.Delete(temp, true);
 
-    bool Load(string folder, bool scanByUnit = false)
+    bool Load(string folder, bool scanByUnit = false, bool local = true)
     {
-        bool local = true, check = false, english = true, saved = Settings.Default.ScanCostByUnit;
-        string ip = "";
-        DateTime s = new DateTime(2024, 3, 5), e = new DateTime(2024, 3, 6);
+        bool check = false, english = true, saved = Settings.Default.ScanCostByUnit;
+        string ip = "127.0.0.1";
+        DateTime s = local ? new DateTime(2024, 3, 5) : new DateTime(2026, 11, 20), e = local ? new DateTime(2024, 3, 6) : new DateTime(2026, 12, 4);
         double tm = 1, tc = 2, tcy = 4, z = 0, sm = 1, sc = 2, cm = 3, cc = 5;
         int[] cats = new int[9];
         int type = 3;
@@ -82,7 +84,7 @@ public class ProcessDataTests : IDisposable
         for (int i = 0; i < 200 && box == null; i++)
         {
             Thread.Sleep(50);
-            box = Application.OpenForms.Cast<Form>().FirstOrDefault();
+            box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Print Cost Center");
         }
         Assert.NotNull(box);
         box.Invoke(new Action(box.Close));
@@ -190,5 +192,19 @@ public class ProcessDataTests : IDisposable
         end = new DateTime(2024, 4, 6);
         ProcessData.GetCounters(ref counters, ref end, ref log, ref imperial, ref cb);
         Assert.Equal(new[] { "N/A", "", "N/A", "", "N/A", "" }, counters);
+    }
+
+    [Fact]
+    public void NetworkSourceFetchesThroughTheHelper()
+    {
+        // The printer stand-in's disk holds, from 11-20 to 12-04, pages 000102-000106: 3 mono, 4 colour; and 2 scans.
+        Assert.True(Load(temp, local: false));
+        Assert.Contains("ColorLog-Nov26.Log", File.ReadAllLines(Path.Combine(temp, "Months.Dat")));
+        Assert.True(File.Exists(Path.Combine(temp, "IPSUnattend.dat")));
+        DataTable t = null;
+        int disp = 1;
+        ProcessData.PrintTotals(ref t, ref datatest, ref disp);
+        Near(new double[] { 3, 4, 0, 7 }, t);
+        Assert.Equal(2, scandata.Rows.Count);
     }
 }
