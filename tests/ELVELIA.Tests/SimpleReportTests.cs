@@ -16,7 +16,7 @@ public class SimpleReportTests
     static DataTable Table(string columnList)
     {
         var form = FormatterServices.GetUninitializedObject(typeof(Form5));
-        var columns = (List<DataColumn>)typeof(Form5).GetMethod(columnList, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+        var columns = (List<DataColumn>)typeof(Form5).GetMethod(columnList, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).Invoke(form, null);
         var table = new DataTable();
         table.Columns.AddRange(columns.ToArray());
         return table;
