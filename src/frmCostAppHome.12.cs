@@ -267,7 +267,7 @@ namespace ELVELIA
                 {
                     foreach (var scanlog in scanlogarray)
                     {
-                        File.Copy(scanlog, temppath + "\\" + scanlog.Substring(scanlog.LastIndexOf("\\") + 1));
+                        File.Copy(scanlog, temppath + "\\" + Path.GetFileName(scanlog));
                         exclusivescan = true;
                         scanmode = true;
                         ModelName = "KIP SCANNER";

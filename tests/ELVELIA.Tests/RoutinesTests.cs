@@ -5,15 +5,20 @@ using System.Net.Sockets;
 using ELVELIA;
 using Xunit;
 
-// Runs the printer stand-in (stubs/Printer, built beside this project) on its sample disk.
+// Runs the printer stand-in (stubs/Printer, built beside this project) on its sample disk, once
+// for the whole run: the main window's fixture needs it before the window opens.
 public class PrinterStandIn : IDisposable
 {
     static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory.Replace(Path.Combine("tests", "ELVELIA.Tests"), Path.Combine("stubs", "Printer"));
     public static readonly string Disk = Path.GetFullPath(Path.Combine(Bin, "../../../disk"));
-    readonly Process printer;
+    static Process printer;
 
-    public PrinterStandIn()
+    public PrinterStandIn() { Start(); }
+
+    public static void Start()
     {
+        if (printer != null)
+            return;
         if (Environment.GetEnvironmentVariable("Temp") == null)
             Environment.SetEnvironmentVariable("Temp", Path.GetTempPath());
         printer = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "Printer.exe") + "\" \"" + Disk + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
@@ -21,11 +26,8 @@ public class PrinterStandIn : IDisposable
             throw new InvalidOperationException("printer stand-in did not start; build stubs/Printer");
     }
 
-    public void Dispose() { printer.Kill(); }
+    public void Dispose() { printer?.Kill(); printer = null; }
 }
-
-[CollectionDefinition("Printer")]
-public class PrinterCollection : ICollectionFixture<PrinterStandIn> { }
 
 [Collection("Printer")]
 public class RoutinesTests

@@ -1,0 +1,192 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ELVELIA;
+using ELVELIA.Properties;
+using Xunit;
+
+// The main window, opened once for the whole run: its sockets are static and bind once per
+// process. It runs on a thread of its own with a message loop; tests act on it through Invoke.
+public class MainWindow : IDisposable
+{
+    public frmCostAppHome Form;
+    public readonly string Temp = Path.Combine(Path.GetTempPath(), "mw-" + Guid.NewGuid().ToString("N"));
+    public static readonly string Zip = Path.Combine(Path.GetTempPath(), "sample-" + Guid.NewGuid().ToString("N") + ".zip");
+
+    public MainWindow()
+    {
+        PrinterStandIn.Start();
+        Directory.CreateDirectory(Temp);
+        UseTemp();
+        // The scan-only source is offered when the scan program's log folder exists at start.
+        Directory.CreateDirectory(Constants.ImageProLogDir);
+        foreach (var f in Directory.GetFiles(Path.Combine(PrinterStandIn.Disk, "Logdir"), "STF*"))
+            File.Copy(f, Path.Combine(Constants.ImageProLogDir, Path.GetFileName(f)), true);
+        System.IO.Compression.ZipFile.CreateFromDirectory(PrinterStandIn.Disk, Zip);
+        var shown = new ManualResetEvent(false);
+        var ui = new Thread(() =>
+        {
+            Form = new frmCostAppHome();
+            Form.Shown += (s, e) => shown.Set();
+            Application.Run(Form);
+        }) { IsBackground = true };
+        ui.SetApartmentState(ApartmentState.STA);
+        ui.Start();
+        Assert.True(shown.WaitOne(60000), "main window did not open");
+    }
+
+    public void UseTemp()
+    {
+        Environment.SetEnvironmentVariable("Temp", Temp);
+        Environment.SetEnvironmentVariable("TMP", Temp);
+    }
+
+    public void Do(Action a) => Form.Invoke(a);
+    public T Do<T>(Func<T> f) => (T)Form.Invoke(f);
+    public T Get<T>(string name) => (T)typeof(frmCostAppHome).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).GetValue(Form);
+    public void Call(string method, params object[] args) =>
+        Do(() => typeof(frmCostAppHome).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, args.Length > 0 ? args : new object[] { null, EventArgs.Empty }));
+
+    // Starts something that opens a modal dialog of type T, acts on the dialog, and waits until
+    // what was started has ended.
+    public void Modal<T>(Action start, Action<T> act) where T : Form
+    {
+        var done = Form.BeginInvoke(start);
+        T dialog = null;
+        for (int i = 0; i < 300 && dialog == null; i++)
+        {
+            Thread.Sleep(100);
+            dialog = Do(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible));
+        }
+        Assert.NotNull(dialog);
+        dialog.Invoke(new Action(() => act(dialog)));
+        Assert.True(done.AsyncWaitHandle.WaitOne(60000), "the window did not finish");
+        Form.EndInvoke(done);
+    }
+
+    public void Dispose()
+    {
+        Do(() => Form.Close());
+        File.Delete(Zip);
+    }
+}
+
+[CollectionDefinition("Printer")]
+public class PrinterAndWindow : ICollectionFixture<PrinterStandIn>, ICollectionFixture<MainWindow> { }
+
+[Collection("Printer")]
+public class MainFormTests
+{
+    const string StandIn = "940   -   127.0.0.1";
+    static readonly DateTime Nov1 = new DateTime(2026, 11, 1), Nov30 = new DateTime(2026, 11, 30);
+    readonly MainWindow w;
+    public MainFormTests(MainWindow w) { this.w = w; w.UseTemp(); }
+
+    T C<T>(string name) => w.Get<T>(name);
+
+    void Pull(string source, DateTime from, DateTime to, Action<Form7> scanOnly = null)
+    {
+        Action start = () =>
+        {
+            C<ToolStripButton>("toolStripButton1").PerformClick(); // back to the start page
+            C<RadioButton>("radioButtonByMonth").Checked = true;
+            C<DateTimePicker>("dateTimePicker1").Value = from;
+            C<DateTimePicker>("dateTimePicker2").Value = to;
+            C<RadioButton>(source).Checked = true;
+            if (source == "radioButton1")
+                C<ComboBox>("cbPrinterIP").Text = StandIn;
+            if (source == "radioButton2")
+            {
+                // what Browse does once a file is chosen
+                C<TextBox>("tbPrinterLog").Text = MainWindow.Zip;
+                C<Button>("btnPullInfo").Enabled = true;
+            }
+            C<Button>("btnPullInfo").PerformClick();
+        };
+        if (scanOnly == null)
+            w.Do(start);
+        else
+            w.Modal(start, scanOnly);
+    }
+
+    // mono, colour and total (column 2 is cyan)
+    static string[] Cells(DataGridView g, int row = 0) =>
+        new[] { 0, 1, 3 }.Select(c => g.Rows[row].Cells[c].FormattedValue.ToString()).ToArray();
+
+    void WaitForStandIn()
+    {
+        for (int i = 0; i < 100 && !w.Do(() => C<ComboBox>("cbPrinterIP").Items.Contains(StandIn)); i++)
+            Thread.Sleep(100);
+        Assert.True(w.Do(() => C<ComboBox>("cbPrinterIP").Items.Contains(StandIn)));
+    }
+
+    [Fact]
+    public void DiscoveryListsThePrinterAndFindPrintersListsItAgain()
+    {
+        WaitForStandIn();
+        w.Do(() => C<RadioButton>("radioButton1").Checked = true);
+        w.Do(() => C<Button>("btnResetPrinters").PerformClick());
+        WaitForStandIn();
+        Assert.Equal(1, w.Do(() => C<ComboBox>("cbPrinterIP").Items.Cast<string>().Count(i => i == StandIn)));
+    }
+
+    [Fact]
+    public void PullFromThePrinterShowsTheMonthOnTheSummaryPage()
+    {
+        WaitForStandIn();
+        Pull("radioButton1", Nov1, Nov30);
+        w.Do(() =>
+        {
+            Assert.True(C<Panel>("panel2A").Visible);
+            Assert.Equal(new[] { "3", "2", "5" }, Cells(C<DataGridView>("dataGridView2")));
+            Assert.Equal(new[] { "15", "18", "33" }, Cells(C<DataGridView>("dataGridView3")).Select(v => double.Parse(v).ToString()));
+            Assert.EndsWith("SN940-0042", C<ToolStripTextBox>("menuStripSerialTb").Text);
+        });
+    }
+
+    [Fact]
+    public void PullFromZipThenScanSummaryToggleExportAndReset()
+    {
+        Pull("radioButton2", new DateTime(2026, 12, 1), new DateTime(2026, 12, 31));
+        w.Do(() =>
+        {
+            Assert.Equal(new[] { "3", "3", "6" }, Cells(C<DataGridView>("dataGridView2")));
+            Assert.EndsWith("Harbour Design Ltd", C<ToolStripTextBox>("menuStripCustomerTb").Text);
+            // no spreadsheet program here: export is disabled and relabelled
+            Assert.False(C<ToolStripMenuItem>("exportDataToolStripMenuItem").Enabled);
+            Assert.Equal("2713", C<ToolStripMenuItem>("exportDataToolStripMenuItem").Text);
+
+            C<ToolStripButton>("toolStripButton8").PerformClick();
+            Assert.True(C<Panel>("panelScanSum").Visible);
+            Assert.False(C<Panel>("panel2A").Visible);
+            C<ToolStripButton>("toolStripButton9").PerformClick();
+            Assert.True(C<Panel>("panel2A").Visible);
+
+            C<ToolStripButton>("toolStripButton1").PerformClick();
+            Assert.True(C<Panel>("panel1").Visible);
+            Assert.False(C<ToolStripButton>("toolStripButton2").Enabled);
+        });
+    }
+
+    [Fact]
+    public void PullTheScanOnlyFolderAsksForItsDetails()
+    {
+        Pull("radioButton3", Nov1, Nov30, f7 =>
+        {
+            foreach (var (box, text) in new[] { ("textBoxCustomer", "Scan Co"), ("textBoxSNPrefix", "SC"), ("textBoxSN", "77"), ("textBoxModel", "SCANNER") })
+                ((TextBox)typeof(Form7).GetField(box, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f7)).Text = text;
+            ((Button)typeof(Form7).GetField("buttonOK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f7)).PerformClick();
+        });
+        w.Do(() =>
+        {
+            Assert.True(C<Panel>("panelScanSum").Visible);
+            Assert.EndsWith("Scan Co", C<ToolStripTextBox>("menuStripCustomerTb").Text);
+            Assert.EndsWith("SC77", C<ToolStripTextBox>("menuStripSerialTb").Text);
+            C<ToolStripButton>("toolStripButton1").PerformClick();
+        });
+    }
+}
