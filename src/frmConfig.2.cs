@@ -4,6 +4,8 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Mail;
 using System.Threading;
 using System.Windows.Forms;
 using System.Data.SqlClient;
@@ -469,6 +471,248 @@ namespace ELVELIA
         }
         //----------------------------------------------------------------------------
 
+        private void frmConfig_Load(object sender, EventArgs e)
+        {
+            Properties.Settings settings = Properties.Settings.Default;
+
+            radMet.Checked = settings.UseMetric;
+            radEng.Checked = !settings.UseMetric;
+            trackJob.Value = settings.RecentJobMax;
+            trackBar1_ValueChanged(trackJob, e);
+            radShow.Checked = settings.ShowIPv6;
+            radHide.Checked = !settings.ShowIPv6;
+            cbCyanMode.CheckState = settings.CyanMode;
+            cbCurrency.Text = settings.CurrencySymbol;
+            foreach (KeyValuePair<Control, string> box in TextBoxes())
+            {
+                box.Key.Text = (string)settings[box.Value];
+            }
+            textBox2.Text = settings.SMTPPortNum.ToString();
+            textBox4.Text = ScrambleAPassword(settings.SMTPPassword, true);
+            sslCheckBox.CheckState = settings.UseSSL;
+            cbEmail.Checked = settings.EmailPromptCheck;
+            cbCostOverride.Checked = settings.CostOverride;
+            rbScanCostByUnit.Checked = settings.ScanCostByUnit;
+            rbScanCostByScan.Checked = !settings.ScanCostByUnit;
+            foreach (KeyValuePair<TextBox, string> cost in CostBoxes())
+            {
+                object value = settings[cost.Value];
+                cost.Key.Text = value is double ? ((double)value).ToString(cost.Value.StartsWith("CHG") || cost.Value.StartsWith("Scan") ? "F3" : "F2") : value.ToString();
+            }
+            rb600.Checked = true;
+
+            FillTheMonoRanges(false);
+            FillTheColorRanges(false);
+            FillTheCyanRanges(false);
+            needToReset = false;
+        }
+        //----------------------------------------------------------------------------
+
+        private void FillTheMonoRanges(bool reset)
+        {
+            FillTheRanges(dataGridView1, "MonoCat", reset);
+        }
+        //----------------------------------------------------------------------------
+
+        private void FillTheColorRanges(bool reset)
+        {
+            FillTheRanges(dataGridView2, "ColorCat", reset);
+        }
+        //----------------------------------------------------------------------------
+
+        private void FillTheCyanRanges(bool reset)
+        {
+            FillTheRanges(dataGridView3, "CyanCat", reset);
+        }
+        //----------------------------------------------------------------------------
+
+        private void FillTheRanges(DataGridView dataGrid, string category, bool reset)
+        {
+            dataGrid.Rows.Clear();
+            for (int cntr = 0; cntr < 9; cntr++)
+            {
+                if (reset)
+                    dataGrid.Rows.Add(int.Parse((string)Properties.Settings.Default.Properties[category + cntr].DefaultValue));
+                else
+                    dataGrid.Rows.Add(Properties.Settings.Default[category + cntr]);
+            }
+        }
+        //----------------------------------------------------------------------------
+
+        private int[] ReadTheRanges(DataGridView dataGrid)
+        {
+            int[] ranges = new int[9];
+            for (int cntr = 0; cntr < 9; cntr++)
+            {
+                if (dataGrid[0, cntr].Value == null || !int.TryParse(dataGrid[0, cntr].Value.ToString(), out ranges[cntr]) || ranges[cntr] <= 0)
+                    return null;
+            }
+            return ranges.Distinct().Count() == 9 ? ranges : null;
+        }
+        //----------------------------------------------------------------------------
+
+        private void SetFigure(string name, object value)
+        {
+            if (!value.Equals(Properties.Settings.Default[name]))
+            {
+                needToReset = true;
+            }
+            Properties.Settings.Default[name] = value;
+        }
+        //----------------------------------------------------------------------------
+
+        private void btnOKC_Click(object sender, EventArgs e)
+        {
+            Properties.Settings settings = Properties.Settings.Default;
+            int[][] ranges = { ReadTheRanges(dataGridView1), ReadTheRanges(dataGridView2), ReadTheRanges(dataGridView3) };
+
+            if (CostBoxes().Any(cost => settings[cost.Value] is int ? !int.TryParse(cost.Key.Text, out _) : !double.TryParse(cost.Key.Text, out _)))
+            {
+                tabControl1.SelectedTab = tabPage4;
+                return;
+            }
+            if (ranges.Contains(null))
+            {
+                tabControl1.SelectedTab = tabPage3;
+                return;
+            }
+            if (!int.TryParse(textBox2.Text, out _))
+            {
+                tabControl1.SelectedTab = tabPage2;
+                return;
+            }
+            if (!validPrinters || TextBoxes().Any(box => box.Value.StartsWith("MEIP") && box.Key.Text != "" && !IPAddress.TryParse(box.Key.Text, out _)))
+            {
+                tabControl1.SelectedTab = tabPage5;
+                return;
+            }
+
+            SetFigure("UseMetric", radMet.Checked);
+            SetFigure("RecentJobMax", trackJob.Value);
+            SetFigure("CyanMode", cbCyanMode.CheckState);
+            SetFigure("CurrencySymbol", cbCurrency.Text);
+            SetFigure("CostOverride", cbCostOverride.Checked);
+            SetFigure("ScanCostByUnit", rbScanCostByUnit.Checked);
+            foreach (KeyValuePair<TextBox, string> cost in CostBoxes())
+            {
+                SetFigure(cost.Value, settings[cost.Value] is int ? (object)int.Parse(cost.Key.Text) : double.Parse(cost.Key.Text));
+            }
+            for (int cntr = 0; cntr < 9; cntr++)
+            {
+                SetFigure("MonoCat" + cntr, ranges[0][cntr]);
+                SetFigure("ColorCat" + cntr, ranges[1][cntr]);
+                SetFigure("CyanCat" + cntr, ranges[2][cntr]);
+            }
+            foreach (KeyValuePair<Control, string> box in TextBoxes())
+            {
+                settings[box.Value] = box.Key.Text;
+            }
+            settings.ShowIPv6 = radShow.Checked;
+            settings.SMTPPortNum = int.Parse(textBox2.Text);
+            settings.SMTPPassword = ScrambleAPassword(textBox4.Text, false);
+            settings.UseSSL = sslCheckBox.CheckState;
+            settings.EmailPromptCheck = cbEmail.Checked;
+            settings.Save();
+
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+        //----------------------------------------------------------------------------
+
+        private void btnCancelC_Click(object sender, EventArgs e)
+        {
+            needToReset = false;
+            DialogResult = DialogResult.Cancel;
+            Close();
+        }
+        //----------------------------------------------------------------------------
+
+        private void btnTestEmail_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                using (MailMessage msg = new MailMessage())
+                {
+                    msg.To.Add(textBox7.Text);
+                    msg.Subject = gs(2683);
+                    msg.Body = gs(2684);
+                    msg.From = new MailAddress(textBox5.Text, textBox8.Text);
+
+                    SmtpClient client = new SmtpClient(textBox1.Text, int.Parse(textBox2.Text));
+                    if (sslCheckBox.CheckState == CheckState.Checked)
+                    {
+                        client.EnableSsl = true;
+                    }
+                    NetworkCredential cred = new NetworkCredential();
+                    cred.UserName = textBox3.Text;
+                    cred.Password = textBox4.Text;
+                    client.UseDefaultCredentials = false;
+                    client.Credentials = cred;
+                    client.ServicePoint.MaxIdleTime = 55;
+                    client.Send(msg);
+                    client.Dispose();
+                }
+                btnTestEmail.BackColor = Color.LightGreen;
+            }
+            catch (Exception ex)
+            {
+                btnTestEmail.BackColor = Color.Yellow;
+                MessageBox.Show(gs(2685) + ":" + Environment.NewLine + ex.Message);
+            }
+        }
+        //----------------------------------------------------------------------------
+
+        private Dictionary<Control, string> TextBoxes()
+        {
+            return new Dictionary<Control, string>
+            {
+                { textBox9, "SNMPCommunity" }, { textBox1, "SMTPServer" }, { textBox3, "SMTPUser" },
+                { textBox5, "SMTPFromAddr" }, { textBox8, "SMTPFromName" }, { textBox7, "EmailToAddr" },
+                { cboMEPrinters, "MEPrinter" }, { tbMEIP, "MEIP" }, { tbMEN1, "MEName" },
+                { cboMEP2, "MEP2" }, { tbMEIP2, "MEIP2" }, { tbMEN2, "MEN2" },
+                { cboMEP3, "MEP3" }, { tbMEIP3, "MEIP3" }, { tbMEN3, "MEN3" },
+                { cboMEP4, "MEP4" }, { tbMEIP4, "MEIP4" }, { tbMEN4, "MEN4" },
+                { cboMEP5, "MEP5" }, { tbMEIP5, "MEIP5" }, { tbMEN5, "MEN5" },
+                { cboMEP6, "MEP6" }, { tbMEIP6, "MEIP6" }, { tbMEN6, "MEN6" },
+                { cboMEP7, "MEP7" }, { tbMEIP7, "MEIP7" }, { tbMEN7, "MEN7" },
+                { cboMEP8, "MEP8" }, { tbMEIP8, "MEIP8" }, { tbMEN8, "MEN8" },
+                { cboMEP9, "MEP9" }, { tbMEIP9, "MEIP9" }, { tbMEN9, "MEN9" },
+                { cboMEP10, "MEP10" }, { tbMEIP10, "MEIP10" }, { tbMEN10, "MEN10" },
+            };
+        }
+        //----------------------------------------------------------------------------
+
+        private Dictionary<TextBox, string> CostBoxes()
+        {
+            return new Dictionary<TextBox, string>
+            {
+                { tb770TVal, "T770" }, { tb770BMRVal, "BMR770" }, { tb770PAVal, "PA770" }, { tb770CHGVal, "CHG770" },
+                { tb7170TVal, "T7170" }, { tb7170BMRVal, "BMR7170" }, { tb7170PAVal, "PA7170" }, { tb7170CHGVal, "CHG7170" },
+                { tb7570TVal, "T7570" }, { tb7570BMRVal, "BMR7570" }, { tb7570PAVal, "PA7570" }, { tb7570CHGVal, "CHG7570" },
+                { tb7770TVal, "T7770" }, { tb7770BMRVal, "BMR7770" }, { tb7770PAVal, "PA7770" }, { tb7770CHGVal, "CHG7770" },
+                { tb7970TVal, "T7970" }, { tb7970BMRVal, "BMR7970" }, { tb7970PAVal, "PA7970" }, { tb7970CHGVal, "CHG7970" },
+                { tbMToner, "TonerMono" }, { tbCToner, "TonerColor" }, { tb940CyanToner, "TonerCyan940" }, { tb940BMRValColor, "BMR940Color" },
+                { tb940PAValMono, "PA940Mono" }, { tb940PAValColor, "PA940Color" }, { tb940PAValCyan, "PA940Cyan" },
+                { tb940CHGValMono, "CHG940Mono" }, { tb940CHGValColor, "CHG940Color" }, { tb940CHGValCyan, "CHG940Cyan" },
+                { tb800MToner, "TonerMono800" }, { tb800CToner, "TonerColor800" }, { tb800CyanToner, "TonerCyan800" }, { tb800BMRValColor, "BMR800Color" },
+                { tb800PAValMono, "PA800Mono" }, { tb800PAValColor, "PA800Color" }, { tb800PAValCyan, "PA800Cyan" },
+                { tb800CHGValMono, "CHG800Mono" }, { tb800CHGValColor, "CHG800Color" }, { tb800CHGValCyan, "CHG800Cyan" },
+                { tb900MToner, "TonerMono900" }, { tb900CToner, "TonerColor900" }, { tb900CyanToner, "TonerCyan900" }, { tb900BMRValColor, "BMR900Color" },
+                { tb900PAValMono, "PA900Mono" }, { tb900PAValColor, "PA900Color" }, { tb900PAValCyan, "PA900Cyan" },
+                { tb900CHGValMono, "CHG900Mono" }, { tb900CHGValColor, "CHG900Color" }, { tb900CHGValCyan, "CHG900Cyan" },
+                { tb600MToner, "TonerMono600" }, { tb600CToner, "TonerColor600" }, { tb600CyanToner, "TonerCyan600" }, { tb600BMRValColor, "BMR600Color" },
+                { tb600PAValMono, "PA600Mono" }, { tb600PAValColor, "PA600Color" }, { tb600PAValCyan, "PA600Cyan" },
+                { tb600CHGValMono, "CHG600Mono" }, { tb600CHGValColor, "CHG600Color" }, { tb600CHGValCyan, "CHG600Cyan" },
+                { tbDDP480MToner, "TonerMonoDDP480" }, { tbDDP480CToner, "TonerColorDDP480" }, { tbDDP480CyanToner, "TonerCyanDDP480" }, { tbDDP480BMRValColor, "BMRDDP480Color" },
+                { tbDDP480PAValMono, "PADDP480Mono" }, { tbDDP480PAValColor, "PADDP480Color" }, { tbDDP480PAValCyan, "PADDP480Cyan" },
+                { tbDDP480CHGValMono, "CHGDDP480Mono" }, { tbDDP480CHGValColor, "CHGDDP480Color" }, { tbDDP480CHGValCyan, "CHGDDP480Cyan" },
+                { tbEST480MToner, "TonerMonoEST480" }, { tbEST480CToner, "TonerColorEST480" }, { tbEST480CyanToner, "TonerCyanEST480" }, { tbEST480BMRValColor, "BMREST480Color" },
+                { tbEST480PAValMono, "PAEST480Mono" }, { tbEST480PAValColor, "PAEST480Color" }, { tbEST480PAValCyan, "PAEST480Cyan" },
+                { tbEST480CHGValMono, "CHGEST480Mono" }, { tbEST480CHGValColor, "CHGEST480Color" }, { tbEST480CHGValCyan, "CHGEST480Cyan" },
+                { tbScanMonoVal, "ScanMono" }, { tbScanColorVal, "ScanColor" }, { tbScanToCopyMonoVal, "ScanToCopyMono" }, { tbScanToCopyColorVal, "ScanToCopyColor" },
+            };
+        }
+        //----------------------------------------------------------------------------
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))

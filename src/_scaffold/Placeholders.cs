@@ -43,15 +43,6 @@ namespace ELVELIA
     public class Form7 : Form { }
     public class frmEmail : Form { public bool okbutton; }
 
-    // PLACEHOLDER frmConfig designer (issue 5)
-    public partial class frmConfig
-    {
-        private void InitializeComponent() { }
-        private void FillTheMonoRanges(bool reset) { }
-        private void FillTheColorRanges(bool reset) { }
-        private void FillTheCyanRanges(bool reset) { }
-    }
-
     // PLACEHOLDER main form designer (issue 7)
     // Creates every designer field by reflection, then runs the designer parts, so the form can
     // be opened while the real InitializeComponent is written.
