@@ -471,6 +471,22 @@ namespace ELVELIA
         }
         //----------------------------------------------------------------------------
 
+        private bool inCoverage;
+
+        private void CoverageCellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            // CoverageValueChanged sets its own cells, which raises this event again while it runs
+            // (under Mono even for equal values, without end). Nested passes lose values, so run
+            // one pass at a time; the second clears the stale rows left below the sorted ones.
+            if (inCoverage)
+                return;
+            inCoverage = true;
+            CoverageValueChanged(sender, e);
+            CoverageValueChanged(sender, e);
+            inCoverage = false;
+        }
+        //----------------------------------------------------------------------------
+
         private void frmConfig_Load(object sender, EventArgs e)
         {
             Properties.Settings settings = Properties.Settings.Default;
@@ -531,10 +547,10 @@ namespace ELVELIA
             dataGrid.Rows.Clear();
             for (int cntr = 0; cntr < 9; cntr++)
             {
+                object range = Properties.Settings.Default[category + cntr];
                 if (reset)
-                    dataGrid.Rows.Add(int.Parse((string)Properties.Settings.Default.Properties[category + cntr].DefaultValue));
-                else
-                    dataGrid.Rows.Add(Properties.Settings.Default[category + cntr]);
+                    range = int.Parse((string)Properties.Settings.Default.Properties[category + cntr].DefaultValue);
+                dataGrid.Rows.Add(range);
             }
         }
         //----------------------------------------------------------------------------
@@ -648,7 +664,6 @@ namespace ELVELIA
                     cred.Password = textBox4.Text;
                     client.UseDefaultCredentials = false;
                     client.Credentials = cred;
-                    client.ServicePoint.MaxIdleTime = 55;
                     client.Send(msg);
                     client.Dispose();
                 }

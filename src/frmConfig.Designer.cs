@@ -440,7 +440,7 @@ namespace ELVELIA {
 			dataGridView1.RowHeadersVisible = false;
 			dataGridView1.Location = new System.Drawing.Point(10, 20);
 			dataGridView1.Size = new System.Drawing.Size(160, 240);
-			dataGridView1.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(CoverageValueChanged);
+			dataGridView1.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(CoverageCellValueChanged);
 			btnMonoReset.Location = new System.Drawing.Point(10, 270);
 			btnMonoReset.Size = new System.Drawing.Size(75, 23);
 			btnMonoReset.Text = "Reset";
@@ -459,7 +459,7 @@ namespace ELVELIA {
 			dataGridView2.RowHeadersVisible = false;
 			dataGridView2.Location = new System.Drawing.Point(10, 20);
 			dataGridView2.Size = new System.Drawing.Size(160, 240);
-			dataGridView2.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(CoverageValueChanged);
+			dataGridView2.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(CoverageCellValueChanged);
 			btnColorReset.Location = new System.Drawing.Point(10, 270);
 			btnColorReset.Size = new System.Drawing.Size(75, 23);
 			btnColorReset.Text = "Reset";
@@ -478,7 +478,7 @@ namespace ELVELIA {
 			dataGridView3.RowHeadersVisible = false;
 			dataGridView3.Location = new System.Drawing.Point(10, 20);
 			dataGridView3.Size = new System.Drawing.Size(160, 240);
-			dataGridView3.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(CoverageValueChanged);
+			dataGridView3.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(CoverageCellValueChanged);
 			btnCyanReset.Location = new System.Drawing.Point(10, 270);
 			btnCyanReset.Size = new System.Drawing.Size(75, 23);
 			btnCyanReset.Text = "Reset";
