@@ -311,7 +311,7 @@ namespace ELVELIA {
 			gbUnits.Size = new System.Drawing.Size(180, 70);
 			gbUnits.Text = "Units";
 			trackJob.Location = new System.Drawing.Point(6, 20);
-			trackJob.Size = new System.Drawing.Size(120, 45);
+			trackJob.Size = new System.Drawing.Size(90, 45);
 			trackJob.Maximum = 500;
 			trackJob.Minimum = 1;
 			trackJob.LargeChange = 10;
@@ -571,8 +571,8 @@ namespace ELVELIA {
 			checkBox1.Text = "checkBox1";
 			checkBox1.Visible = false;
 			lbl770Type.AutoSize = true;
-			lbl770Type.Location = new System.Drawing.Point(10, 22);
-			lbl770Type.Text = "770K";
+			lbl770Type.Location = new System.Drawing.Point(150, 25);
+			lbl770Type.Text = "Mono";
 			lbl770TCost.AutoSize = true;
 			lbl770TCost.Location = new System.Drawing.Point(10, 53);
 			lbl770TCost.Text = "Toner cost";
@@ -626,8 +626,8 @@ namespace ELVELIA {
 			gb770.Text = "770K";
 			gb770.Visible = false;
 			lbl7170Type.AutoSize = true;
-			lbl7170Type.Location = new System.Drawing.Point(10, 22);
-			lbl7170Type.Text = "7170K";
+			lbl7170Type.Location = new System.Drawing.Point(150, 25);
+			lbl7170Type.Text = "Mono";
 			lbl7170TCost.AutoSize = true;
 			lbl7170TCost.Location = new System.Drawing.Point(10, 53);
 			lbl7170TCost.Text = "Toner cost";
@@ -681,8 +681,8 @@ namespace ELVELIA {
 			gb7170.Text = "7170K";
 			gb7170.Visible = false;
 			lbl7570Type.AutoSize = true;
-			lbl7570Type.Location = new System.Drawing.Point(10, 22);
-			lbl7570Type.Text = "7570K";
+			lbl7570Type.Location = new System.Drawing.Point(150, 25);
+			lbl7570Type.Text = "Mono";
 			lbl7570TCost.AutoSize = true;
 			lbl7570TCost.Location = new System.Drawing.Point(10, 53);
 			lbl7570TCost.Text = "Toner cost";
@@ -736,8 +736,8 @@ namespace ELVELIA {
 			gb7570.Text = "7570K";
 			gb7570.Visible = false;
 			lbl7770Type.AutoSize = true;
-			lbl7770Type.Location = new System.Drawing.Point(10, 22);
-			lbl7770Type.Text = "7770K";
+			lbl7770Type.Location = new System.Drawing.Point(150, 25);
+			lbl7770Type.Text = "Mono";
 			lbl7770TCost.AutoSize = true;
 			lbl7770TCost.Location = new System.Drawing.Point(10, 53);
 			lbl7770TCost.Text = "Toner cost";
@@ -791,8 +791,8 @@ namespace ELVELIA {
 			gb7770.Text = "7770K";
 			gb7770.Visible = false;
 			lbl7970Type.AutoSize = true;
-			lbl7970Type.Location = new System.Drawing.Point(10, 22);
-			lbl7970Type.Text = "7970K";
+			lbl7970Type.Location = new System.Drawing.Point(150, 25);
+			lbl7970Type.Text = "Mono";
 			lbl7970TCost.AutoSize = true;
 			lbl7970TCost.Location = new System.Drawing.Point(10, 53);
 			lbl7970TCost.Text = "Toner cost";
