@@ -189,4 +189,120 @@ public class MainFormTests
             C<ToolStripButton>("toolStripButton1").PerformClick();
         });
     }
+
+    static int Shown(DataGridView g) => g.Rows.Cast<DataGridViewRow>().Count(r => r.Visible);
+    static string Cell(DataGridView g, int row, int column) => g.Rows[row].Cells[column].FormattedValue.ToString();
+
+    [Fact]
+    public void PagesOfAMonthWithTheirSearchChartAndJobControls()
+    {
+        Pull("radioButton2", Nov1, Nov30);
+        w.Do(() =>
+        {
+            C<ToolStripButton>("toolStripButton3").PerformClick();
+            Assert.Equal(new[] { "3", "15.00", "2", "18.00" }, new[] { "textBox3", "textBox4", "textBox7", "textBox8" }.Select(n => C<TextBox>(n).Text));
+
+            C<ToolStripButton>("toolStripButton4").PerformClick();
+            var media = C<DataGridView>("dataGridView12");
+            Assert.Equal(new[] { "Bond 20lb", "4", "21.00" }, new[] { 0, 1, 2 }.Select(c => Cell(media, 0, c)));
+
+            C<ToolStripButton>("toolStripButton5").PerformClick();
+            var users = C<DataGridView>("dgvUsers");
+            Assert.Equal(new[] { "mbrown", "2", "9.000" }, new[] { 0, 10, 11 }.Select(c => Cell(users, 2, c)));
+            C<TextBox>("textBox1").Text = "smith";
+            C<Button>("button3").PerformClick();
+            Assert.Equal(1, Shown(users));
+            C<Button>("button5").PerformClick();
+            Assert.Equal(3, Shown(users));
+            C<Button>("btnUserChart").PerformClick();
+            Assert.True(C<Control>("chPUser").Visible);
+
+            C<ToolStripButton>("toolStripButton6").PerformClick();
+            Assert.Equal(new[] { "PRJ-42", "3", "24.000" }, new[] { 0, 10, 11 }.Select(c => Cell(C<DataGridView>("dgvJobs"), 0, c)));
+
+            C<ToolStripButton>("tsbDesc").PerformClick();
+            var desc = C<DataGridView>("dgvDesc");
+            Assert.Equal(new[] { "ENG", "ARCH" }, new[] { 0, 1 }.Select(r => Cell(desc, r, 0)));
+            C<TextBox>("tbDescSearch").Text = "AR";
+            C<Button>("btnDescSearch").PerformClick();
+            Assert.Equal(1, Shown(desc));
+            C<Button>("btnDescRefresh").PerformClick();
+            Assert.Equal(2, Shown(desc));
+
+            // the recent job page starts at the newest job; up steps to the one before
+            C<ToolStripButton>("toolStripButton7").PerformClick();
+            Assert.Equal("000104", Cell(C<DataGridView>("dgvRecentJob"), 0, 18));
+            C<Button>("btnUserUp").PerformClick();
+            Assert.Equal("2", C<TextBox>("tbLastJob").Text);
+            Assert.Equal("000103", Cell(C<DataGridView>("dgvRecentJob"), 0, 18));
+            Assert.Equal("elev.pdf", Cell(C<DataGridView>("dgvRecentJobFiles"), 0, 0));
+            C<Button>("btnUserDown").PerformClick();
+            Assert.Equal("000104", Cell(C<DataGridView>("dgvRecentJob"), 0, 18));
+        });
+    }
+
+    static TC Of<TC>(Form f, string name) => (TC)f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+
+    [Fact]
+    public void DateRangeModeWarnsOnceThenPullsTheRange()
+    {
+        bool before = Settings.Default.ByRangeWarning;
+        Settings.Default.ByRangeWarning = false;
+        try
+        {
+            w.Do(() => C<ToolStripButton>("toolStripButton1").PerformClick());
+            w.Modal<Form6>(() => C<RadioButton>("radioButtonByRange").Checked = true, f6 => f6.Close());
+            w.Do(() =>
+            {
+                Assert.True(C<DateTimePicker>("dateTimePicker2").Enabled);
+                C<DateTimePicker>("dateTimePicker1").Value = new DateTime(2026, 11, 20);
+                C<DateTimePicker>("dateTimePicker2").Value = new DateTime(2026, 12, 4);
+                C<RadioButton>("radioButton2").Checked = true;
+                C<TextBox>("tbPrinterLog").Text = MainWindow.Zip;
+                C<Button>("btnPullInfo").Enabled = true;
+                C<Button>("btnPullInfo").PerformClick();
+                // 000102 (Nov 20) .. 000106 (Dec 4): mono 000104 and 000105 p1-2, colour the rest
+                Assert.Equal(new[] { "3", "4", "7" }, Cells(C<DataGridView>("dataGridView2")));
+            });
+        }
+        finally
+        {
+            Settings.Default.ByRangeWarning = before;
+            w.Do(() => C<RadioButton>("radioButtonByMonth").Checked = true);
+        }
+    }
+
+    [Fact]
+    public void OptionsOkWithAChangedFigurePullsAgain()
+    {
+        Pull("radioButton2", Nov1, Nov30);
+        bool metric = Settings.Default.UseMetric;
+        try
+        {
+            w.Modal<frmConfig>(() => C<ToolStripMenuItem>("optionsToolStripMenuItem1").PerformClick(), c =>
+            {
+                Of<RadioButton>(c, "radMet").Checked = !metric;
+                Of<Button>(c, "btnOKC").PerformClick();
+            });
+            // pulled again: the area grid is in the other unit now
+            w.Do(() => Assert.StartsWith(metric ? "15." : "1.39", Cell(C<DataGridView>("dataGridView3"), 0, 0)));
+        }
+        finally
+        {
+            Settings.Default.UseMetric = metric;
+            Settings.Default.Save();
+        }
+    }
+
+    [Fact]
+    public void VersionInfoShowsTheProgramAndItsVersion()
+    {
+        string text = null;
+        w.Modal<Form4>(() => C<ToolStripMenuItem>("versionInfoToolStripMenuItem").PerformClick(), f4 =>
+        {
+            text = Of<Label>(f4, "labelVersion").Text;
+            f4.Close();
+        });
+        Assert.Equal("ELVELIA " + typeof(frmCostAppHome).Assembly.GetName().Version, text);
+    }
 }
