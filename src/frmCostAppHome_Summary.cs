@@ -429,8 +429,6 @@ namespace ELVELIA {
 
           client.UseDefaultCredentials = false;
           client.Credentials = cred;
-          // MaxIdleTime is set in milliseconds, so an idle connection is closed almost at once.
-          client.ServicePoint.MaxIdleTime = 55;
           client.Send(msg);
           client.Dispose();
         } catch (SmtpException exSmtp) {

@@ -305,4 +305,62 @@ public class MainFormTests
         });
         Assert.Equal("ELVELIA " + typeof(frmCostAppHome).Assembly.GetName().Version, text);
     }
+
+    // One SMTP session on loopback; returns the message text.
+    static System.Threading.Tasks.Task<string> SmtpSink(out int port)
+    {
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+        return System.Threading.Tasks.Task.Run(() =>
+        {
+            using (var client = listener.AcceptTcpClient())
+            using (var reader = new StreamReader(client.GetStream()))
+            using (var writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+            {
+                listener.Stop();
+                var message = new System.Text.StringBuilder();
+                writer.WriteLine("220 sink");
+                for (string line; (line = reader.ReadLine()) != null;)
+                {
+                    if (line.StartsWith("DATA"))
+                    {
+                        writer.WriteLine("354 go on");
+                        while ((line = reader.ReadLine()) != ".")
+                            message.AppendLine(line);
+                    }
+                    writer.WriteLine(line.StartsWith("QUIT") ? "221 bye" : "250 ok");
+                    if (line.StartsWith("QUIT"))
+                        break;
+                }
+                return message.ToString();
+            }
+        });
+    }
+
+    [Fact]
+    public void EmailAsksThenSendsThePageAsPdf()
+    {
+        Pull("radioButton2", Nov1, Nov30);
+        var saved = new[] { "EmailPromptCheck", "EmailToAddr", "SMTPServer", "SMTPPortNum", "SMTPFromAddr" }.ToDictionary(n => n, n => Settings.Default[n]);
+        try
+        {
+            var received = SmtpSink(out int port);
+            Settings.Default.EmailPromptCheck = true;
+            Settings.Default.EmailToAddr = "office@example.com";
+            Settings.Default.SMTPServer = "127.0.0.1";
+            Settings.Default.SMTPPortNum = port;
+            Settings.Default.SMTPFromAddr = "costs@example.com";
+            w.Modal<frmEmail>(() => C<ToolStripMenuItem>("eMailToolStripMenuItem").PerformClick(), e => Of<Button>(e, "btnOK").PerformClick());
+            Assert.True(received.Wait(60000), "no mail arrived");
+            Assert.Contains("To: office@example.com", received.Result);
+            Assert.Contains("application/pdf", received.Result);
+            Assert.Contains("ELVELIA_Report_Summary.pdf", received.Result);
+        }
+        finally
+        {
+            foreach (var kv in saved)
+                Settings.Default[kv.Key] = kv.Value;
+        }
+    }
 }
