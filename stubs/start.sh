@@ -14,6 +14,7 @@ for p in Printer GetIPSData; do
   [ -f stubs/$p/bin/Debug/net48/$p.exe ] || dotnet build stubs/$p/$p.csproj
 done
 mkdir -p /KIP/EXE && cp stubs/GetIPSData/bin/Debug/net48/GetIPSData.exe /KIP/EXE/
+bash stubs/pdf-printer.sh
 run=$(mktemp -d /tmp/elvelia.XXXX)
 exec unshare -n bash -c '
   ip link set lo up

@@ -9,6 +9,9 @@ using ELVELIA;
 using ELVELIA.Properties;
 using Xunit;
 
+// The window classes share Mono's one WinForms driver and the settings: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 // The main window, opened once for the whole run: its sockets are static and bind once per
 // process. It runs on a thread of its own with a message loop; tests act on it through Invoke.
 public class MainWindow : IDisposable
@@ -53,14 +56,14 @@ public class MainWindow : IDisposable
 
     // Starts something that opens a modal dialog of type T, acts on the dialog, and waits until
     // what was started has ended.
-    public void Modal<T>(Action start, Action<T> act) where T : Form
+    public void Modal<T>(Action start, Action<T> act, string title = null) where T : Form
     {
         var done = Form.BeginInvoke(start);
         T dialog = null;
         for (int i = 0; i < 300 && dialog == null; i++)
         {
             Thread.Sleep(100);
-            dialog = Do(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible));
+            dialog = Do(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f != Form && (title == null || f.Text == title)));
         }
         Assert.NotNull(dialog);
         dialog.Invoke(new Action(() => act(dialog)));
@@ -362,5 +365,64 @@ public class MainFormTests
             foreach (var kv in saved)
                 Settings.Default[kv.Key] = kv.Value;
         }
+    }
+
+    // The machine's printer is a PDF queue that writes each job into ~/PDF (stubs/pdf-printer.sh).
+    static readonly string Printed = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+    static int PrintedCount() => Directory.Exists(Printed) ? Directory.GetFiles(Printed, "*.pdf").Length : 0;
+    static void WaitForPrint(int before)
+    {
+        for (int i = 0; i < 300 && PrintedCount() == before; i++)
+            Thread.Sleep(100);
+        Assert.Equal(before + 1, PrintedCount());
+    }
+    static void PressPrintOk(Form dialog) => dialog.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+
+    [Fact]
+    public void PrintButtonAndFilePrintEachPrintThePage()
+    {
+        Pull("radioButton2", Nov1, Nov30);
+        int before = PrintedCount();
+        w.Do(() => C<Button>("btnPrint").PerformClick());
+        WaitForPrint(before);
+        w.Modal<Form>(() => C<ToolStripMenuItem>("printToolStripMenuItem").PerformClick(), PressPrintOk, "Print");
+        WaitForPrint(before + 1);
+    }
+
+    [Fact]
+    public void SimpleReportPrintsTheMeterReportFetchedFromThePrinter()
+    {
+        WaitForStandIn();
+        int before = PrintedCount();
+        Form5 report = null;
+        var done = w.Form.BeginInvoke(new Action(() => C<ToolStripMenuItem>("SimpleReportToolStripMenuItem").PerformClick()));
+        for (int i = 0; i < 100 && report == null; i++)
+        {
+            Thread.Sleep(100);
+            report = w.Do(() => Application.OpenForms.OfType<Form5>().FirstOrDefault());
+        }
+        report.Invoke(new Action(() =>
+        {
+            Of<DateTimePicker>(report, "startDatePicker").Value = Nov1;
+            Of<DateTimePicker>(report, "endDatePicker").Value = Nov30;
+            Of<RadioButton>(report, "radioButtonMeter").Checked = true;
+            Of<RadioButton>(report, "radioButtonPrinter").Checked = true;
+            Of<ComboBox>(report, "comboBoxPrinterInfos").Text = StandIn;
+            Of<Button>(report, "buttonOK").PerformClick();
+        }));
+        Form dialog = null;
+        for (int i = 0; i < 300 && dialog == null; i++)
+        {
+            Thread.Sleep(100);
+            dialog = w.Do(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Print" && f.Visible));
+        }
+        string text = (string)typeof(Form5).GetField("reportDocumentContents", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(report);
+        // Nov 1 .. Nov 30 readings: meter A 120450 -> 120533, B 84210 -> 84247, 30 m run = 98 ft
+        Assert.Contains("Total:\t\t83\t\t\t\t37", text);
+        Assert.EndsWith("98 LINEAR FT.", text);
+        dialog.Invoke(new Action(() => PressPrintOk(dialog)));
+        WaitForPrint(before);
+        report.Invoke(new Action(report.Close));
+        Assert.True(done.AsyncWaitHandle.WaitOne(30000));
     }
 }
