@@ -24,6 +24,7 @@ public class PrinterStandIn : IDisposable
         printer = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "Printer.exe") + "\" \"" + Disk + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
         if (printer.StandardOutput.ReadLine() == null)
             throw new InvalidOperationException("printer stand-in did not start; build stubs/Printer");
+        printer.StandardOutput.ReadToEndAsync(); // its log of requests, read so that it never blocks on a full pipe
     }
 
     public void Dispose() { printer?.Kill(); printer = null; }
