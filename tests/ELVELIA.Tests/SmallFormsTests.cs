@@ -4,6 +4,9 @@ using ELVELIA;
 using ELVELIA.Properties;
 using Xunit;
 
+// With the main window's collection: under Mono the first window made picks the thread that
+// every later Task continuation of the program is posted to, and that must be the window's.
+[Collection("Printer")]
 public class SmallFormsTests
 {
     private static T Field<T>(object form, string name) =>
