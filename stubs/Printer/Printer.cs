@@ -29,7 +29,7 @@ static class Printer
             {
                 BinaryReader reader = new BinaryReader(client.GetStream());
                 BinaryWriter writer = new BinaryWriter(client.GetStream());
-                if (!reader.ReadBytes(8).SequenceEqual(Constants.KPSignature) || !reader.ReadBytes(2).SequenceEqual(Constants.KPStartFileRead))
+                if (!reader.ReadBytes(Constants.KPSignature.Length).SequenceEqual(Constants.KPSignature) || !reader.ReadBytes(Constants.KPStartFileRead.Length).SequenceEqual(Constants.KPStartFileRead))
                     continue;
                 string path = reader.ReadString();
                 string file = Find(path);
