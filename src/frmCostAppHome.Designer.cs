@@ -450,9 +450,11 @@ namespace ELVELIA {
 			versionInfoToolStripMenuItem.Name = "versionInfoToolStripMenuItem";
 			versionInfoToolStripMenuItem.Text = "Version Info";
 			versionInfoToolStripMenuItem.Click += new System.EventHandler(versionInfoToolStripMenuItem_Click);
+			menuStripCustomerTb.Control.MinimumSize = new System.Drawing.Size(250, 0);
 			menuStripCustomerTb.Name = "menuStripCustomerTb";
 			menuStripCustomerTb.Size = new System.Drawing.Size(250, 23);
 			menuStripCustomerTb.Text = "Customer: ";
+			menuStripSerialTb.Control.MinimumSize = new System.Drawing.Size(250, 0);
 			menuStripSerialTb.Name = "menuStripSerialTb";
 			menuStripSerialTb.Size = new System.Drawing.Size(250, 23);
 			menuStripSerialTb.Text = "Serial: ";
@@ -651,7 +653,7 @@ namespace ELVELIA {
 			label5.Text = "Start Date";
 			dateTimePicker1.Location = new System.Drawing.Point(160, 275);
 			dateTimePicker1.Name = "dateTimePicker1";
-			dateTimePicker1.Size = new System.Drawing.Size(200, 20);
+			dateTimePicker1.Size = new System.Drawing.Size(250, 20);
 			dateTimePicker1.TabIndex = 13;
 			dateTimePicker1.ValueChanged += new System.EventHandler(dateTimePicker1_ValueChanged);
 			label6.AutoSize = true;
@@ -663,7 +665,7 @@ namespace ELVELIA {
 			dateTimePicker2.Enabled = false;
 			dateTimePicker2.Location = new System.Drawing.Point(160, 305);
 			dateTimePicker2.Name = "dateTimePicker2";
-			dateTimePicker2.Size = new System.Drawing.Size(200, 20);
+			dateTimePicker2.Size = new System.Drawing.Size(250, 20);
 			dateTimePicker2.TabIndex = 15;
 			btnPullInfo.Location = new System.Drawing.Point(225, 345);
 			btnPullInfo.Name = "btnPullInfo";
@@ -1166,7 +1168,7 @@ namespace ELVELIA {
 			InitializeComponentPart3();
 			InitializeComponentPart4();
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
 			this.ClientSize = new System.Drawing.Size(1008, 600);
 			this.Controls.Add(this.panelButtons);
 			this.Controls.Add(this.button7);
