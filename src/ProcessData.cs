@@ -19,8 +19,12 @@ namespace ELVELIA
     {
         const double SqFtPerSqM = 10.7639104;
         static readonly CultureInfo enUS = new CultureInfo("en-US");
-        static readonly NumberFormatInfo dot = new NumberFormatInfo { NumberDecimalSeparator = "." };
+        static readonly NumberFormatInfo decimalPoint = new NumberFormatInfo { NumberDecimalSeparator = "." };
         static readonly string[] toners = { "BLACK", "CYAN", "MAGENTA", "YELLOW" };
+
+        // Printed pages fall in three classes and scans in two; the per-class tables add a total column.
+        static readonly string[] printClassColumns = { "MONO", "COLOR", "CYAN", "TOTAL" };
+        static readonly string[] scanClassColumns = { "MONO", "COLOR", "TOTAL" };
 
         public static bool Get_Log_Info(ref bool localfiles, ref string temppath, ref string PrinterIP, ref DateTime sdate, ref DateTime edate, ref DataTable datatest, ref double tfeem, ref double sfeem, ref int[] MonoArray, ref bool CheckCosts, ref bool UseEnglish, ref double FivePercCov, ref double GramsPerCart, ref DataTable scandata, ref double scanfeem, ref double scanfeec, ref bool scanlogfound, ref double scantocopyfeem, ref double scantocopyfeec)
         {
@@ -36,12 +40,12 @@ namespace ELVELIA
         }
 
         /// <summary>
-        /// Fetches the logs through GetIPSData when not local, then fills datatest and scandata with the rows
-        /// from sdate to edate (end day included). tfee is cost per gram by class, sfee the scan rates
-        /// (file mono, file colour, copy mono, copy colour). Runs on a worker thread: it must not touch the form.
+        /// Fetches the logs through GetIPSData when not local, then fills datatest and scandata with the rows from sdate
+        /// to edate (end day included). costPerGram is the toner cost by print class, scanRates the scan rates (file mono,
+        /// file colour, copy mono, copy colour). Runs on a worker thread: it must not touch the form.
         /// </summary>
-        static bool Load(bool localfiles, string temp, string ip, DateTime sdate, DateTime edate, string prefix, double[] tfee, double fivePercCov,
-            bool cyanmode, bool exclusivescan, double[] sfee, bool english, out DataTable datatest, out DataTable scandata, out bool scanlogfound)
+        static bool Load(bool localfiles, string tempFolder, string printerIP, DateTime sdate, DateTime edate, string logPrefix, double[] costPerGram,
+            double fivePercCov, bool cyanmode, bool exclusivescan, double[] scanRates, bool english, out DataTable datatest, out DataTable scandata, out bool scanlogfound)
         {
             datatest = new DataTable();
             scandata = new DataTable();
@@ -50,12 +54,13 @@ namespace ELVELIA
             {
                 if (!localfiles)
                 {
-                    var names = new List<string>();
-                    for (var m = new DateTime(sdate.Year, sdate.Month, 1); m <= edate; m = m.AddMonths(1))
-                        foreach (var p in new[] { prefix, "STF", "Meter" })
-                            names.Add(p + m.ToString("MMMyy", enUS) + ".Log");
-                    File.WriteAllLines(Path.Combine(temp, "Months.Dat"), names);
-                    var start = new ProcessStartInfo(frmCostAppHome.GetIPSDataEXE.Replace('\\', Path.DirectorySeparatorChar), ip + " \"" + temp + "\"")
+                    // GetIPSData reads the names of the logs to fetch, one per month and kind, from Months.Dat.
+                    var logNames = new List<string>();
+                    for (var month = new DateTime(sdate.Year, sdate.Month, 1); month <= edate; month = month.AddMonths(1))
+                        foreach (var prefix in new[] { logPrefix, "STF", "Meter" })
+                            logNames.Add(prefix + month.ToString("MMMyy", enUS) + ".Log");
+                    File.WriteAllLines(Path.Combine(tempFolder, "Months.Dat"), logNames);
+                    var start = new ProcessStartInfo(frmCostAppHome.GetIPSDataEXE.Replace('\\', Path.DirectorySeparatorChar), printerIP + " \"" + tempFolder + "\"")
                     { UseShellExecute = false, CreateNoWindow = true, WindowStyle = ProcessWindowStyle.Hidden };
                     using (var helper = Process.Start(start))
                     {
@@ -65,47 +70,48 @@ namespace ELVELIA
                     }
                 }
 
-                foreach (var c in Form5.GetPrintColumnHeaders())
-                    datatest.Columns.Add(c);
+                foreach (var column in Form5.GetPrintColumnHeaders())
+                    datatest.Columns.Add(column);
                 datatest.Columns.Add("JOB NAME");
-                foreach (var c in new[] { "AREA", "BLACK GRAMS", "CYAN GRAMS", "MAGENTA GRAMS", "YELLOW GRAMS", "TONER COST" })
-                    datatest.Columns.Add(c, typeof(double));
-                foreach (var c in Form5.GetScanColumnHeaders())
-                    scandata.Columns.Add(c);
-                scandata.Columns.Add("UNIT AREA", typeof(double));
-                scandata.Columns.Add("COST", typeof(double));
+                AddColumns(datatest, typeof(double), "AREA", "BLACK GRAMS", "CYAN GRAMS", "MAGENTA GRAMS", "YELLOW GRAMS", "TONER COST");
+                foreach (var column in Form5.GetScanColumnHeaders())
+                    scandata.Columns.Add(column);
+                AddColumns(scandata, typeof(double), "UNIT AREA", "COST");
 
                 DateTime from = sdate.Date, to = edate.Date.AddDays(1);
                 if (!exclusivescan)
-                    foreach (var r in Parse(datatest, temp, prefix + "*.Log", new[] { 9, 10, 11, 15, 19, 23, 24, 25, 26, 27 }, new[] { 21, 22 }))
+                    foreach (var page in ParseLogRows(datatest, tempFolder, logPrefix + "*.Log", new[] { 9, 10, 11, 15, 19, 23, 24, 25, 26, 27 }, new[] { 21, 22 }))
                     {
-                        if ((DateTime)r["DATE STARTED"] < from || (DateTime)r["DATE STARTED"] >= to)
+                        if ((DateTime)page["DATE STARTED"] < from || (DateTime)page["DATE STARTED"] >= to)
                             continue;
-                        if ((string)r["MONO/COLOR"] == "Cyan" && !cyanmode)
-                            r["MONO/COLOR"] = "Color";
-                        r["JOB NAME"] = r["ID"];
-                        r["AREA"] = Area((double)r["SQ FOOTAGE"], (string)r["UNITS"], english);
+                        // Cyan pages count as colour unless the model prints cyan as a class of its own.
+                        if ((string)page["MONO/COLOR"] == "Cyan" && !cyanmode)
+                            page["MONO/COLOR"] = "Color";
+                        page["JOB NAME"] = page["ID"];
+                        page["AREA"] = Area((double)page["SQ FOOTAGE"], (string)page["UNITS"], english);
                         // Toner grams: FivePercCov grams per sq ft at 5 % coverage, in proportion to each toner's coverage.
-                        double sqft = Area((double)r["SQ FOOTAGE"], (string)r["UNITS"], true), grams = 0;
-                        foreach (var t in toners)
+                        double sqft = Area((double)page["SQ FOOTAGE"], (string)page["UNITS"], true), pageGrams = 0;
+                        foreach (var toner in toners)
                         {
-                            double g = sqft * (double)r[t + " COVERAGE"] / 5 * fivePercCov;
-                            r[t + " GRAMS"] = g;
-                            grams += g;
+                            double grams = sqft * (double)page[toner + " COVERAGE"] / 5 * fivePercCov;
+                            page[toner + " GRAMS"] = grams;
+                            pageGrams += grams;
                         }
-                        r["TONER COST"] = grams * tfee[Slot(r)];
-                        datatest.Rows.Add(r);
+                        page["TONER COST"] = pageGrams * costPerGram[PrintClass(page)];
+                        datatest.Rows.Add(page);
                     }
 
-                foreach (var r in Parse(scandata, temp, "STF*.Log", new[] { 14 }, new[] { 15, 16 }, 13))
+                foreach (var scan in ParseLogRows(scandata, tempFolder, "STF*.Log", new[] { 14 }, new[] { 15, 16 }, 13))
                 {
-                    if ((DateTime)r["DATE"] < from || (DateTime)r["DATE"] >= to)
+                    if ((DateTime)scan["DATE"] < from || (DateTime)scan["DATE"] >= to)
                         continue;
-                    r["UNIT AREA"] = Area((double)r["AREA"], (string)r["UNITS"], english);
-                    r["COST"] = sfee[(IsCopy(r) ? 2 : 0) + ScanSlot(r)] * (Settings.Default.ScanCostByUnit ? (double)r["UNIT AREA"] : (long)r["PAGECOUNT"]);
-                    scandata.Rows.Add(r);
+                    scan["UNIT AREA"] = Area((double)scan["AREA"], (string)scan["UNITS"], english);
+                    // A scan costs its rate per page, or per area unit when ScanCostByUnit is set.
+                    double rate = scanRates[(IsCopy(scan) ? 2 : 0) + ScanClass(scan)];
+                    scan["COST"] = rate * (Settings.Default.ScanCostByUnit ? (double)scan["UNIT AREA"] : (long)scan["PAGECOUNT"]);
+                    scandata.Rows.Add(scan);
                 }
-                scanlogfound = Directory.GetFiles(temp, "STF*.Log").Length > 0;
+                scanlogfound = Directory.GetFiles(tempFolder, "STF*.Log").Length > 0;
                 return true;
             }
             catch (Exception)
@@ -116,24 +122,24 @@ namespace ELVELIA
         }
 
         /// <summary>
-        /// New rows of t from every file matching pattern, by Form5's rules: positions in doubles and dates are
-        /// parsed, the rest converted by the column; a blank at blankZero is 0.
+        /// New rows of table from every file matching pattern, by Form5's rules: fields at the positions in
+        /// doubles and dates are parsed, the rest converted by the column; a blank field at blankZero is 0.
         /// </summary>
-        static IEnumerable<DataRow> Parse(DataTable t, string folder, string pattern, int[] doubles, int[] dates, int blankZero = -1)
+        static IEnumerable<DataRow> ParseLogRows(DataTable table, string folder, string pattern, int[] doubles, int[] dates, int blankZero = -1)
         {
             foreach (var file in Directory.GetFiles(folder, pattern))
-                foreach (var f in Fields(file))
+                foreach (var fields in Fields(file))
                 {
-                    var row = t.NewRow();
-                    for (int i = 0; i < f.Length; i++)
-                        if (i == blankZero && string.IsNullOrWhiteSpace(f[i]))
+                    var row = table.NewRow();
+                    for (int i = 0; i < fields.Length; i++)
+                        if (i == blankZero && string.IsNullOrWhiteSpace(fields[i]))
                             row[i] = 0;
                         else if (doubles.Contains(i))
-                            row[i] = double.Parse(f[i], NumberStyles.AllowDecimalPoint, dot);
+                            row[i] = double.Parse(fields[i], NumberStyles.AllowDecimalPoint, decimalPoint);
                         else if (dates.Contains(i))
-                            row[i] = DateTime.Parse(f[i], enUS, DateTimeStyles.None);
+                            row[i] = DateTime.Parse(fields[i], enUS, DateTimeStyles.None);
                         else
-                            row[i] = f[i];
+                            row[i] = fields[i];
                     yield return row;
                 }
         }
@@ -152,6 +158,7 @@ namespace ELVELIA
                     }
                     catch (MalformedLineException)
                     {
+                        // A line of quoted fields with stray quotes inside them is split at the "," between the fields.
                         if (!parser.ErrorLine.StartsWith("\""))
                             throw;
                         fields = parser.ErrorLine.Substring(1, parser.ErrorLine.Length - 2).Split(new[] { "\",\"" }, StringSplitOptions.None);
@@ -161,123 +168,205 @@ namespace ELVELIA
             }
         }
 
+        /// <summary>An area logged in units ("Metric" is sq m, else sq ft), in sq ft when english, else in sq m.</summary>
         static double Area(double value, string units, bool english)
         {
             double sqft = units == "Metric" ? value * SqFtPerSqM : value;
             return english ? sqft : sqft / SqFtPerSqM;
         }
 
-        static int Slot(DataRow r) => (string)r["MONO/COLOR"] == "Mono" ? 0 : (string)r["MONO/COLOR"] == "Cyan" ? 2 : 1;
-        static int ScanSlot(DataRow r) => (int)r["MODE"] == 1 ? 1 : 0;
-        static bool IsCopy(DataRow r) => (int)r["DESTINATION"] == 5;
-        static double A(DataRow r) => (double)r["AREA"];
-        static double SA(DataRow r) => (double)r["UNIT AREA"];
-        static double Cost(DataRow r) => (double)r["TONER COST"];
-        static double Pages(DataRow r) => (long)r["PAGECOUNT"];
-        static DateTime Stamp(DataRow r) => ((DateTime)r["DATE"]).Date + ((DateTime)r["TIME"]).TimeOfDay;
+        // Print classes: 0 mono, 1 colour, 2 cyan. Scan classes: 0 mono, 1 colour (mode 1).
+        static int PrintClass(DataRow page) => (string)page["MONO/COLOR"] == "Mono" ? 0 : (string)page["MONO/COLOR"] == "Cyan" ? 2 : 1;
+        static int ScanClass(DataRow scan) => (int)scan["MODE"] == 1 ? 1 : 0;
+        // Destination 5 is a copy; every other destination is a scan to file.
+        static bool IsCopy(DataRow scan) => (int)scan["DESTINATION"] == 5;
+        static double PrintArea(DataRow page) => (double)page["AREA"];
+        static double ScanArea(DataRow scan) => (double)scan["UNIT AREA"];
+        static double TonerCost(DataRow page) => (double)page["TONER COST"];
+        static double ScanCost(DataRow scan) => (double)scan["COST"];
+        static double PageCount(DataRow scan) => (long)scan["PAGECOUNT"];
+        static DateTime ScanTime(DataRow scan) => ((DateTime)scan["DATE"]).Date + ((DateTime)scan["TIME"]).TimeOfDay;
         static double PerUnit(double cost, double units) => units == 0 ? 0 : cost / units;
-        static string Source(string field) => field == "User" ? "USER" : field == "Job" ? "PROJECT" : field == "Description" ? "DEPARTMENT" : field;
-        static IEnumerable<DataRow> Rows(DataTable d) => d.Rows.Cast<DataRow>();
+        // The datatest or scandata column that a field name of the callers stands for.
+        static string LogColumn(string field) => field == "User" ? "USER" : field == "Job" ? "PROJECT" : field == "Description" ? "DEPARTMENT" : field;
+        static IEnumerable<DataRow> RowsOf(DataTable table) => table.Rows.Cast<DataRow>();
+        static List<DataRow> PagesOfClass(DataTable datatest, int printClass) => RowsOf(datatest).Where(page => PrintClass(page) == printClass).ToList();
 
-        /// <summary>Sums f per class slot (0..n-1) and in total (n).</summary>
-        static double[] BySlot(IEnumerable<DataRow> rows, Func<DataRow, int> slot, int n, Func<DataRow, double> f)
+        /// <summary>Rows that share a key, with the key.</summary>
+        class RowGroup<TKey>
         {
-            var v = new double[n + 1];
-            foreach (var r in rows)
+            public TKey Key;
+            public readonly List<DataRow> Rows = new List<DataRow>();
+        }
+
+        /// <summary>The rows grouped by key, the groups in the order their keys first appear (as GroupBy gives them).</summary>
+        static List<RowGroup<TKey>> GroupRows<TKey>(IEnumerable<DataRow> rows, Func<DataRow, TKey> keyOf)
+        {
+            var groups = new List<RowGroup<TKey>>();
+            var groupOfKey = new Dictionary<TKey, RowGroup<TKey>>();
+            foreach (var row in rows)
             {
-                v[slot(r)] += f(r);
-                v[n] += f(r);
+                TKey key = keyOf(row);
+                if (!groupOfKey.TryGetValue(key, out RowGroup<TKey> group))
+                {
+                    groupOfKey.Add(key, group = new RowGroup<TKey> { Key = key });
+                    groups.Add(group);
+                }
+                group.Rows.Add(row);
             }
-            return v;
+            return groups;
         }
 
-        static double[] Print(IEnumerable<DataRow> rows, Func<DataRow, double> f) => BySlot(rows, Slot, 3, f);
-        static double[] Scan(IEnumerable<DataRow> rows, Func<DataRow, double> f) => BySlot(rows, ScanSlot, 2, f);
-
-        /// <summary>Column types by letter: d double, s string, i int, t DateTime. Given a table, keeps its columns and clears its rows.</summary>
-        static DataTable Table(string types, DataTable t = null)
+        /// <summary>Sums figure per class (0 to classCount - 1), and over all rows at [classCount].</summary>
+        static double[] SumByClass(IEnumerable<DataRow> rows, Func<DataRow, int> classOf, int classCount, Func<DataRow, double> figure)
         {
-            t = t ?? new DataTable();
-            if (t.Columns.Count == 0)
-                foreach (char c in types)
-                    t.Columns.Add("C" + t.Columns.Count, c == 'd' ? typeof(double) : c == 's' ? typeof(string) : c == 'i' ? typeof(int) : typeof(DateTime));
-            t.Rows.Clear();
-            return t;
+            var sums = new double[classCount + 1];
+            foreach (var row in rows)
+            {
+                double value = figure(row);
+                sums[classOf(row)] += value;
+                sums[classCount] += value;
+            }
+            return sums;
         }
 
-        static DataTable Row(params double[] v)
+        // Mono, colour, cyan and total sums of figure over printed pages; mono, colour and total over scans.
+        static double[] PrintSums(IEnumerable<DataRow> pages, Func<DataRow, double> figure) => SumByClass(pages, PrintClass, 3, figure);
+        static double[] ScanSums(IEnumerable<DataRow> scans, Func<DataRow, double> figure) => SumByClass(scans, ScanClass, 2, figure);
+
+        static void AddColumns(DataTable table, Type type, params string[] names)
         {
-            var t = Table(new string('d', v.Length));
-            t.Rows.Add(v.Cast<object>().ToArray());
-            return t;
+            foreach (var name in names)
+                table.Columns.Add(name, type);
+        }
+
+        /// <summary>The table passed in (or a new one) with its rows cleared; columns it has are kept, else addColumns adds them.</summary>
+        static DataTable ClearedTable(DataTable table, Action<DataTable> addColumns)
+        {
+            table = table ?? new DataTable();
+            if (table.Columns.Count == 0)
+                addColumns(table);
+            table.Rows.Clear();
+            return table;
+        }
+
+        /// <summary>A table of one row of values, in double columns with the given names.</summary>
+        static DataTable OneRowTable(string[] columnNames, double[] values)
+        {
+            var table = new DataTable();
+            AddColumns(table, typeof(double), columnNames);
+            table.Rows.Add(values.Cast<object>().ToArray());
+            return table;
         }
 
         public static void PrintTotals(ref DataTable t, ref DataTable datatest, ref int tempdisp)
         {
-            bool area = tempdisp == 2;
-            t = Row(Print(Rows(datatest), r => area ? A(r) : 1));
+            // tempdisp 2 sums the areas; any other value counts the pages.
+            bool byArea = tempdisp == 2;
+            t = OneRowTable(printClassColumns, PrintSums(RowsOf(datatest), page => byArea ? PrintArea(page) : 1));
         }
 
         public static void CartsUsed(ref DataTable t, ref DataTable datatest, ref double divisor)
         {
-            var rows = Rows(datatest);
-            double d = divisor;
-            t = Row(toners.Select(c => d == 0 ? 0 : rows.Sum(r => (double)r[c + " GRAMS"]) / d).ToArray());
+            // Cartridges per toner: its grams over the model's divisor; 0 when the divisor is 0.
+            var cartridges = new double[toners.Length];
+            for (int i = 0; i < toners.Length; i++)
+            {
+                string gramsColumn = toners[i] + " GRAMS";
+                cartridges[i] = divisor == 0 ? 0 : RowsOf(datatest).Sum(page => (double)page[gramsColumn]) / divisor;
+            }
+            t = OneRowTable(toners, cartridges);
         }
 
         public static void AverageCoverage(ref DataTable t, ref DataTable datatest)
         {
-            var rows = Rows(datatest);
-            t = Row(new[] { 0, 1, 2 }.Select(s => rows.Where(r => Slot(r) == s).Select(r => (double)r["TOTAL COVERAGE"] / 100).DefaultIfEmpty().Average()).ToArray());
+            // The mean total coverage of each class's pages, as a fraction; 0 for a class with no pages.
+            var averages = new double[3];
+            for (int printClass = 0; printClass < 3; printClass++)
+            {
+                var pages = PagesOfClass(datatest, printClass);
+                averages[printClass] = pages.Count == 0 ? 0 : pages.Average(page => (double)page["TOTAL COVERAGE"] / 100);
+            }
+            t = OneRowTable(new[] { "MONO", "COLOR", "CYAN" }, averages);
         }
 
         public static void TonerServiceFees(bool monthlymode, ref DataTable t, ref DataTable datatest, double blackref, int Paraff, double chg, int Paraff_color, double chg_color, int Paraff_cyan, double chg_cyan, bool flag)
         {
-            var rows = Rows(datatest);
-            double[] toner = Print(rows, Cost), pages = Print(rows, r => 1), area = Print(rows, A), charge = { chg, chg_color, chg_cyan };
+            var pages = RowsOf(datatest);
+            double[] tonerCost = PrintSums(pages, TonerCost), pageCount = PrintSums(pages, page => 1), area = PrintSums(pages, PrintArea);
+            double[] chargePerPage = { chg, chg_color, chg_cyan };
             // The page allowances and the base monthly rate apply only in monthly mode.
             int[] allowance = monthlymode ? new[] { Paraff, Paraff_color, Paraff_cyan } : new int[3];
-            t = Table("dddd");
+            t = new DataTable();
+            AddColumns(t, typeof(double), "TONER COST", "SERVICE COST", "TOTAL COST", "COST PER AREA");
+
+            // Rows 0 to 2, mono, colour and cyan: the toner, and the charge for each page over the allowance.
             double tonerSum = 0, serviceSum = 0;
-            for (int s = 0; s < 4; s++)
+            for (int printClass = 0; printClass < 3; printClass++)
             {
-                double tf = s < 3 ? toner[s] : 0, sf = s < 3 ? Math.Max(0, pages[s] - allowance[s]) * charge[s] : monthlymode ? blackref : 0;
-                tonerSum += tf;
-                serviceSum += sf;
-                t.Rows.Add(tf, sf, tf + sf, s < 3 ? PerUnit(tf + sf, area[s]) : 0);
+                double serviceCost = Math.Max(0, pageCount[printClass] - allowance[printClass]) * chargePerPage[printClass];
+                double classCost = tonerCost[printClass] + serviceCost;
+                tonerSum += tonerCost[printClass];
+                serviceSum += serviceCost;
+                t.Rows.Add(tonerCost[printClass], serviceCost, classCost, PerUnit(classCost, area[printClass]));
             }
+
+            // Row 3: the base monthly rate, a service cost with no toner and no area. Row 4: the totals.
+            double baseRate = monthlymode ? blackref : 0;
+            serviceSum += baseRate;
+            t.Rows.Add(0.0, baseRate, baseRate, 0.0);
             t.Rows.Add(tonerSum, serviceSum, tonerSum + serviceSum, PerUnit(tonerSum + serviceSum, area[3]));
         }
 
         public static void ScanTotals(ref DataTable t, ref DataTable scandata, ref int tempdisp)
         {
-            int k = tempdisp;
-            var rows = Rows(scandata).Where(r => k == 2 || IsCopy(r) == k >= 4);
-            t = Row(Scan(rows, r => k == 2 ? SA(r) : k == 1 || k == 4 ? Pages(r) : (double)r["COST"]));
+            // tempdisp: 1 counts of scans to file, 2 areas of all scans, 3 costs of scans to file,
+            // 4 counts of copies, 5 costs of copies.
+            var scans = new List<DataRow>();
+            foreach (var scan in RowsOf(scandata))
+                if (tempdisp == 2 || IsCopy(scan) == (tempdisp >= 4))
+                    scans.Add(scan);
+            Func<DataRow, double> figure = tempdisp == 2 ? ScanArea : tempdisp == 1 || tempdisp == 4 ? PageCount : (Func<DataRow, double>)ScanCost;
+            t = OneRowTable(scanClassColumns, ScanSums(scans, figure));
         }
 
-        static DataTable PerDay(IEnumerable<DataRow> rows, Func<DataRow, DateTime> day, int n, Func<DataRow, int> column, Func<DataRow, double> f)
+        /// <summary>One row per day, oldest first: the date, then for each column the sum of figure over the day's rows that columnOf puts there.</summary>
+        static DataTable SumsPerDay(IEnumerable<DataRow> rows, Func<DataRow, DateTime> dateOf, string[] columnNames, Func<DataRow, int> columnOf, Func<DataRow, double> figure)
         {
-            var t = Table("t" + new string('d', n));
-            foreach (var g in rows.GroupBy(r => day(r).Date).OrderBy(g => g.Key))
+            var table = new DataTable();
+            table.Columns.Add("DATE", typeof(DateTime));
+            AddColumns(table, typeof(double), columnNames);
+            var days = GroupRows(rows, row => dateOf(row).Date);
+            foreach (var day in days.OrderBy(day => day.Key))
             {
-                var v = new object[n + 1];
-                v[0] = g.Key;
-                for (int i = 1; i <= n; i++)
-                    v[i] = g.Where(r => column(r) == i).Sum(f);
-                t.Rows.Add(v);
+                var values = new object[columnNames.Length + 1];
+                values[0] = day.Key;
+                for (int column = 1; column <= columnNames.Length; column++)
+                {
+                    double sum = 0;
+                    foreach (var row in day.Rows)
+                        if (columnOf(row) == column)
+                            sum += figure(row);
+                    values[column] = sum;
+                }
+                table.Rows.Add(values);
             }
-            return t;
+            return table;
         }
 
         public static void ScanCountbyDateType(ref DataTable t, ref DataTable scandata)
         {
-            t = PerDay(Rows(scandata), r => (DateTime)r["DATE"], 4, r => (IsCopy(r) ? 3 : 1) + 1 - ScanSlot(r), Pages);
+            // Pages per day; colour before mono, scans to file (columns 1, 2) before copies (3, 4).
+            t = SumsPerDay(RowsOf(scandata), scan => (DateTime)scan["DATE"], new[] { "COLOR FILE", "MONO FILE", "COLOR COPY", "MONO COPY" },
+                scan => (IsCopy(scan) ? 3 : 1) + 1 - ScanClass(scan), PageCount);
         }
 
         public static void PrintCountbyDateType(ref DataTable t, ref DataTable datatest, bool flag)
         {
-            t = PerDay(Rows(datatest), r => (DateTime)r["DATE STARTED"], 3, r => new[] { 2, 1, 3 }[Slot(r)], r => 1);
+            // Pages per day, in the columns the chart reads: 1 colour, 2 mono, 3 cyan.
+            int[] columnOfClass = { 2, 1, 3 };
+            t = SumsPerDay(RowsOf(datatest), page => (DateTime)page["DATE STARTED"], new[] { "COLOR", "MONO", "CYAN" },
+                page => columnOfClass[PrintClass(page)], page => 1);
         }
 
         public static void GetCounters(ref string[] Counters, ref DateTime fromdate, ref string logname, ref bool tempmetric, ref bool CBonly)
@@ -296,132 +385,214 @@ namespace ELVELIA
 
         public static void GetCategoryTotalsbyPercent(ref DataTable t, ref DataTable datatest, ref int pagetype, ref string pages, ref string total, bool flag)
         {
-            int s = pagetype - 1;
-            var rows = Rows(datatest).Where(r => Slot(r) == s).ToList();
-            t = Table("ddd");
-            foreach (var g in rows.GroupBy(r => Math.Round((double)r["TOTAL COVERAGE"])).OrderBy(g => g.Key))
-                t.Rows.Add(g.Key / 100, g.Count(), g.Sum(A));
-            pages = rows.Count.ToString();
-            total = rows.Sum(A).ToString();
+            var pagesOfClass = PagesOfClass(datatest, pagetype - 1);
+            t = new DataTable();
+            AddColumns(t, typeof(double), "COVERAGE", "COUNT", "AREA");
+            // One row per whole percent of total coverage (Math.Round: halves to even), lowest first.
+            var byPercent = GroupRows(pagesOfClass, page => Math.Round((double)page["TOTAL COVERAGE"]));
+            foreach (var percent in byPercent.OrderBy(percent => percent.Key))
+                t.Rows.Add(percent.Key / 100, percent.Rows.Count, percent.Rows.Sum(PrintArea));
+            pages = pagesOfClass.Count.ToString();
+            total = pagesOfClass.Sum(PrintArea).ToString();
         }
 
         public static void GetCategoryTotals(ref DataTable t, ref DataTable datatest, ref int pagetype, ref string pages, ref string total, ref string totalcost, ref int[] presets, bool flag)
         {
-            int s = pagetype - 1;
-            var rows = Rows(datatest).Where(r => Slot(r) == s).ToList();
+            var pagesOfClass = PagesOfClass(datatest, pagetype - 1);
             // One bucket per preset up to that coverage %, above the one before; a last bucket to 100 % catches the rest.
-            var tops = presets.Where(p => p > 0).ToList();
-            if (tops.Count == 0 || tops.Max() < 100)
-                tops.Add(100);
-            t = Table("ddddi");
-            for (int i = 0; i < tops.Count; i++)
+            var bucketTops = presets.Where(preset => preset > 0).ToList();
+            if (bucketTops.Count == 0 || bucketTops.Max() < 100)
+                bucketTops.Add(100);
+            t = new DataTable();
+            AddColumns(t, typeof(double), "MAX COVERAGE", "COUNT", "AREA", "COST");
+            // The bucket's number, by which the grid sorts the rows.
+            t.Columns.Add("CATEGORY", typeof(int));
+            for (int bucket = 0; bucket < bucketTops.Count; bucket++)
             {
-                var b = rows.Where(r => (double)r["TOTAL COVERAGE"] <= tops[i] && (i == 0 || (double)r["TOTAL COVERAGE"] > tops[i - 1])).ToList();
-                t.Rows.Add(tops[i] / 100.0, b.Count, b.Sum(A), b.Sum(Cost), i);
+                var pagesInBucket = new List<DataRow>();
+                foreach (var page in pagesOfClass)
+                {
+                    double coverage = (double)page["TOTAL COVERAGE"];
+                    if (coverage <= bucketTops[bucket] && (bucket == 0 || coverage > bucketTops[bucket - 1]))
+                        pagesInBucket.Add(page);
+                }
+                t.Rows.Add(bucketTops[bucket] / 100.0, pagesInBucket.Count, pagesInBucket.Sum(PrintArea), pagesInBucket.Sum(TonerCost), bucket);
             }
-            pages = rows.Count.ToString();
-            total = rows.Sum(A).ToString();
-            totalcost = rows.Sum(Cost).ToString("F2");
+            pages = pagesOfClass.Count.ToString();
+            total = pagesOfClass.Sum(PrintArea).ToString();
+            totalcost = pagesOfClass.Sum(TonerCost).ToString("F2");
         }
 
         public static void Media(ref DataTable t, ref DataTable datatest)
         {
-            t = Table("sdd");
-            foreach (var g in Rows(datatest).GroupBy(r => (string)r["MEDIA NAME"]).OrderBy(g => g.Key))
-                t.Rows.Add(g.Key, g.Count(), g.Sum(A));
+            t = new DataTable();
+            t.Columns.Add("MEDIA NAME", typeof(string));
+            AddColumns(t, typeof(double), "COUNT", "AREA");
+            var byMedia = GroupRows(RowsOf(datatest), page => (string)page["MEDIA NAME"]);
+            foreach (var media in byMedia.OrderBy(media => media.Key))
+                t.Rows.Add(media.Key, media.Rows.Count, media.Rows.Sum(PrintArea));
         }
 
-        /// <summary>One row per value of field: the key column named as field, then count, area and cost per slot and in total.</summary>
-        static DataTable ByKey(IEnumerable<DataRow> rows, string field, int n, Func<DataRow, int> slot, Func<DataRow, double> count, Func<DataRow, double> area, Func<DataRow, double> cost)
+        /// <summary>
+        /// One row per value of field, in the order the values first appear: the value in a column named as field,
+        /// then count, area and cost for each class and in total ("MONO COUNT", "MONO AREA", "MONO COST" and so on).
+        /// </summary>
+        static DataTable TotalsByKey(IEnumerable<DataRow> rows, string field, string[] classColumns, Func<DataRow, int> classOf,
+            Func<DataRow, double> count, Func<DataRow, double> area, Func<DataRow, double> cost)
         {
-            var t = Table("s" + new string('d', 3 * (n + 1)));
-            t.Columns[0].ColumnName = field;
-            foreach (var g in rows.GroupBy(r => r[Source(field)].ToString()))
+            var table = new DataTable();
+            table.Columns.Add(field, typeof(string));
+            foreach (var className in classColumns)
+                AddColumns(table, typeof(double), className + " COUNT", className + " AREA", className + " COST");
+            int classCount = classColumns.Length - 1;
+            string logColumn = LogColumn(field);
+            foreach (var group in GroupRows(rows, row => row[logColumn].ToString()))
             {
-                double[] c = BySlot(g, slot, n, count), a = BySlot(g, slot, n, area), m = BySlot(g, slot, n, cost);
-                var v = new List<object> { g.Key };
-                for (int i = 0; i <= n; i++)
-                    v.AddRange(new object[] { c[i], a[i], m[i] });
-                t.Rows.Add(v.ToArray());
+                double[] counts = SumByClass(group.Rows, classOf, classCount, count), areas = SumByClass(group.Rows, classOf, classCount, area),
+                    costs = SumByClass(group.Rows, classOf, classCount, cost);
+                var values = new List<object> { group.Key };
+                for (int i = 0; i <= classCount; i++)
+                    values.AddRange(new object[] { counts[i], areas[i], costs[i] });
+                table.Rows.Add(values.ToArray());
             }
-            return t;
+            return table;
         }
 
         public static void GetTotalsByField(ref DataTable t, ref DataTable datatest, ref string field, double rate0, double rate1, double rate2, bool flag)
         {
-            double[] rate = { rate0, rate1, rate2 };
-            t = ByKey(Rows(datatest), field, 3, Slot, r => 1, A, r => A(r) * rate[Slot(r)]);
+            // The cost of a page is its area at its class's rate.
+            double[] costPerArea = { rate0, rate1, rate2 };
+            t = TotalsByKey(RowsOf(datatest), field, printClassColumns, PrintClass, page => 1, PrintArea,
+                page => PrintArea(page) * costPerArea[PrintClass(page)]);
         }
 
         public static void GetScanTotalsByField(ref DataTable t, ref DataTable scandata, ref string field)
         {
-            t = ByKey(Rows(scandata), field, 2, ScanSlot, Pages, SA, r => (double)r["COST"]);
+            t = TotalsByKey(RowsOf(scandata), field, scanClassColumns, ScanClass, PageCount, ScanArea, ScanCost);
         }
+
+        static void AddLastJobColumns(DataTable table)
+        {
+            table.Columns.Add("JobCount", typeof(int));
+            AddColumns(table, typeof(string), "USER", "PROJECT");
+            AddColumns(table, typeof(double), "MONO COUNT", "COLOR COUNT", "CYAN COUNT", "TOTAL COUNT", "MONO AREA", "COLOR AREA", "CYAN AREA", "TOTAL AREA",
+                "MONO COST", "MONO RATE", "COLOR COST", "COLOR RATE", "CYAN COST", "CYAN RATE", "TOTAL COST");
+            table.Columns.Add("JOB NAME", typeof(string));
+            table.Columns.Add("DATE ENDED", typeof(DateTime));
+        }
+
+        static DateTime LastEnded(List<DataRow> pages) => pages.Max(page => (DateTime)page["DATE ENDED"]);
 
         public static void GetLastJobs(ref DataTable t, ref DataTable datatest, ref string groupby, ref int lastjobmax, double newBlackClicks, double newColorClicks, double newCyanClicks, bool flag)
         {
-            double[] rate = { newBlackClicks, newColorClicks, newCyanClicks };
+            double[] costPerArea = { newBlackClicks, newColorClicks, newCyanClicks };
             string key = groupby;
-            t = Table("iss" + new string('d', 15) + "st", t);
+            t = ClearedTable(t, AddLastJobColumns);
+            // Even in a table passed in, column 0 is JobCount: the caller picks a job by RowFilter "JobCount='n'".
             t.Columns[0].ColumnName = "JobCount";
-            int n = 0;
-            foreach (var g in Rows(datatest).GroupBy(r => r[key].ToString()).OrderByDescending(g => g.Max(r => (DateTime)r["DATE ENDED"])).Take(lastjobmax))
+            var jobs = GroupRows(RowsOf(datatest), page => page[key].ToString());
+            // Newest job first, by the end of its last page; jobs that ended at the same time keep their log order.
+            int jobCount = 0;
+            foreach (var job in jobs.OrderByDescending(job => LastEnded(job.Rows)).Take(lastjobmax))
             {
-                var v = new List<object> { n++, g.First()["USER"], g.First()["PROJECT"] };
-                double[] a = Print(g, A);
-                v.AddRange(Print(g, r => 1).Cast<object>());
-                v.AddRange(a.Cast<object>());
-                for (int s = 0; s < 3; s++)
-                    v.AddRange(new object[] { a[s] * rate[s], a[s] == 0 ? 0 : rate[s] });
-                v.AddRange(new object[] { a[0] * rate[0] + a[1] * rate[1] + a[2] * rate[2], g.Key, g.Max(r => (DateTime)r["DATE ENDED"]) });
-                t.Rows.Add(v.ToArray());
+                double[] pageCount = PrintSums(job.Rows, page => 1), area = PrintSums(job.Rows, PrintArea), cost = new double[3], rate = new double[3];
+                for (int printClass = 0; printClass < 3; printClass++)
+                {
+                    cost[printClass] = area[printClass] * costPerArea[printClass];
+                    // A class's rate is shown only where the job has area of that class.
+                    rate[printClass] = area[printClass] == 0 ? 0 : costPerArea[printClass];
+                }
+                t.Rows.Add(jobCount++, job.Rows[0]["USER"], job.Rows[0]["PROJECT"], pageCount[0], pageCount[1], pageCount[2], pageCount[3],
+                    area[0], area[1], area[2], area[3], cost[0], rate[0], cost[1], rate[1], cost[2], rate[2], cost[0] + cost[1] + cost[2],
+                    job.Key, LastEnded(job.Rows));
             }
+        }
+
+        static void AddLastScanJobColumns(DataTable table)
+        {
+            table.Columns.Add("JobCount", typeof(int));
+            AddColumns(table, typeof(string), "USER", "JOB");
+            AddColumns(table, typeof(double), "MONO COUNT", "COLOR COUNT", "TOTAL COUNT", "MONO AREA", "COLOR AREA", "TOTAL AREA",
+                "MONO COST", "MONO RATE", "COLOR COST", "COLOR RATE", "TOTAL COST");
+            AddColumns(table, typeof(DateTime), "DATE", "TIME");
         }
 
         public static void GetLastScanJobs(ref DataTable t, ref DataTable scandata, ref string groupby, ref int lastjobmax)
         {
-            string key = Source(groupby);
-            t = Table("iss" + new string('d', 11) + "tt", t);
+            string logColumn = LogColumn(groupby);
+            t = ClearedTable(t, AddLastScanJobColumns);
+            // Even in a table passed in, column 0 is JobCount: the caller picks a job by RowFilter "JobCount='n'".
             t.Columns[0].ColumnName = "JobCount";
-            int n = 0;
-            foreach (var g in Rows(scandata).GroupBy(r => r[key].ToString()).OrderByDescending(g => g.Max(Stamp)).Take(lastjobmax))
+            var jobs = GroupRows(RowsOf(scandata), scan => scan[logColumn].ToString());
+            // Newest job first, by its last scan; jobs last scanned at the same time keep their log order.
+            int jobCount = 0;
+            foreach (var job in jobs.OrderByDescending(job => job.Rows.Max(ScanTime)).Take(lastjobmax))
             {
-                double[] c = Scan(g, Pages), a = Scan(g, SA), m = Scan(g, r => (double)r["COST"]);
-                t.Rows.Add(n++, g.First()["USER"], g.Key, c[0], c[1], c[2], a[0], a[1], a[2],
-                    m[0], ScanRate(m[0], c[0], a[0]), m[1], ScanRate(m[1], c[1], a[1]), m[2], g.Max(Stamp), g.Max(Stamp));
+                double[] pageCount = ScanSums(job.Rows, PageCount), area = ScanSums(job.Rows, ScanArea), cost = ScanSums(job.Rows, ScanCost);
+                // The last scan's time goes in both the DATE and the TIME column.
+                DateTime lastScan = job.Rows.Max(ScanTime);
+                t.Rows.Add(jobCount++, job.Rows[0]["USER"], job.Key, pageCount[0], pageCount[1], pageCount[2], area[0], area[1], area[2],
+                    cost[0], ScanRate(cost[0], pageCount[0], area[0]), cost[1], ScanRate(cost[1], pageCount[1], area[1]), cost[2], lastScan, lastScan);
             }
         }
 
+        /// <summary>Cost per page, or per area unit when ScanCostByUnit is set.</summary>
         static double ScanRate(double cost, double count, double area) => PerUnit(cost, Settings.Default.ScanCostByUnit ? area : count);
+
+        static void AddJobFileColumns(DataTable table)
+        {
+            table.Columns.Add("FILENAME", typeof(string));
+            AddColumns(table, typeof(double), "YELLOW COVERAGE", "MAGENTA COVERAGE", "CYAN COVERAGE", "BLACK COVERAGE", "TOTAL COVERAGE",
+                "AREA", "MONO COST", "COLOR COST", "CYAN COST", "COST PER AREA");
+        }
+
+        /// <summary>The mean coverage of the pages by one toner ("TOTAL" for all), as a fraction.</summary>
+        static double MeanCoverage(List<DataRow> pages, string toner) => pages.Average(page => (double)page[toner + " COVERAGE"]) / 100;
 
         public static void GetFilesforJob(ref DataTable t, ref DataTable datatest, ref string jobname, double newBlackClicks, double newColorClicks, double newCyanClicks, double blackCount, double colorCount, double cyanCount, bool flag)
         {
-            double[] rate = { newBlackClicks, newColorClicks, newCyanClicks };
-            string job = jobname;
-            t = Table("s" + new string('d', 10), t);
-            foreach (var g in Rows(datatest).Where(r => r["JOB NAME"].ToString() == job).GroupBy(r => (string)r["FILENAME"]))
+            double[] costPerArea = { newBlackClicks, newColorClicks, newCyanClicks };
+            t = ClearedTable(t, AddJobFileColumns);
+            var pagesOfJob = new List<DataRow>();
+            foreach (var page in RowsOf(datatest))
+                if (page["JOB NAME"].ToString() == jobname)
+                    pagesOfJob.Add(page);
+            // One row per file of the job, in log order.
+            foreach (var file in GroupRows(pagesOfJob, page => (string)page["FILENAME"]))
             {
-                double[] a = Print(g, A);
-                var v = new List<object> { g.Key };
-                foreach (var c in new[] { "YELLOW", "MAGENTA", "CYAN", "BLACK", "TOTAL" })
-                    v.Add(g.Average(r => (double)r[c + " COVERAGE"]) / 100);
-                v.Add(a[3]);
-                for (int s = 0; s < 3; s++)
-                    v.Add(a[s] * rate[s]);
-                v.Add(PerUnit(a[0] * rate[0] + a[1] * rate[1] + a[2] * rate[2], a[3]));
-                t.Rows.Add(v.ToArray());
+                double[] area = PrintSums(file.Rows, PrintArea);
+                double[] cost = { area[0] * costPerArea[0], area[1] * costPerArea[1], area[2] * costPerArea[2] };
+                t.Rows.Add(file.Key, MeanCoverage(file.Rows, "YELLOW"), MeanCoverage(file.Rows, "MAGENTA"), MeanCoverage(file.Rows, "CYAN"),
+                    MeanCoverage(file.Rows, "BLACK"), MeanCoverage(file.Rows, "TOTAL"), area[3], cost[0], cost[1], cost[2], PerUnit(cost[0] + cost[1] + cost[2], area[3]));
             }
+        }
+
+        static void AddScanJobFileColumns(DataTable table)
+        {
+            AddColumns(table, typeof(string), "USER", "FILENAME");
+            AddColumns(table, typeof(DateTime), "DATE", "TIME");
+            AddColumns(table, typeof(double), "PAGECOUNT", "FILESIZE MB");
+            table.Columns.Add("DESTINATION", typeof(string));
+            AddColumns(table, typeof(double), "AREA", "MONO COST", "COLOR COST", "RATE");
         }
 
         public static void GetFilesforScanJob(ref DataTable t, ref DataTable scandata, ref string jobname)
         {
-            string job = jobname;
-            t = Table("sstt" + "dd" + "s" + "dddd", t);
-            foreach (var r in Rows(scandata).Where(r => r["PROJECT"].ToString() == job).OrderBy(Stamp))
+            t = ClearedTable(t, AddScanJobFileColumns);
+            var scansOfJob = new List<DataRow>();
+            foreach (var scan in RowsOf(scandata))
+                if (scan["PROJECT"].ToString() == jobname)
+                    scansOfJob.Add(scan);
+            // Oldest scan first; scans made at the same time keep their log order.
+            foreach (var scan in scansOfJob.OrderBy(ScanTime))
             {
-                double cost = (double)r["COST"];
-                t.Rows.Add(r["USER"], r["FILENAME"], Stamp(r), Stamp(r), Pages(r), (long)r["FILESIZE"] / 1048576.0, ((SimpleReport.scanDestination)(int)r["DESTINATION"]).ToString(),
-                    SA(r), ScanSlot(r) == 0 ? cost : 0, ScanSlot(r) == 1 ? cost : 0, ScanRate(cost, Pages(r), SA(r)));
+                double cost = ScanCost(scan), pageCount = PageCount(scan), area = ScanArea(scan);
+                DateTime time = ScanTime(scan);
+                double fileSizeMB = (long)scan["FILESIZE"] / 1048576.0;
+                string destination = ((SimpleReport.scanDestination)(int)scan["DESTINATION"]).ToString();
+                // The time goes in both the DATE and the TIME column; the cost under the scan's class.
+                t.Rows.Add(scan["USER"], scan["FILENAME"], time, time, pageCount, fileSizeMB, destination, area,
+                    ScanClass(scan) == 0 ? cost : 0, ScanClass(scan) == 1 ? cost : 0, ScanRate(cost, pageCount, area));
             }
         }
     }
