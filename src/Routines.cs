@@ -18,10 +18,13 @@ namespace ELVELIA
 
         //Request: signature, start-read code, length-prefixed path. Reply: signature, file length
         //(-1 when the printer has no such file), file bytes. A bare name is in the printer's log folder.
-        //Returns the copy in Temp, which exists only when the file arrived; closes the connection.
-        public static string DumpLogData(TcpClient connection, string remotePath)
+        //Returns the copy in folder (by default Temp\Routines, apart from the logs the main window
+        //pulls into Temp), which exists only when the file arrived; closes the connection.
+        public static string DumpLogData(TcpClient connection, string remotePath, string folder = null)
         {
-            string localPath = Environment.GetEnvironmentVariable("Temp") + "\\" + remotePath.Substring(remotePath.LastIndexOf("\\") + 1);
+            folder = folder ?? Environment.GetEnvironmentVariable("Temp") + "\\Routines";
+            Directory.CreateDirectory(folder);
+            string localPath = folder + "\\" + remotePath.Substring(remotePath.LastIndexOf("\\") + 1);
 
             using (connection)
             {
