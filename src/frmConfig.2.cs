@@ -555,15 +555,17 @@ namespace ELVELIA
         }
         //----------------------------------------------------------------------------
 
+        // A cell that CoverageValueChanged blanked (a duplicate or not above 0) is saved as 0,
+        // which the coverage categories skip.
         private int[] ReadTheRanges(DataGridView dataGrid)
         {
             int[] ranges = new int[9];
             for (int cntr = 0; cntr < 9; cntr++)
             {
-                if (dataGrid[0, cntr].Value == null || !int.TryParse(dataGrid[0, cntr].Value.ToString(), out ranges[cntr]) || ranges[cntr] <= 0)
-                    return null;
+                if (dataGrid[0, cntr].Value != null)
+                    int.TryParse(dataGrid[0, cntr].Value.ToString(), out ranges[cntr]);
             }
-            return ranges.Distinct().Count() == 9 ? ranges : null;
+            return ranges;
         }
         //----------------------------------------------------------------------------
 
@@ -585,11 +587,6 @@ namespace ELVELIA
             if (CostBoxes().Any(cost => settings[cost.Value] is int ? !int.TryParse(cost.Key.Text, out _) : !double.TryParse(cost.Key.Text, out _)))
             {
                 tabControl1.SelectedTab = tabPage4;
-                return;
-            }
-            if (ranges.Contains(null))
-            {
-                tabControl1.SelectedTab = tabPage3;
                 return;
             }
             if (!int.TryParse(textBox2.Text, out _))
