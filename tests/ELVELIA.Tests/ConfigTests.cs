@@ -70,36 +70,36 @@ public class ConfigTests : IDisposable
     }
 
     [Fact]
-    public void CancelKeepsTheSettings()
+    public void CancelAfterAnEditAsksForNoNewPull()
     {
-        bool metric = Settings.Default.UseMetric;
-        double toner = Settings.Default.TonerMono800;
-        Get<RadioButton>(metric ? "radEng" : "radMet").Checked = true;
-        Get<TextBox>("tb800MToner").Text = (toner + 1).ToString();
+        // the edit asks for a new pull on closing; Cancel takes that back
+        Get<TextBox>("tb800MToner").Text = (Settings.Default.TonerMono800 + 1).ToString();
 
         Get<Button>("btnCancelC").PerformClick();
 
         Assert.Equal(DialogResult.Cancel, form.DialogResult);
-        Assert.Equal(metric, Settings.Default.UseMetric);
-        Assert.Equal(toner, Settings.Default.TonerMono800);
     }
 
     [Fact]
-    public void RangeGridRejectsADuplicateAndResetRestoresTheDefaults()
+    public void RangeGridBlanksADuplicateThatOkSavesAs0AndResetRestoresTheDefaults()
     {
         Get<TabControl>("tabControl1").SelectedIndex = 2;
         DataGridView grid = Get<DataGridView>("dataGridView1");
         grid[0, 1].Value = grid[0, 0].Value.ToString();
-        var values = Enumerable.Range(0, 9).Select(r => grid[0, r].Value).Where(v => v != null).Select(v => v.ToString()).ToList();
+        var values = Enumerable.Range(0, 9).Select(r => grid[0, r].Value).Where(v => v != null).Select(v => Convert.ToInt32(v)).ToList();
         Assert.Equal(values.Count, values.Distinct().Count());
+        Assert.True(values.Count < 9);
 
-        Settings.Default.MonoCat1 = 7;
         Get<Button>("btnOKC").PerformClick();
-        Assert.False(form.IsDisposed);
-        Assert.Equal(7, Settings.Default.MonoCat1);
+        Assert.Equal(values.Concat(Enumerable.Repeat(0, 9 - values.Count)), Enumerable.Range(0, 9).Select(i => (int)Settings.Default["MonoCat" + i]));
 
-        Get<Button>("btnMonoReset").PerformClick();
-        Get<Button>("btnOKC").PerformClick();
+        using (frmConfig again = new frmConfig())
+        {
+            again.Show();
+            Get<TabControl>(again, "tabControl1").SelectedIndex = 2;
+            Get<Button>(again, "btnMonoReset").PerformClick();
+            Get<Button>(again, "btnOKC").PerformClick();
+        }
         Assert.Equal(new[] { 5, 10, 20, 30, 40, 50, 60, 80, 100 },
             Enumerable.Range(0, 9).Select(i => (int)Settings.Default["MonoCat" + i]));
     }

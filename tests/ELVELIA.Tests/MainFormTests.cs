@@ -131,8 +131,13 @@ public class MainFormTests
     public void DiscoveryListsThePrinterAndFindPrintersListsItAgain()
     {
         WaitForStandIn();
-        w.Do(() => C<RadioButton>("radioButton1").Checked = true);
-        w.Do(() => C<Button>("btnResetPrinters").PerformClick());
+        w.Do(() =>
+        {
+            C<ToolStripButton>("toolStripButton1").PerformClick(); // back to the start page
+            C<RadioButton>("radioButton1").Checked = true;
+            C<ComboBox>("cbPrinterIP").Items.Clear();
+            C<Button>("btnResetPrinters").PerformClick();
+        });
         WaitForStandIn();
         Assert.Equal(1, w.Do(() => C<ComboBox>("cbPrinterIP").Items.Cast<string>().Count(i => i == StandIn)));
     }
@@ -221,7 +226,15 @@ public class MainFormTests
             Assert.True(C<Control>("chPUser").Visible);
 
             C<ToolStripButton>("toolStripButton6").PerformClick();
-            Assert.Equal(new[] { "PRJ-42", "3", "24.000" }, new[] { 0, 10, 11 }.Select(c => Cell(C<DataGridView>("dgvJobs"), 0, c)));
+            var jobs = C<DataGridView>("dgvJobs");
+            Assert.Equal(new[] { "PRJ-42", "3", "24.000" }, new[] { 0, 10, 11 }.Select(c => Cell(jobs, 0, c)));
+            C<TextBox>("textBox2").Text = "HOSP";
+            C<Button>("button4").PerformClick();
+            Assert.Equal("HOSP-7", Cell(jobs, jobs.Rows.Cast<DataGridViewRow>().Single(r => r.Visible).Index, 0));
+            C<Button>("button2").PerformClick();
+            Assert.Equal(2, Shown(jobs));
+            C<Button>("btnJobChart").PerformClick();
+            Assert.True(C<Control>("chPJob").Visible);
 
             C<ToolStripButton>("tsbDesc").PerformClick();
             var desc = C<DataGridView>("dgvDesc");
@@ -231,6 +244,8 @@ public class MainFormTests
             Assert.Equal(1, Shown(desc));
             C<Button>("btnDescRefresh").PerformClick();
             Assert.Equal(2, Shown(desc));
+            C<Button>("btnDescChart").PerformClick();
+            Assert.True(C<Control>("chPDesc").Visible);
 
             // the recent job page starts at the newest job; up steps to the one before
             C<ToolStripButton>("toolStripButton7").PerformClick();
@@ -242,6 +257,9 @@ public class MainFormTests
             C<Button>("btnUserDown").PerformClick();
             Assert.Equal("000104", Cell(C<DataGridView>("dgvRecentJob"), 0, 18));
         });
+        // the recent job page's chart is drawn for the printed page, before the print dialog
+        w.Modal<Form>(() => C<ToolStripMenuItem>("printToolStripMenuItem").PerformClick(), dialog => dialog.Close(), "Print");
+        w.Do(() => Assert.Equal(2, C<System.Windows.Forms.DataVisualization.Charting.Chart>("chRecentJobs").Series.Count));
     }
 
     static TC Of<TC>(Form f, string name) => (TC)f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
@@ -254,7 +272,17 @@ public class MainFormTests
         try
         {
             w.Do(() => C<ToolStripButton>("toolStripButton1").PerformClick());
-            w.Modal<Form6>(() => C<RadioButton>("radioButtonByRange").Checked = true, f6 => f6.Close());
+            w.Modal<Form6>(() => C<RadioButton>("radioButtonByRange").Checked = true, f6 =>
+            {
+                Of<CheckBox>(f6, "checkBoxDontShow").Checked = true;
+                f6.Close();
+            });
+            // ticked: choosing date-range mode again shows no warning
+            var again = w.Form.BeginInvoke(new Action(() => { C<RadioButton>("radioButtonByMonth").Checked = true; C<RadioButton>("radioButtonByRange").Checked = true; }));
+            bool warnedAgain = !again.AsyncWaitHandle.WaitOne(5000);
+            if (warnedAgain)
+                w.Do(() => Application.OpenForms.OfType<Form6>().First().Close());
+            Assert.False(warnedAgain);
             w.Do(() =>
             {
                 Assert.True(C<DateTimePicker>("dateTimePicker2").Enabled);
@@ -271,6 +299,7 @@ public class MainFormTests
         finally
         {
             Settings.Default.ByRangeWarning = before;
+            Settings.Default.Save();
             w.Do(() => C<RadioButton>("radioButtonByMonth").Checked = true);
         }
     }
@@ -390,9 +419,11 @@ public class MainFormTests
     }
 
     [Fact]
-    public void SimpleReportPrintsTheMeterReportFetchedFromThePrinter()
+    public void SimpleReportPrintsTheMeterReportFetchedFromThePrinterAndKeepsThePulledLogs()
     {
         WaitForStandIn();
+        Pull("radioButton1", Nov1, Nov30);
+        Assert.Equal("120533", w.Do(() => Cell(C<DataGridView>("dataGridView7"), 0, 0)));
         int before = PrintedCount();
         Form5 report = null;
         var done = w.Form.BeginInvoke(new Action(() => C<ToolStripMenuItem>("SimpleReportToolStripMenuItem").PerformClick()));
@@ -424,5 +455,8 @@ public class MainFormTests
         WaitForPrint(before);
         report.Invoke(new Action(report.Close));
         Assert.True(done.AsyncWaitHandle.WaitOne(30000));
+        // the summary page reads the pulled meter log again
+        w.Do(() => C<ToolStripButton>("toolStripButton2").PerformClick());
+        Assert.Equal("120533", w.Do(() => Cell(C<DataGridView>("dataGridView7"), 0, 0)));
     }
 }

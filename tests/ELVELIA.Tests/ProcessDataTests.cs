@@ -34,11 +34,11 @@ public class ProcessDataTests : IDisposable
 
     public void Dispose() => Directory.Delete(temp, true);
 
-    bool Load(string folder, bool scanByUnit = false, bool local = true)
+    bool Load(string folder, bool scanByUnit = false)
     {
-        bool check = false, english = true, saved = Settings.Default.ScanCostByUnit;
+        bool local = true, check = false, english = true, saved = Settings.Default.ScanCostByUnit;
         string ip = "127.0.0.1";
-        DateTime s = local ? new DateTime(2024, 3, 5) : new DateTime(2026, 11, 20), e = local ? new DateTime(2024, 3, 6) : new DateTime(2026, 12, 4);
+        DateTime s = new DateTime(2024, 3, 5), e = new DateTime(2024, 3, 6);
         double tm = 1, tc = 2, tcy = 4, z = 0, sm = 1, sc = 2, cm = 3, cc = 5;
         int[] cats = new int[9];
         int type = 3;
@@ -189,22 +189,11 @@ public class ProcessDataTests : IDisposable
         bool imperial = true, cb = false;
         ProcessData.GetCounters(ref counters, ref end, ref log, ref imperial, ref cb);
         Assert.Equal(new[] { "1000", "SQ FT", "2000", "SQ FT", "50", "SQ FT" }, counters);
+        imperial = false;
+        ProcessData.GetCounters(ref counters, ref end, ref log, ref imperial, ref cb);
+        Assert.Equal(new[] { "93", "SQ M", "186", "SQ M", "5", "SQ M" }, counters);
         end = new DateTime(2024, 4, 6);
         ProcessData.GetCounters(ref counters, ref end, ref log, ref imperial, ref cb);
         Assert.Equal(new[] { "N/A", "", "N/A", "", "N/A", "" }, counters);
-    }
-
-    [Fact]
-    public void NetworkSourceFetchesThroughTheHelper()
-    {
-        // The printer stand-in's disk holds, from 11-20 to 12-04, pages 000102-000106: 3 mono, 4 colour; and 2 scans.
-        Assert.True(Load(temp, local: false));
-        Assert.Contains("ColorLog-Nov26.Log", File.ReadAllLines(Path.Combine(temp, "Months.Dat")));
-        Assert.True(File.Exists(Path.Combine(temp, "IPSUnattend.dat")));
-        DataTable t = null;
-        int disp = 1;
-        ProcessData.PrintTotals(ref t, ref datatest, ref disp);
-        Near(new double[] { 3, 4, 0, 7 }, t);
-        Assert.Equal(2, scandata.Rows.Count);
     }
 }

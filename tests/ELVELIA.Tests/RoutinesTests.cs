@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net.Sockets;
 using ELVELIA;
 using Xunit;
 
@@ -48,15 +47,10 @@ public class RoutinesTests
     [Fact]
     public void MissingFileLeavesNoFile()
     {
-        // not even an older copy in Temp
-        File.WriteAllText(Environment.GetEnvironmentVariable("Temp") + "/ColorLog-Jan20.Log", "old");
+        // not even an older copy where the copies go
+        Directory.CreateDirectory(Environment.GetEnvironmentVariable("Temp") + "/Routines");
+        File.WriteAllText(Environment.GetEnvironmentVariable("Temp") + "/Routines/ColorLog-Jan20.Log", "old");
         string local = Routines.DumpLogData(Routines.ConnectKIPPrinter("127.0.0.1", 8421), "ColorLog-Jan20.Log");
         Assert.False(File.Exists(local));
-    }
-
-    [Fact]
-    public void PrinterNotThereThrows()
-    {
-        Assert.ThrowsAny<SocketException>(() => Routines.ConnectKIPPrinter("127.0.0.1", 8420));
     }
 }

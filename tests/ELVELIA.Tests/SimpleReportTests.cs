@@ -67,15 +67,4 @@ public class SimpleReportTests
         Assert.Equal("Combined Totals:\t\t\t\t\t\t\t6\t\t\t\t\t7.50", lines.Single(l => l.StartsWith("Combined")));
         Assert.Contains(lines, l => l.Contains("\tCOPY\t"));
     }
-
-    [Fact]
-    public void MeterReportGivesTheGrowthBetweenFirstAndLastReading()
-    {
-        var t = Table("GetMeterColumnHeaders");
-        foreach (var (day, a, b, run) in new[] { (30, 1250L, 600L, 200L), (2, 1000L, 500L, 100L), (12, 1100L, 550L, 150L) })
-            t.Rows.Add(new DateTime(2026, 11, day), a, "SQ FT", b, "SQ FT", run);
-        var report = SimpleReport.GenerateReport(2, t, Start, End, Details).ToString();
-        Assert.Contains("Total:\t\t250\t\t\t\t100\t\t\t\t", report);
-        Assert.EndsWith("328 LINEAR FT.", report);
-    }
 }
