@@ -192,31 +192,6 @@ namespace ELVELIA
         static IEnumerable<DataRow> RowsOf(DataTable table) => table.Rows.Cast<DataRow>();
         static List<DataRow> PagesOfClass(DataTable datatest, int printClass) => RowsOf(datatest).Where(page => PrintClass(page) == printClass).ToList();
 
-        /// <summary>Rows that share a key, with the key.</summary>
-        class RowGroup<TKey>
-        {
-            public TKey Key;
-            public readonly List<DataRow> Rows = new List<DataRow>();
-        }
-
-        /// <summary>The rows grouped by key, the groups in the order their keys first appear (as GroupBy gives them).</summary>
-        static List<RowGroup<TKey>> GroupRows<TKey>(IEnumerable<DataRow> rows, Func<DataRow, TKey> keyOf)
-        {
-            var groups = new List<RowGroup<TKey>>();
-            var groupOfKey = new Dictionary<TKey, RowGroup<TKey>>();
-            foreach (var row in rows)
-            {
-                TKey key = keyOf(row);
-                if (!groupOfKey.TryGetValue(key, out RowGroup<TKey> group))
-                {
-                    groupOfKey.Add(key, group = new RowGroup<TKey> { Key = key });
-                    groups.Add(group);
-                }
-                group.Rows.Add(row);
-            }
-            return groups;
-        }
-
         /// <summary>Sums figure per class (0 to classCount - 1), and over all rows at [classCount].</summary>
         static double[] SumByClass(IEnumerable<DataRow> rows, Func<DataRow, int> classOf, int classCount, Func<DataRow, double> figure)
         {
@@ -336,7 +311,7 @@ namespace ELVELIA
             var table = new DataTable();
             table.Columns.Add("DATE", typeof(DateTime));
             AddColumns(table, typeof(double), columnNames);
-            var days = GroupRows(rows, row => dateOf(row).Date);
+            var days = rows.GroupBy(row => dateOf(row).Date);
             foreach (var day in days.OrderBy(day => day.Key))
             {
                 var values = new object[columnNames.Length + 1];
@@ -344,7 +319,7 @@ namespace ELVELIA
                 for (int column = 1; column <= columnNames.Length; column++)
                 {
                     double sum = 0;
-                    foreach (var row in day.Rows)
+                    foreach (var row in day)
                         if (columnOf(row) == column)
                             sum += figure(row);
                     values[column] = sum;
@@ -396,9 +371,9 @@ namespace ELVELIA
             t = new DataTable();
             AddColumns(t, typeof(double), "COVERAGE", "COUNT", "AREA");
             // One row per whole percent of total coverage (Math.Round: halves to even), lowest first.
-            var byPercent = GroupRows(pagesOfClass, page => Math.Round((double)page["TOTAL COVERAGE"]));
+            var byPercent = pagesOfClass.GroupBy(page => Math.Round((double)page["TOTAL COVERAGE"]));
             foreach (var percent in byPercent.OrderBy(percent => percent.Key))
-                t.Rows.Add(percent.Key / 100, percent.Rows.Count, percent.Rows.Sum(PrintArea));
+                t.Rows.Add(percent.Key / 100, percent.Count(), percent.Sum(PrintArea));
             pages = pagesOfClass.Count.ToString();
             total = pagesOfClass.Sum(PrintArea).ToString();
         }
@@ -435,9 +410,9 @@ namespace ELVELIA
             t = new DataTable();
             t.Columns.Add("MEDIA NAME", typeof(string));
             AddColumns(t, typeof(double), "COUNT", "AREA");
-            var byMedia = GroupRows(RowsOf(datatest), page => (string)page["MEDIA NAME"]);
+            var byMedia = RowsOf(datatest).GroupBy(page => (string)page["MEDIA NAME"]);
             foreach (var media in byMedia.OrderBy(media => media.Key))
-                t.Rows.Add(media.Key, media.Rows.Count, media.Rows.Sum(PrintArea));
+                t.Rows.Add(media.Key, media.Count(), media.Sum(PrintArea));
         }
 
         /// <summary>
@@ -453,10 +428,10 @@ namespace ELVELIA
                 AddColumns(table, typeof(double), className + " COUNT", className + " AREA", className + " COST");
             int classCount = classColumns.Length - 1;
             string logColumn = LogColumn(field);
-            foreach (var group in GroupRows(rows, row => row[logColumn].ToString()))
+            foreach (var group in rows.GroupBy(row => row[logColumn].ToString()))
             {
-                double[] counts = SumByClass(group.Rows, classOf, classCount, count), areas = SumByClass(group.Rows, classOf, classCount, area),
-                    costs = SumByClass(group.Rows, classOf, classCount, cost);
+                double[] counts = SumByClass(group, classOf, classCount, count), areas = SumByClass(group, classOf, classCount, area),
+                    costs = SumByClass(group, classOf, classCount, cost);
                 var values = new List<object> { group.Key };
                 for (int i = 0; i <= classCount; i++)
                     values.AddRange(new object[] { counts[i], areas[i], costs[i] });
@@ -488,7 +463,7 @@ namespace ELVELIA
             table.Columns.Add("DATE ENDED", typeof(DateTime));
         }
 
-        static DateTime LastEnded(List<DataRow> pages) => pages.Max(page => (DateTime)page["DATE ENDED"]);
+        static DateTime LastEnded(IEnumerable<DataRow> pages) => pages.Max(page => (DateTime)page["DATE ENDED"]);
 
         public static void GetLastJobs(ref DataTable t, ref DataTable datatest, ref string groupby, ref int lastjobmax, double newBlackClicks, double newColorClicks, double newCyanClicks, bool flag)
         {
@@ -497,21 +472,21 @@ namespace ELVELIA
             t = ClearedTable(t, AddLastJobColumns);
             // Even in a table passed in, column 0 is JobCount: the caller picks a job by RowFilter "JobCount='n'".
             t.Columns[0].ColumnName = "JobCount";
-            var jobs = GroupRows(RowsOf(datatest), page => page[key].ToString());
+            var jobs = RowsOf(datatest).GroupBy(page => page[key].ToString());
             // Newest job first, by the end of its last page; jobs that ended at the same time keep their log order.
             int jobCount = 0;
-            foreach (var job in jobs.OrderByDescending(job => LastEnded(job.Rows)).Take(lastjobmax))
+            foreach (var job in jobs.OrderByDescending(job => LastEnded(job)).Take(lastjobmax))
             {
-                double[] pageCount = PrintSums(job.Rows, page => 1), area = PrintSums(job.Rows, PrintArea), cost = new double[3], rate = new double[3];
+                double[] pageCount = PrintSums(job, page => 1), area = PrintSums(job, PrintArea), cost = new double[3], rate = new double[3];
                 for (int printClass = 0; printClass < 3; printClass++)
                 {
                     cost[printClass] = area[printClass] * costPerArea[printClass];
                     // A class's rate is shown only where the job has area of that class.
                     rate[printClass] = area[printClass] == 0 ? 0 : costPerArea[printClass];
                 }
-                t.Rows.Add(jobCount++, job.Rows[0]["USER"], job.Rows[0]["PROJECT"], pageCount[0], pageCount[1], pageCount[2], pageCount[3],
+                t.Rows.Add(jobCount++, job.First()["USER"], job.First()["PROJECT"], pageCount[0], pageCount[1], pageCount[2], pageCount[3],
                     area[0], area[1], area[2], area[3], cost[0], rate[0], cost[1], rate[1], cost[2], rate[2], cost[0] + cost[1] + cost[2],
-                    job.Key, LastEnded(job.Rows));
+                    job.Key, LastEnded(job));
             }
         }
 
@@ -530,15 +505,15 @@ namespace ELVELIA
             t = ClearedTable(t, AddLastScanJobColumns);
             // Even in a table passed in, column 0 is JobCount: the caller picks a job by RowFilter "JobCount='n'".
             t.Columns[0].ColumnName = "JobCount";
-            var jobs = GroupRows(RowsOf(scandata), scan => scan[logColumn].ToString());
+            var jobs = RowsOf(scandata).GroupBy(scan => scan[logColumn].ToString());
             // Newest job first, by its last scan; jobs last scanned at the same time keep their log order.
             int jobCount = 0;
-            foreach (var job in jobs.OrderByDescending(job => job.Rows.Max(ScanTime)).Take(lastjobmax))
+            foreach (var job in jobs.OrderByDescending(job => job.Max(ScanTime)).Take(lastjobmax))
             {
-                double[] pageCount = ScanSums(job.Rows, PageCount), area = ScanSums(job.Rows, ScanArea), cost = ScanSums(job.Rows, ScanCost);
+                double[] pageCount = ScanSums(job, PageCount), area = ScanSums(job, ScanArea), cost = ScanSums(job, ScanCost);
                 // The last scan's time goes in both the DATE and the TIME column.
-                DateTime lastScan = job.Rows.Max(ScanTime);
-                t.Rows.Add(jobCount++, job.Rows[0]["USER"], job.Key, pageCount[0], pageCount[1], pageCount[2], area[0], area[1], area[2],
+                DateTime lastScan = job.Max(ScanTime);
+                t.Rows.Add(jobCount++, job.First()["USER"], job.Key, pageCount[0], pageCount[1], pageCount[2], area[0], area[1], area[2],
                     cost[0], ScanRate(cost[0], pageCount[0], area[0]), cost[1], ScanRate(cost[1], pageCount[1], area[1]), cost[2], lastScan, lastScan);
             }
         }
@@ -554,7 +529,7 @@ namespace ELVELIA
         }
 
         /// <summary>The mean coverage of the pages by one toner ("TOTAL" for all), as a fraction.</summary>
-        static double MeanCoverage(List<DataRow> pages, string toner) => pages.Average(page => (double)page[toner + " COVERAGE"]) / 100;
+        static double MeanCoverage(IEnumerable<DataRow> pages, string toner) => pages.Average(page => (double)page[toner + " COVERAGE"]) / 100;
 
         public static void GetFilesforJob(ref DataTable t, ref DataTable datatest, ref string jobname, double newBlackClicks, double newColorClicks, double newCyanClicks, double blackCount, double colorCount, double cyanCount, bool flag)
         {
@@ -565,12 +540,12 @@ namespace ELVELIA
                 if (page["JOB NAME"].ToString() == jobname)
                     pagesOfJob.Add(page);
             // One row per file of the job, in log order.
-            foreach (var file in GroupRows(pagesOfJob, page => (string)page["FILENAME"]))
+            foreach (var file in pagesOfJob.GroupBy(page => (string)page["FILENAME"]))
             {
-                double[] area = PrintSums(file.Rows, PrintArea);
+                double[] area = PrintSums(file, PrintArea);
                 double[] cost = { area[0] * costPerArea[0], area[1] * costPerArea[1], area[2] * costPerArea[2] };
-                t.Rows.Add(file.Key, MeanCoverage(file.Rows, "YELLOW"), MeanCoverage(file.Rows, "MAGENTA"), MeanCoverage(file.Rows, "CYAN"),
-                    MeanCoverage(file.Rows, "BLACK"), MeanCoverage(file.Rows, "TOTAL"), area[3], cost[0], cost[1], cost[2], PerUnit(cost[0] + cost[1] + cost[2], area[3]));
+                t.Rows.Add(file.Key, MeanCoverage(file, "YELLOW"), MeanCoverage(file, "MAGENTA"), MeanCoverage(file, "CYAN"),
+                    MeanCoverage(file, "BLACK"), MeanCoverage(file, "TOTAL"), area[3], cost[0], cost[1], cost[2], PerUnit(cost[0] + cost[1] + cost[2], area[3]));
             }
         }
 
