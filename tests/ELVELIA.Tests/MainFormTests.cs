@@ -230,7 +230,8 @@ public class MainFormTests
             Assert.Equal(new[] { "PRJ-42", "3", "24.000" }, new[] { 0, 10, 11 }.Select(c => Cell(jobs, 0, c)));
             C<TextBox>("textBox2").Text = "HOSP";
             C<Button>("button4").PerformClick();
-            Assert.Equal("HOSP-7", Cell(jobs, jobs.Rows.Cast<DataGridViewRow>().Single(r => r.Visible).Index, 0));
+            Assert.Equal(1, Shown(jobs));
+            Assert.Equal("HOSP-7", Cell(jobs, 0, 0));
             C<Button>("button2").PerformClick();
             Assert.Equal(2, Shown(jobs));
             C<Button>("btnJobChart").PerformClick();
