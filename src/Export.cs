@@ -54,9 +54,8 @@ namespace ELVELIA
                 Marshal.ReleaseComObject(xlWorkBook);
                 Marshal.ReleaseComObject(workSheet);
 
-                // Quit runs after the workbook is shown and filled, so the visible sheet is left
-                // for the user once the objects are released.
-                excel.Quit();
+                // Excel is not told to quit: the visible, filled workbook is left open for the
+                // user once the objects are released.
                 Marshal.ReleaseComObject(excel);
             }
             catch

@@ -38,8 +38,9 @@ namespace ELVELIA
                 num = Convert.ToInt16(mibs[index]);
                 j = content.Count - index;
                 // Splits the arc into base-128 groups, inserting each one ahead of the last so the
-                // most significant group comes first. The high bit marks continuation.
-                for (; 0 != num; num >>= 7)
+                // most significant group comes first. The high bit marks continuation. An arc of 0
+                // still gets its one byte.
+                do
                 {
                     byte[] tmp = BitConverter.GetBytes(num);
                     if (0 == (tmp[0] & 0x80))
@@ -47,14 +48,15 @@ namespace ELVELIA
                         tmp[0] |= 0x80;
                     }
                     content.Insert(index + j, tmp[0]);
-                }
+                } while (0 != (num >>= 7));
 
                 // The last byte of an arc has its continuation bit cleared.
                 content[content.Count - 1] = Convert.ToByte((content[content.Count - 1] & 0x7F));
             }
 
-            // Length fields here count one byte per arc, so they match the encoded OID only when
-            // every arc is below 128.
+            // The encoded OID is the 0x2B byte for the first two arcs plus the bytes of the rest,
+            // so arcs of 128 or more count with all their bytes in the length fields.
+            mibLen = content.Count - 1;
             len = 29 + comLen + mibLen;
 
             packet[idx++] = 48;
@@ -109,7 +111,7 @@ namespace ELVELIA
                                    packet[idx++] = 48;
                                    packet[idx++] = Convert.ToByte(6 + mibLen);
                                    packet[idx++] = 48;
-                                   packet[idx++] = Convert.ToByte(6 + mibLen);
+                                   packet[idx++] = Convert.ToByte(4 + mibLen);
 
                                    packet[idx++] = 6;
                                    packet[idx++] = Convert.ToByte(mibLen);

@@ -40,6 +40,10 @@ namespace ELVELIA
             {
                 units = "SQ. M";
             }
+            else
+            {
+                units = "SQ FT.";
+            }
 
             // Each key must be present, or FirstOrDefault returns null and Split throws. The value
             // is the text after the first '='. A match is the first entry that contains the key
@@ -73,9 +77,14 @@ namespace ELVELIA
                         asciiReport.AppendLine("REPORT TYPE:\t\tPrint Report");
                         asciiReport.AppendLine();
 
+                        // DataTable expressions read #...# date literals in en-US order, so the
+                        // dates are formatted with that culture. The upper bound is midnight after
+                        // endDate, which keeps every entry on the end day.
+                        DataRow[] rows = logFileDataTable.Select("[PROJECT] = [PROJECT] AND [DATE STARTED] >= " + string.Format("#{0}#", startDate.ToString("d", enUSCulture)) + " AND [DATE STARTED] <= " + string.Format("#{0}#", endDate.AddDays(1.00).ToString("d", enUSCulture)));
+
                         // Column 6 is taken as the project in the print log, so the first section
-                        // header uses the first sorted row.
-                        asciiReport.AppendLine(logFileDataTable.Rows.Count > 0 ? ("PROJECT:\t\t" + logFileDataTable.Rows[0].ItemArray.GetValue(6)) : "PROJECT:");
+                        // header uses the first sorted row in the date range.
+                        asciiReport.AppendLine(rows.Length > 0 ? ("PROJECT:\t\t" + rows[0].ItemArray.GetValue(6)) : "PROJECT:");
                         asciiReport.AppendLine();
 
                         asciiReport.AppendLine("Starting Date:\t\t" + startDate.ToShortDateString());
@@ -90,12 +99,9 @@ namespace ELVELIA
                         asciiReport.AppendLine("------------------------------------------------------------------------------------------------------------------------");
                         asciiReport.AppendLine("DATE\t\tTIME\t\tUSER\t\tMEDIA\t\t# ORIG\t\t# COPIES\t\t" + units);
                         asciiReport.AppendLine("------------------------------------------------------------------------------------------------------------------------");
-                        currentProject = logFileDataTable.Rows.Count > 0 ? logFileDataTable.Rows[0].ItemArray.GetValue(6).ToString() : string.Empty;
+                        currentProject = rows.Length > 0 ? rows[0].ItemArray.GetValue(6).ToString() : string.Empty;
 
-                        // DataTable expressions read #...# date literals in en-US order, so the
-                        // dates are formatted with that culture. The upper bound is midnight after
-                        // endDate, which keeps every entry on the end day.
-                        foreach (DataRow r in logFileDataTable.Select("[PROJECT] = [PROJECT] AND [DATE STARTED] >= " + string.Format("#{0}#", startDate.ToString("d", enUSCulture)) + " AND [DATE STARTED] <= " + string.Format("#{0}#", endDate.AddDays(1.00).ToString("d", enUSCulture))))
+                        foreach (DataRow r in rows)
                         {
                             string job = r["PROJECT"].ToString();
                             // When the project changes, the previous project's total is closed off
@@ -204,8 +210,13 @@ namespace ELVELIA
                         asciiReport.AppendLine("REPORT TYPE:\t\tScan Report");
                         asciiReport.AppendLine();
 
-                        // In the scan log, column 7 is taken as the project.
-                        asciiReport.AppendLine(logFileDataTable.Rows.Count > 0 ? ("PROJECT:\t\t" + logFileDataTable.Rows[0].ItemArray.GetValue(7)) : "PROJECT:");
+                        // The date filter uses the same en-US literals and the same inclusive
+                        // end-of-day bound as the print report.
+                        DataRow[] rows = logFileDataTable.Select("[PROJECT] = [PROJECT] AND [DATE] >= " + string.Format("#{0}#", startDate.ToString("d", enUSCulture)) + " AND [DATE] <= " + string.Format("#{0}#", endDate.AddDays(1.00).ToString("d", enUSCulture)));
+
+                        // In the scan log, column 7 is taken as the project, from the first row in
+                        // the date range.
+                        asciiReport.AppendLine(rows.Length > 0 ? ("PROJECT:\t\t" + rows[0].ItemArray.GetValue(7)) : "PROJECT:");
                         asciiReport.AppendLine();
 
                         asciiReport.AppendLine("Starting Date:\t\t" + startDate.ToShortDateString());
@@ -220,11 +231,9 @@ namespace ELVELIA
                         asciiReport.AppendLine("------------------------------------------------------------------------------------------------------------------------");
                         asciiReport.AppendLine("DATE\t\tTIME\t\tUSER\t\tFILENAME\t\tPAGES\t\tDESTINATION\t\t" + units);
                         asciiReport.AppendLine("------------------------------------------------------------------------------------------------------------------------");
-                        currentProject = logFileDataTable.Rows.Count > 0 ? logFileDataTable.Rows[0].ItemArray.GetValue(7).ToString() : string.Empty;
+                        currentProject = rows.Length > 0 ? rows[0].ItemArray.GetValue(7).ToString() : string.Empty;
 
-                        // The date filter uses the same en-US literals and the same inclusive
-                        // end-of-day bound as the print report.
-                        foreach (DataRow r in logFileDataTable.Select("[PROJECT] = [PROJECT] AND [DATE] >= " + string.Format("#{0}#", startDate.ToString("d", enUSCulture)) + " AND [DATE] <= " + string.Format("#{0}#", endDate.AddDays(1.00).ToString("d", enUSCulture))))
+                        foreach (DataRow r in rows)
                         {
                             string job = r["PROJECT"].ToString();
                             if (job != currentProject)

@@ -176,31 +176,32 @@ namespace ELVELIA
                     {
                         ProcessStartInfo start = new ProcessStartInfo();
                         start.FileName = kawpdfEXE;
-                        start.Arguments = "-r -i " + ip + " -c Logdir\\Rollinfo.dat -u " + Environment.GetEnvironmentVariable("Temp") + @"\Rollinfo.dat";
+                        start.Arguments = "-r -i " + ip + " -c Logdir\\Rollinfo.dat -u \"" + Environment.GetEnvironmentVariable("Temp") + @"\Rollinfo.dat""";
                         start.WindowStyle = ProcessWindowStyle.Hidden;
                         start.CreateNoWindow = true;
                         start.RedirectStandardOutput = true;
                         start.UseShellExecute = false;
-                        Process p = Process.Start(start);
-                        p.WaitForExit();
-                        p.Start();
-                        TextReader r = p.StandardOutput;
-                        string Answer;
-                        while ((Answer = r.ReadLine()) != null)
+                        using (Process p = Process.Start(start))
                         {
-                            if (Answer.Contains("Success"))
+                            p.WaitForExit();
+                            TextReader r = p.StandardOutput;
+                            string Answer;
+                            while ((Answer = r.ReadLine()) != null)
                             {
-                                thisBox.Text = gs(3431) + " KIP " + gs(102) + " " + gs(4262);
-                                thisBox.ForeColor = Color.Red;
-                                validPrinters = false;
-                                return;
-                            }
-                            else if (Answer.Contains("Sockets failed"))
-                            {
-                                thisBox.Text = gs(2711);
-                                thisBox.ForeColor = Color.Red;
-                                validPrinters = false;
-                                return;
+                                if (Answer.Contains("Success"))
+                                {
+                                    thisBox.Text = gs(3431) + " KIP " + gs(102) + " " + gs(4262);
+                                    thisBox.ForeColor = Color.Red;
+                                    validPrinters = false;
+                                    return;
+                                }
+                                else if (Answer.Contains("Sockets failed"))
+                                {
+                                    thisBox.Text = gs(2711);
+                                    thisBox.ForeColor = Color.Red;
+                                    validPrinters = false;
+                                    return;
+                                }
                             }
                         }
                         needToReset = true;
@@ -215,7 +216,7 @@ namespace ELVELIA
             }
             else
             {
-                thisBox.Text = (ip == null) ? null : gs(3431) + " " + gs(2602);
+                thisBox.Text = (thisBox.Text == "") ? null : gs(3431) + " " + gs(2602);
                 thisBox.ForeColor = Color.Red;
             }
             lblValidate.Visible = false;

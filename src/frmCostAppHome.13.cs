@@ -129,6 +129,8 @@ namespace ELVELIA
             {
                 try
                 {
+                    // Cleared first, so no bytes of an earlier, longer datagram are read with a shorter one.
+                    Array.Clear(buf, 0, buf.Length);
                     v4Server.ReceiveFrom(buf, ref v4Endpoint);
                     Console.WriteLine(v4Endpoint.ToString());
                     int ofs, ofs1, length;
@@ -159,6 +161,8 @@ namespace ELVELIA
             {
                 try
                 {
+                    // Cleared first, so no bytes of an earlier, longer datagram are read with a shorter one.
+                    Array.Clear(buf, 0, buf.Length);
                     v6Server.ReceiveFrom(buf, ref v6Endpoint);
                     int ofs, ofs1, length;
                     int name_offset;

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using ELVELIA;
+using ELVELIA.Properties;
 using Xunit;
 
 public class SimpleReportTests
@@ -43,6 +46,21 @@ public class SimpleReportTests
         Print(t, "A", 2, 2, 2.5, 2);
         Print(t, "A", 1, 1, 3.0, 30);
         var outside = t.NewRow(); outside.ItemArray = t.Rows[0].ItemArray; outside["DATE STARTED"] = new DateTime(2026, 12, 5); t.Rows.Add(outside);
+        // a project sorted first but with no rows in the range gets no section
+        var early = t.NewRow(); early.ItemArray = outside.ItemArray; early["PROJECT"] = "0"; t.Rows.Add(early);
+        bool metric = Settings.Default.UseMetric;
+        try
+        {
+            // the area label follows the setting on each report, back to feet after a metric one
+            Settings.Default.UseMetric = true;
+            Assert.Contains(Lines(0, t), l => l.EndsWith("\tSQ. M"));
+            Settings.Default.UseMetric = false;
+            Assert.Contains(Lines(0, t), l => l.EndsWith("\tSQ FT."));
+        }
+        finally
+        {
+            Settings.Default.UseMetric = metric;
+        }
         var lines = Lines(0, t);
         var totals = lines.Where(l => l.StartsWith("Total:")).Select(l => l.Trim().Split('\t').Last()).ToList();
         Assert.Equal(new[] { "7.50", "4.00" }, totals);
@@ -55,16 +73,38 @@ public class SimpleReportTests
     public void ScanReportCountsPagesAndAreaByProject()
     {
         var t = Table("GetScanColumnHeaders");
-        foreach (var (project, pages, area, dest) in new[] { ("P", 2L, 1.5, 5), ("P", 1L, 2.0, 0), ("Q", 3L, 4.0, 1) })
+        // project A lies outside the range and gets no section
+        foreach (var (project, pages, area, dest, day) in new[] { ("P", 2L, 1.5, 5, 4), ("P", 1L, 2.0, 0, 4), ("Q", 3L, 4.0, 1, 4), ("A", 1L, 1.0, 0, 34) })
         {
             var r = t.NewRow();
             r["PROJECT"] = project; r["USER"] = "u"; r["FILENAME"] = "f.pdf"; r["PAGECOUNT"] = pages; r["AREA"] = area; r["DESTINATION"] = dest;
-            r["DATE"] = r["TIME"] = new DateTime(2026, 11, 4, 9, 0, 0);
+            r["DATE"] = r["TIME"] = new DateTime(2026, 11, 1, 9, 0, 0).AddDays(day - 1);
             t.Rows.Add(r);
         }
         var lines = Lines(1, t);
         Assert.Equal(new[] { "Total:\t\t\t\t\t\t\t\t\t3\t\t\t\t\t3.50", "Total:\t\t\t\t\t\t\t\t\t3\t\t\t\t\t4.00" }, lines.Where(l => l.StartsWith("Total:")));
         Assert.Equal("Combined Totals:\t\t\t\t\t\t\t6\t\t\t\t\t7.50", lines.Single(l => l.StartsWith("Combined")));
         Assert.Contains(lines, l => l.Contains("\tCOPY\t"));
+        Assert.Equal(new[] { "PROJECT:\t\tP", "PROJECT:\t\tQ" }, lines.Where(l => l.StartsWith("PROJECT:")));
+    }
+
+    [Fact]
+    public void PrintedPageIsDrawnInTheMarginsItIsMeasuredFor()
+    {
+        var report = FormatterServices.GetUninitializedObject(typeof(Form5));
+        typeof(Form5).GetField("reportToPrint", BindingFlags.NonPublic | BindingFlags.Instance)
+            .SetValue(report, string.Join(Environment.NewLine, Enumerable.Range(1, 400).Select(i => "line " + i)));
+        using (var page = new Bitmap(850, 1100))
+        using (var g = Graphics.FromImage(page))
+        {
+            g.Clear(Color.White);
+            var e = new PrintPageEventArgs(g, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), new PageSettings());
+            typeof(Form5).GetMethod("reportPrintDocument_PrintPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(report, new object[] { null, e });
+            Assert.True(e.HasMorePages);
+            // the text the next page goes on from is all that was drawn: nothing above or below the margins
+            foreach (int y in Enumerable.Range(0, 100).Concat(Enumerable.Range(1000, 100)))
+                for (int x = 0; x < 850; x++)
+                    Assert.Equal(-1, page.GetPixel(x, y).ToArgb());
+        }
     }
 }
