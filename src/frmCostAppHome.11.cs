@@ -190,7 +190,7 @@ namespace ELVELIA
                 // Date and time columns are formatted separately, so a single timestamp value can
                 // be shown in both.
                 dgvRecentJobFiles.Columns[2].DefaultCellStyle.Format = "yyyy-MM-dd";
-                dgvRecentJobFiles.Columns[3].DefaultCellStyle.Format = "hh:mm:ss";
+                dgvRecentJobFiles.Columns[3].DefaultCellStyle.Format = "HH:mm:ss";
                 // N0 adds group separators and no decimals, so 12345 appears as 12,345 in an
                 // invariant-like culture.
                 dgvRecentJobFiles.Columns[4].DefaultCellStyle.Format = "N0";
@@ -227,7 +227,7 @@ namespace ELVELIA
                 label29.Text = gs(2539);
 
                 // When cyanmode is off, columns 5, 9, 15 and 16 are hidden. The group-header spans
-                // below leave out 5, 9 and 15, so the labels match only the visible columns.
+                // below leave them out, so the labels match only the visible columns.
                 if (cyanmode == false)
                 {
                     dgvRecentJob.Columns[5].Visible = false;
@@ -239,7 +239,7 @@ namespace ELVELIA
                     label30.Left = label29.Left + dgvRecentJob.Columns[3].Width + dgvRecentJob.Columns[4].Width + dgvRecentJob.Columns[6].Width;
                     label30.Width = dgvRecentJob.Columns[7].Width + dgvRecentJob.Columns[8].Width + dgvRecentJob.Columns[10].Width;
                     label31.Left = label30.Left + dgvRecentJob.Columns[7].Width + dgvRecentJob.Columns[8].Width + dgvRecentJob.Columns[10].Width;
-                    label31.Width = dgvRecentJob.Columns[11].Width + dgvRecentJob.Columns[12].Width + dgvRecentJob.Columns[13].Width + dgvRecentJob.Columns[14].Width + dgvRecentJob.Columns[16].Width + dgvRecentJob.Columns[17].Width;
+                    label31.Width = dgvRecentJob.Columns[11].Width + dgvRecentJob.Columns[12].Width + dgvRecentJob.Columns[13].Width + dgvRecentJob.Columns[14].Width + dgvRecentJob.Columns[17].Width;
                 }
                 else
                 {

@@ -213,7 +213,7 @@ namespace ELVELIA
             tfsChartC.Width = panel2A.Width;
             tfsChartC.Height = panel2A.Height;
             chPUser.Width = panel5A.Width;
-            chPUser.Height = panel5.Height;
+            chPUser.Height = panel5A.Height;
             chPJob.Width = panel6A.Width;
             chPJob.Height = panel6A.Height;
             // Centred across the form, with no 4-pixel shift.

@@ -757,10 +757,9 @@ namespace ELVELIA
                     chart1.Series["Series1"].Points[2].LegendText = gs(2608);
                     chart1.Series["Series1"].Points[2].Label = gs(2608) + " - " + dataGridView2.Rows[0].Cells[2].Value.ToString();
                 }
-                // The title is added only when none exists, so on later visits it keeps the total
-                // text from the first build.
-                if (chart1.Titles.Count == 0)
-                    chart1.Titles.Add(gs(2524) + " (" + dataGridView2.Rows[0].Cells[3].Value.ToString() + ")");
+                // The title is made again on every build, so it shows the current total.
+                chart1.Titles.Clear();
+                chart1.Titles.Add(gs(2524) + " (" + dataGridView2.Rows[0].Cells[3].Value.ToString() + ")");
                 chart1.ChartAreas[0].Area3DStyle.Enable3D = true;
                 chart1.ChartAreas[0].Area3DStyle.Rotation = 45;
                 chart1.ChartAreas[0].Area3DStyle.Inclination = 45;
@@ -809,8 +808,8 @@ namespace ELVELIA
                         chart2.Series[2].Points.Clear();
                     }
                 }
-                // The title is built only once per chart lifetime. It shows column 3 of the units
-                // grid with three decimals.
+                // The titles were cleared above, so the title is built on every visit. It shows
+                // column 3 of the units grid with three decimals.
                 if (chart2.Titles.Count == 0)
                 {
                     double comparevalue;
@@ -971,12 +970,10 @@ namespace ELVELIA
                     strPrintAverage = " - (" + gs(2535) + ":" + aColor + "   " + gs(2536) + ":" + aMono + "   " + gs(2748) + aCyan + "   " + gs(2537) + ":" + aTotal + " )";
                 }
                 string comparepageunits = strPrintAverage;
-                // Like the other charts, the title is added only on the first build, so later
-                // visits keep the first averages.
-                if (chart3.Titles.Count == 0)
-                {
-                    chart3.Titles.Add(gs(2534) + comparepageunits);
-                }
+                // Like the other charts, the title is made again on every build, so it shows the
+                // current averages.
+                chart3.Titles.Clear();
+                chart3.Titles.Add(gs(2534) + comparepageunits);
                 chart3.ChartAreas[0].Area3DStyle.Enable3D = false;
                 chart3.ChartAreas[0].Area3DStyle.Rotation = 0;
                 chart3.ChartAreas[0].Area3DStyle.Inclination = 0;

@@ -195,14 +195,14 @@ namespace ELVELIA
             {
                 this.tfsChartC.Visible = false;
             }
-            // The format uses "hh", so times are on a 12-hour clock with no AM/PM marker.
-            this.lblHCDGVal.Text = DateTime.Now.ToString("yyyy-MM-dd  hh:mm:ss");
+            // The format uses "HH", so times are on a 24-hour clock.
+            this.lblHCDGVal.Text = DateTime.Now.ToString("yyyy-MM-dd  HH:mm:ss");
             this.lblHCModelVal.Text = this.ModelName.ToUpper() + "\r\n" + this.menuStripSerialTb.Text + "\r\n" + this.menuStripCustomerTb.Text;
             // Anything from the first '%' onward in the address is dropped before printing, and an
             // address with no '%' is printed whole.
             this.lblHCIPAVal.Text = this.PrinterIP.Contains("%") ? this.PrinterIP.Substring(0, this.PrinterIP.IndexOf('%')) : this.PrinterIP;
-            this.lblHCSDValue.Text = this.dateTimePicker1.Value.ToString("yyyy-MM-dd  hh:mm:ss");
-            this.lblHCEDValue.Text = this.dateTimePicker2.Value.ToString("yyyy-MM-dd  hh:mm:ss");
+            this.lblHCSDValue.Text = this.dateTimePicker1.Value.ToString("yyyy-MM-dd  HH:mm:ss");
+            this.lblHCEDValue.Text = this.dateTimePicker2.Value.ToString("yyyy-MM-dd  HH:mm:ss");
             this.coveragePrintPanel.Width = 0x31c;
             this.coveragePrintPanel.Height = 0x40c;
             // The header panel is centred within the 0x31c (796) by 0x40c (1036) print panel.
@@ -445,10 +445,11 @@ namespace ELVELIA
                 this.groupBox1.DrawToBitmap(image, new Rectangle(0, 0, image.Width, image.Height));
                 // A tall capture is squeezed to 780 pixels high at the same width, so one grid
                 // never runs past the page. For example, a 1200-high capture is drawn at 780 and
-                // its rows look shorter; one at 780 or less is kept as it is.
+                // its rows look shorter; one at 780 or less is kept as it is. The full-size capture
+                // is released once squeezed.
                 if (image.Height > 780)
                 {
-                    image = Utilities.ResizeImage(image, this.groupBox1.Width, 780);
+                    using (Bitmap full = image) image = Utilities.ResizeImage(full, this.groupBox1.Width, 780);
                 }
                 this.pbCoverages.Height = image.Height;
                 this.pbCoverages.Image = (Image) image;
@@ -467,7 +468,7 @@ namespace ELVELIA
                 this.groupBox2.DrawToBitmap(image, new Rectangle(0, 0, image.Width, image.Height));
                 if (image.Height > 780)
                 {
-                    image = Utilities.ResizeImage(image, this.groupBox2.Width, 780);
+                    using (Bitmap full = image) image = Utilities.ResizeImage(full, this.groupBox2.Width, 780);
                 }
                 this.pbRanges.Height = image.Height;
                 this.pbRanges.Image = (Image) image;
@@ -505,7 +506,7 @@ namespace ELVELIA
                 this.groupBox3.DrawToBitmap(image, new Rectangle(0, 0, image.Width, image.Height));
                 if (image.Height > 780)
                 {
-                    image = Utilities.ResizeImage(image, this.groupBox3.Width, 780);
+                    using (Bitmap full = image) image = Utilities.ResizeImage(full, this.groupBox3.Width, 780);
                 }
                 this.pbCoverages.Height = image.Height;
                 this.pbCoverages.Image = (Image) image;
@@ -524,7 +525,7 @@ namespace ELVELIA
                 this.groupBox4.DrawToBitmap(image, new Rectangle(0, 0, image.Width, image.Height));
                 if (image.Height > 780)
                 {
-                    image = Utilities.ResizeImage(image, this.groupBox4.Width, 780);
+                    using (Bitmap full = image) image = Utilities.ResizeImage(full, this.groupBox4.Width, 780);
                 }
                 this.pbRanges.Height = image.Height;
                 this.pbRanges.Image = (Image) image;
@@ -558,7 +559,7 @@ namespace ELVELIA
                     this.groupBox6.DrawToBitmap(image, new Rectangle(0, 0, image.Width, image.Height));
                     if (image.Height > 780)
                     {
-                        image = Utilities.ResizeImage(image, this.groupBox6.Width, 780);
+                        using (Bitmap full = image) image = Utilities.ResizeImage(full, this.groupBox6.Width, 780);
                     }
                     this.pbCoverages.Height = image.Height;
                     this.pbCoverages.Image = (Image) image;
@@ -577,7 +578,7 @@ namespace ELVELIA
                     this.groupBox7.DrawToBitmap(image, new Rectangle(0, 0, image.Width, image.Height));
                     if (image.Height > 780)
                     {
-                        image = Utilities.ResizeImage(image, this.groupBox7.Width, 780);
+                        using (Bitmap full = image) image = Utilities.ResizeImage(full, this.groupBox7.Width, 780);
                     }
                     this.pbRanges.Height = image.Height;
                     this.pbRanges.Image = (Image) image;

@@ -168,9 +168,9 @@ namespace ELVELIA
             panelPrint.Height = pbChart3.Top + pbChart3.Height + 10;
             memoryImage = new Bitmap(panelPrint.Width, panelPrint.Height);
 
-            // "hh" is the 12-hour clock with no AM/PM, so a morning and an evening time print the
-            // same. The period labels below use the same format.
-            label38.Text = DateTime.Now.ToString("yyyy-MM-dd  hh:mm:ss");
+            // "HH" is the 24-hour clock, so a morning and an evening time print apart. The period
+            // labels below use the same format.
+            label38.Text = DateTime.Now.ToString("yyyy-MM-dd  HH:mm:ss");
             // A scan-only setup has no printer, so the stored scanner model replaces ModelName and
             // the address shows N/A. ModelName stays changed after this method returns.
             if (exclusivescan) { ModelName = Properties.Settings.Default.ExclusiveScanModel; PrinterIP = ": N/A"; }
@@ -182,8 +182,8 @@ namespace ELVELIA
             { lblPrintModelName.Text = scanmode ? "KIP " + gs(206) + "\r\n" + gs(2720) : "KIP " + gs(1364) + " + " + gs(2502) + "\r\n" + gs(2720); }
             else
             { lblPrintModelName.Text = scanmode ? "KIP " + gs(206) + "\r\n" + gs(2634) : "KIP " + gs(1364) + " + " + gs(2502) + "\r\n" + gs(2634); }
-            label53.Text = dateTimePicker1.Value.ToString("yyyy-MM-dd  hh:mm:ss");
-            label55.Text = dateTimePicker2.Value.ToString("yyyy-MM-dd  hh:mm:ss");
+            label53.Text = dateTimePicker1.Value.ToString("yyyy-MM-dd  HH:mm:ss");
+            label55.Text = dateTimePicker2.Value.ToString("yyyy-MM-dd  HH:mm:ss");
             var sym = Properties.Settings.Default.CurrencySymbol;
             // With CostOverride set, the price lines come from the per-model settings; otherwise
             // only the four fee fields are shown.

@@ -86,7 +86,7 @@ namespace ELVELIA
             }
 
             lblP2T1v.Text = ModelName.ToUpper() + "\r\n" + menuStripSerialTb.Text + "\r\n" + menuStripCustomerTb.Text;
-            lblP2T2v.Text = DateTime.Now.ToString("yyyy-MM-dd  hh:mm:ss");
+            lblP2T2v.Text = DateTime.Now.ToString("yyyy-MM-dd  HH:mm:ss");
             lblP2T5.Text = gs(2602);
             // Everything from the first '%' on is dropped, so "fe80::1%12" prints as "fe80::1". An
             // address without '%' is shown unchanged.
@@ -95,8 +95,8 @@ namespace ELVELIA
                 lblP2Model.Text = scanmode ? "KIP " + gs(206) + "\r\n" + gs(2721) : "KIP " + gs(1364) + " + " + gs(2502) + "\r\n" + gs(2721);
             else
                 lblP2Model.Text = scanmode ? "KIP " + gs(206) + "\r\n" + gs(2635) : "KIP " + gs(1364) + " + " + gs(2502) + "\r\n" + gs(2635);
-            lblP2T3v.Text = dateTimePicker1.Value.ToString("yyyy-MM-dd  hh:mm:ss");
-            lblP2T7v.Text = dateTimePicker2.Value.ToString("yyyy-MM-dd  hh:mm:ss");
+            lblP2T3v.Text = dateTimePicker1.Value.ToString("yyyy-MM-dd  HH:mm:ss");
+            lblP2T7v.Text = dateTimePicker2.Value.ToString("yyyy-MM-dd  HH:mm:ss");
 
             string CurrencySymbol = Properties.Settings.Default.CurrencySymbol;
             double TonerMono = 0, TonerColor = 0, TonerCyan = 0, BMR3300 = 0;
@@ -381,19 +381,21 @@ namespace ELVELIA
                 panPrint2.DrawToBitmap(bpPrintPages[0],
                     new Rectangle(0, 0, panPrint2.Width, panPrint2.Height));
                 panPrint2.Visible = false;
+                bmap1.Dispose();
 
                 return;
             }
 
-            // The leftover height is split into continuation pages of pbP2a's height. Example: 500
-            // px left and a page area of 400 px give n = 1, so 3 pages in all.
-            int n = remHeight / pa1h;
+            // The leftover height is split into continuation pages of pbP2a's height, the last one
+            // taking what is left. Example: 500 px left and a page area of 400 px give n = 1, so 3
+            // pages in all; 800 px left fills two pages exactly, so n is 1 as well.
+            int n = (remHeight - 1) / pa1h;
             pages_to_print = 2 + n;
             page_to_print = 0;
 
-            // The top 21 px of the grid image holds the column headers, which are repeated at the
-            // top of every continuation page.
-            Rectangle clortec2 = new Rectangle(0, 0, P2CHW, 21);
+            // The top of the grid image, as tall as the column headers, holds them; they are
+            // repeated at the top of every continuation page.
+            Rectangle clortec2 = new Rectangle(0, 0, P2CHW, dgvUsers.ColumnHeadersHeight);
             Bitmap cloneTec2 = (Bitmap)bmap1.Clone(clortec2, bmap1.PixelFormat);
 
             bpPrintPages = new Bitmap[pages_to_print];
@@ -460,9 +462,12 @@ namespace ELVELIA
             }
 
             // Put the grid back to its screen height and scroll bars once all slices have been
-            // taken.
+            // taken, and pbP2a back to one page's height, which the next capture reads.
             dgvUsers.Height = p2OrigH;
             dgvUsers.ScrollBars = ScrollBars.Both;
+            pbP2a.SizeMode = PictureBoxSizeMode.Normal;
+            pbP2a.Height = pa1h;
+            bmap1.Dispose();
 
             lblP2Page.Visible = true;
             lblP2Page.Text = gs(2356) + " 1 of " + pages_to_print;

@@ -78,7 +78,7 @@ namespace ELVELIA
                 PrinterIP = ": N/A";
             }
             lblP2T1v.Text = ModelName.ToUpper() + "\r\n" + menuStripSerialTb.Text + "\r\n" + menuStripCustomerTb.Text;
-            lblP2T2v.Text = DateTime.Now.ToString("yyyy-MM-dd  hh:mm:ss");
+            lblP2T2v.Text = DateTime.Now.ToString("yyyy-MM-dd  HH:mm:ss");
             lblP2T5.Text = gs(2602);
             // Drops anything from the first '%' onward, for example "fe80::1%4" becomes "fe80::1".
             lblP2T5v.Text = PrinterIP.Contains("%") ? PrinterIP.Substring(0, PrinterIP.IndexOf('%')) : PrinterIP;
@@ -90,8 +90,8 @@ namespace ELVELIA
             {
                 lblP2Model.Text = scanmode == false ? "DORRELOR " + gs(1364) + " + " + gs(2502) + "\r\n" + gs(2680) : "DORRELOR " + gs(206) + "\r\n" + gs(2680);
             }
-            lblP2T3v.Text = dateTimePicker1.Value.ToString("yyyy-MM-dd  hh:mm:ss");
-            lblP2T7v.Text = dateTimePicker2.Value.ToString("yyyy-MM-dd  hh:mm:ss");
+            lblP2T3v.Text = dateTimePicker1.Value.ToString("yyyy-MM-dd  HH:mm:ss");
+            lblP2T7v.Text = dateTimePicker2.Value.ToString("yyyy-MM-dd  HH:mm:ss");
             #region ... calculations, do not modify ...
             string handlesymbol = Properties.Settings.Default.CurrencySymbol;
             double tmc = 0, tcc = 0 , tyc = 0 , bmr = 0; int pamc = 0, pacc = 0, pacyc = 0; double chgmc = 0, chgcc = 0, chgycc = 0;
@@ -357,18 +357,19 @@ namespace ELVELIA
                 // visible on the form.
                 panPrint2.DrawToBitmap(bpPrintPages[0], new Rectangle(0, 0, panPrint2.Width, panPrint2.Height));
                 panPrint2.Visible = false;
+                memoryImage.Dispose();
                 return;
             }
 
             // Integer division: page one plus one continuation page, plus one more per full pbP2a
-            // height of leftover. Example: leftover 900 with padp2a 400 gives 900 / 400 = 2, so
-            // pages_to_print = 4.
-            int numofextrapages = nonprintedsize / padp2a;
+            // height of leftover beyond the first. Example: leftover 900 with padp2a 400 gives
+            // 899 / 400 = 2, so pages_to_print = 4; leftover 800 fills two pages and gives 3.
+            int numofextrapages = (nonprintedsize - 1) / padp2a;
             pages_to_print = 2 + numofextrapages;
             page_to_print = 0;
-            // Takes the top 21 pixels of the grid image as the column header strip repeated on
-            // every continuation page; it assumes the header is about that tall.
-            Rectangle section_rechead = new Rectangle(0, 0, totalwidth, 21);
+            // Takes the top of the grid image, as tall as the column headers, as the header strip
+            // repeated on every continuation page.
+            Rectangle section_rechead = new Rectangle(0, 0, totalwidth, dgvJobs.ColumnHeadersHeight);
             Bitmap cropimagehead = memoryImage.Clone(section_rechead, memoryImage.PixelFormat); 
             bpPrintPages = new Bitmap[pages_to_print];
             for (int i = 1; i < pages_to_print; i++)
@@ -433,9 +434,13 @@ namespace ELVELIA
             } //for (int i = 1; i < pages_to_print; i++)
 
             // Restores the grid's on-screen height and scrollbars after capture; the single-page
-            // branch does the same before its early return.
+            // branch does the same before its early return. pbP2a goes back to one page's height,
+            // which the next capture reads.
             dgvJobs.Height = save_height;
             dgvJobs.ScrollBars = ScrollBars.Both;
+            pbP2a.SizeMode = PictureBoxSizeMode.Normal;
+            pbP2a.Height = padp2a;
+            memoryImage.Dispose();
             lblP2Page.Visible = true;
             lblP2Page.Text =gs(2356) + " 1 of " + pages_to_print;
             // Page one is drawn last, after the page counter label has been set to the final

@@ -96,8 +96,8 @@ namespace ELVELIA
             lblP2T1v.Text = $"{ModelName.ToUpper()}\r\n{menuStripSerialTb.Text}\r\n{menuStripCustomerTb.Text}";
 
             // "yyy" gives at least three year digits, so a four-digit year prints in full, and
-            // "hh" is a 12-hour clock with no AM/PM marker.
-            lblP2T2v.Text = DateTime.Now.ToString("yyy:MM:dd  hh:mm:ss");
+            // "HH" is a 24-hour clock.
+            lblP2T2v.Text = DateTime.Now.ToString("yyy:MM:dd  HH:mm:ss");
 
             lblP2T5.Text = gs(2602);
             // Text from a '%' onward is dropped, which removes an IPv6 zone index such as
@@ -113,8 +113,8 @@ namespace ELVELIA
                 lblP2Model.Text = scanmode ? "KIP " + gs(206) + "\r\n" + gs(2681) : "KIP " + gs(1364) + " + " + gs(2502) + "\r\n" + gs(2681);
             }
 
-            lblP2T3v.Text = dateTimePicker1.Value.ToString("yyy:MM:dd  hh:mm:ss");
-            lblP2T7v.Text = dateTimePicker2.Value.ToString("yyy:MM:dd  hh:mm:ss");
+            lblP2T3v.Text = dateTimePicker1.Value.ToString("yyy:MM:dd  HH:mm:ss");
+            lblP2T7v.Text = dateTimePicker2.Value.ToString("yyy:MM:dd  HH:mm:ss");
 
             var cSym = Properties.Settings.Default.CurrencySymbol;
 
@@ -470,13 +470,15 @@ namespace ELVELIA
                 panPrint2.Visible = true;
                 panPrint2.DrawToBitmap(bpPrintPages[0], new System.Drawing.Rectangle(0, 0, panPrint2.Width, panPrint2.Height));
                 panPrint2.Visible = false;
+                dgvvBMP.Dispose();
 
                 return;
             }
 
-            // Integer division counts only the full pbP2a-height blocks of the remainder. Example:
-            // remainder 700 with pbP2a 300 gives 2, so pages_to_print is 4.
-            int TotalPages = Remainder / pbp2aheight;
+            // Integer division counts the full pbP2a-height blocks of the remainder beyond the first
+            // child page. Example: remainder 700 with pbP2a 300 gives 699 / 300 = 2, so
+            // pages_to_print is 4; a remainder of 600 fills two pages and gives 3.
+            int TotalPages = (Remainder - 1) / pbp2aheight;
 
             // Page 0 is panPrint2 with the charts and the first rows. Pages 1 onward are built in
             // the loop below.
@@ -484,9 +486,9 @@ namespace ELVELIA
 
             page_to_print = 0;
 
-            // The 21-pixel strip from the top of the full grid image is reused as the column
-            // header on every following page.
-            Rectangle lRct2 = new Rectangle(0, 0, hleft, 21);
+            // The strip from the top of the full grid image, as tall as the column headers, is
+            // reused as the column header on every following page.
+            Rectangle lRct2 = new Rectangle(0, 0, hleft, dgvDesc.ColumnHeadersHeight);
             Bitmap newbmphead = dgvvBMP.Clone(lRct2, dgvvBMP.PixelFormat); //this is the header
 
 
@@ -568,6 +570,10 @@ namespace ELVELIA
 
             dgvDesc.Height = current;
             dgvDesc.ScrollBars = ScrollBars.Both;
+            // pbP2a goes back to one page's height, which the next capture reads.
+            pbP2a.SizeMode = PictureBoxSizeMode.Normal;
+            pbP2a.Height = pbp2aheight;
+            dgvvBMP.Dispose();
 
             lblP2Page.Visible = true;
 

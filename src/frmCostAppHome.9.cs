@@ -313,9 +313,9 @@ namespace ELVELIA
             double cyandoubletotaltates;
             double.TryParse(cyancattotaltest, out cyandoubletotaltates);
 
-            textBox11.Text = cyancatpagestest;
+            textBox11.Text = cyanpagestest;
             textBox12.Text = cyandoubletotal.ToString("F2");
-            textBox13.Text = cyanpagestest;
+            textBox13.Text = cyancatpagestest;
             textBox14.Text = cyandoubletotaltates.ToString("F2");
 
             // The currency symbol is prepended to the raw string returned by GetCategoryTotals,
@@ -504,14 +504,14 @@ namespace ELVELIA
                     // it needs at least 10 columns.
                     label23.Left = dgvUsers.Left + dgvUsers.Columns[0].Width;
                     label23.Width = dgvUsers.Columns[1].Width + dgvUsers.Columns[2].Width + dgvUsers.Columns[3].Width;
-                    label22.Left = dgvUsers.Left + label23.Left + dgvUsers.Columns[1].Width +
+                    label22.Left = label23.Left + dgvUsers.Columns[1].Width +
                                    dgvUsers.Columns[2].Width + dgvUsers.Columns[3].Width;
                     label22.Width = dgvUsers.Columns[4].Width + dgvUsers.Columns[5].Width + dgvUsers.Columns[6].Width;
                     label86.Visible = false;
                     dgvUsers.Columns[7].Visible = true;
                     dgvUsers.Columns[8].Visible = true;
                     dgvUsers.Columns[9].Visible = true;
-                    label21.Left = dgvUsers.Left + label22.Left + dgvUsers.Columns[4].Width + dgvUsers.Columns[5].Width +
+                    label21.Left = label22.Left + dgvUsers.Columns[4].Width + dgvUsers.Columns[5].Width +
                                    dgvUsers.Columns[6].Width;
                     label21.Width = dgvUsers.Columns[7].Width + dgvUsers.Columns[8].Width + dgvUsers.Columns[9].Width;
                     dgvUsers.Columns[0].HeaderText = gs(3586);
