@@ -247,6 +247,13 @@ namespace ELVELIA
 
 
                     }
+                    else
+                    {
+                        // A typed path that names no file is a ZIP error as well.
+                        MessageBox.Show("ZIP " + gs(2698));
+                        labelRetrieving.Visible = false;
+                        return;
+                    }
 
                 }
                 catch
@@ -284,6 +291,7 @@ namespace ELVELIA
             {
 
                 MessageBox.Show(gs(2575) + " " + GetIPSDataEXE);
+                labelRetrieving.Visible = false;
                 return;
             }
 
@@ -293,6 +301,7 @@ namespace ELVELIA
                 if (cbPrinterIP.Text == gs(2573) | cbPrinterIP.Text == "[" + gs(2520) + "]")
                 {
                     MessageBox.Show(gs(2574));
+                    labelRetrieving.Visible = false;
                     return;
                 }
                 else if (cbPrinterIP.Text.Contains("-"))
@@ -308,6 +317,7 @@ namespace ELVELIA
                     else
                     {
                         MessageBox.Show(gs(4874));
+                        labelRetrieving.Visible = false;
                         return;
                     }
 
@@ -315,6 +325,7 @@ namespace ELVELIA
                 else
                 {
                     MessageBox.Show(gs(4874));
+                    labelRetrieving.Visible = false;
                     return;
                 }
 
@@ -514,6 +525,7 @@ namespace ELVELIA
 
                     default:
                         MessageBox.Show(gs(3431) + " Zentrix " + gs(102) + " " + gs(4262));
+                        labelRetrieving.Visible = false;
                         return;
 
                 }
@@ -705,7 +717,8 @@ namespace ELVELIA
                 ijobs = LastJob.Rows.Count;
             }
 
-            numJ = System.Convert.ToInt32(tbLastJob.Text);
+            // An emptied box counts as 0.
+            int.TryParse(tbLastJob.Text, out numJ);
 
             if ((numJ + 1) <= ijobs)
             {
@@ -752,30 +765,37 @@ namespace ELVELIA
             {
                 case 1:
                     CaptureScreens();
+                    printDocument1.DefaultPageSettings.Landscape = false;
                     break;
 
                 case 2:
                     CaptureUserScreen();
+                    printDocument1.DefaultPageSettings.Landscape = true;
                     break;
 
                 case 3:
                     CaptureJobScreen();
+                    printDocument1.DefaultPageSettings.Landscape = true;
                     break;
 
                 case 4:
                     CaptureRecentJobScreen();
+                    printDocument1.DefaultPageSettings.Landscape = true;
                     break;
 
                 case 5:
                     CaptureDescScreen();
+                    printDocument1.DefaultPageSettings.Landscape = true;
                     break;
 
                 case 6:
                     CaptureCoverageOrMediaScreen(false);
+                    printDocument1.DefaultPageSettings.Landscape = false;
                     break;
 
                 case 7:
                     CaptureCoverageOrMediaScreen(true);
+                    printDocument1.DefaultPageSettings.Landscape = false;
                     break;
             }
 

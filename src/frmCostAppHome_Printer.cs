@@ -87,11 +87,12 @@ namespace ELVELIA {
 				panPrint3.Visible = false;
 				return;
 			}
-			// Integer division of the leftover height by one later page's picture height. Example:
-			// 1500 pixels left and a 700-pixel picture give 2, so pages_to_print is 4.
-			int remainder = botheight / (plop);
-			// One page for the summary page plus one for the partial leftover, plus the whole
-			// pages counted above.
+			// Integer division of the leftover height, less one pixel, by one later page's picture
+			// height. Example: 1500 pixels left and a 700-pixel picture give 2, so pages_to_print
+			// is 4; 1400 pixels left fill two pages and give 1.
+			int remainder = (botheight - 1) / (plop);
+			// One page for the summary page plus one for the last leftover, plus the whole pages
+			// counted above.
 			pages_to_print = 2 + remainder;
 			page_to_print = 0;
 			// The column header strip is cut once here and repeated at the top of every later
@@ -134,8 +135,10 @@ namespace ELVELIA {
 				// The next page starts one picture height further down the grid.
 				pos += plop;
 			}
-			// Put the on-screen grid back to its normal size and scrolling before drawing page 0.
+			// Put the on-screen grid back to its normal size and scrolling before drawing page 0,
+			// and pbP2a back to one page's height, which the next capture reads.
 			dgvRecentJobFiles.Height = oldheight; dgvRecentJobFiles.ScrollBars = ScrollBars.Both;
+			pbP2a.SizeMode = PictureBoxSizeMode.Normal; pbP2a.Height = plop; bmp1.Dispose();
 			lblP3Page.Visible = true;
 			lblP3Page.Text = gs(2356) + " 1 of " + pages_to_print;
 			bpPrintPages[0] = new Bitmap(panPrint3.Width, panPrint3.Height);
@@ -158,9 +161,9 @@ namespace ELVELIA {
 			lblP3TmV.Text = ModelName.ToUpper() + "\r\n" + menuStripSerialTb.Text + "\r\n" + menuStripCustomerTb.Text;
 			// Text from the first % onward is dropped from the address shown.
 			lblP3TIp.Text = gs(2602); lblP3TIpV.Text = PrinterIP.Contains("%") ? PrinterIP.Substring(0, PrinterIP.IndexOf('%')) : PrinterIP;
-			lblP3TDg.Text = gs(2603); lblP3TDgV.Text = DateTime.Now.ToString("yyyy-MM-dd  hh:mm:ss");
-			lblP3TSd.Text = gs(1625); lblP3TSdV.Text = dateTimePicker1.Value.ToString("yyyy-MM-dd  hh:mm:ss");
-			lblP3TEd.Text = gs(1626); lblP3TEdV.Text = dateTimePicker2.Value.ToString("yyyy-MM-dd  hh:mm:ss");
+			lblP3TDg.Text = gs(2603); lblP3TDgV.Text = DateTime.Now.ToString("yyyy-MM-dd  HH:mm:ss");
+			lblP3TSd.Text = gs(1625); lblP3TSdV.Text = dateTimePicker1.Value.ToString("yyyy-MM-dd  HH:mm:ss");
+			lblP3TEd.Text = gs(1626); lblP3TEdV.Text = dateTimePicker2.Value.ToString("yyyy-MM-dd  HH:mm:ss");
 			string curr = Properties.Settings.Default.CurrencySymbol;
 			lblP3TCa.Text = gs(2639) + ":";
 			// Toner case prices for mono, colour and cyan.
@@ -347,7 +350,7 @@ namespace ELVELIA {
 				lblP3JCyanFsfV.Text = cyanmode ? double.Parse(dgvRecentJob.Rows[0].Cells[16].Value.ToString()).ToString("C2") : "";
 				lblP3JBf.Text = gs(2530) + " " + gs(2578); lblP3JBfV.Text = double.Parse(dgvRecentJob.Rows[0].Cells[11].Value.ToString()).ToString("C2");
 				lblP3JCf.Text = gs(2531) + " " + gs(2578); lblP3JCfV.Text = double.Parse(dgvRecentJob.Rows[0].Cells[13].Value.ToString()).ToString("C2");
-				lblP3JCyanF.Text = cyanmode ? gs(2734) : ""; lblP3JCyanFV.Text = double.Parse(dgvRecentJob.Rows[0].Cells[15].Value.ToString()).ToString("C2");
+				lblP3JCyanF.Text = cyanmode ? gs(2734) : ""; lblP3JCyanFV.Text = cyanmode ? double.Parse(dgvRecentJob.Rows[0].Cells[15].Value.ToString()).ToString("C2") : "";
 				lblP3JTf.Text = gs(2532) + " " + gs(2578); lblP3JTfV.Text = double.Parse(dgvRecentJob.Rows[0].Cells[17].Value.ToString()).ToString("C2");
 			}
 		}

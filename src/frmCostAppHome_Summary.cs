@@ -304,9 +304,7 @@ namespace ELVELIA {
           string html = gs(2684) + " <br><br> ";
           string plaintext = gs(2684);
           AlternateView htmlView = AlternateView.CreateAlternateViewFromString(html, null, mimeType);
-          // Both views are created with the text/html MIME type, so the plain view is not sent as
-          // text/plain.
-          AlternateView plainView = AlternateView.CreateAlternateViewFromString(plaintext, null, mimeType);
+          AlternateView plainView = AlternateView.CreateAlternateViewFromString(plaintext, null, "text/plain");
           msg.AlternateViews.Add(htmlView);
           msg.AlternateViews.Add(plainView);
           msg.Attachments.Add(mailPDF);
@@ -406,38 +404,41 @@ namespace ELVELIA {
           string html = gs(2684) + ": <br><br>  ";
           string plaintext = gs(2684) + ":";
           AlternateView htmlView = AlternateView.CreateAlternateViewFromString(html, null, mimeType);
-          AlternateView plainView = AlternateView.CreateAlternateViewFromString(plaintext, null, mimeType);
+          AlternateView plainView = AlternateView.CreateAlternateViewFromString(plaintext, null, "text/plain");
           msg.AlternateViews.Add(htmlView);
           msg.AlternateViews.Add(plainView);
           msg.Attachments.Add(mailPDF);
         }
 
         try {
-          // Only SmtpException is caught. Any other failure, such as an invalid address in
-          // msg.To.Add, escapes the task and is never observed, because the continuation does
-          // nothing.
-          var client = new SmtpClient(Properties.Settings.Default.SMTPServer, Properties.Settings.Default.SMTPPortNum);
-          if (Properties.Settings.Default.UseSSL == CheckState.Checked) {
-            client.EnableSsl = true;
+          // Only SmtpException is caught here. Any other failure, such as an invalid address in
+          // msg.To.Add, faults the task, and the continuation reports it.
+          using (var client = new SmtpClient(Properties.Settings.Default.SMTPServer, Properties.Settings.Default.SMTPPortNum)) {
+            if (Properties.Settings.Default.UseSSL == CheckState.Checked) {
+              client.EnableSsl = true;
+            }
+
+            var cred = new NetworkCredential();
+            cred.UserName = Properties.Settings.Default.SMTPUser;
+            // The stored password is unscrambled with the true flag before it is used as the
+            // credential.
+            cred.Password = ScrambleAPassword(Properties.Settings.Default.SMTPPassword, true);
+
+            client.UseDefaultCredentials = false;
+            client.Credentials = cred;
+            client.Send(msg);
           }
-
-          var cred = new NetworkCredential();
-          cred.UserName = Properties.Settings.Default.SMTPUser;
-          // The stored password is unscrambled with the true flag before it is used as the
-          // credential.
-          cred.Password = ScrambleAPassword(Properties.Settings.Default.SMTPPassword, true);
-
-          client.UseDefaultCredentials = false;
-          client.Credentials = cred;
-          client.Send(msg);
-          client.Dispose();
         } catch (SmtpException exSmtp) {
           // This MessageBox is shown from the worker thread, not the UI thread.
           MessageBox.Show(gs(2685) + ":" + Environment.NewLine + exSmtp.Message);
         } finally {
           msg.Dispose();
         }
-      }).ContinueWith(task => { }, CancellationToken.None, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
+      }).ContinueWith(task => {
+        if (task.IsFaulted) {
+          MessageBox.Show(gs(2685) + ":" + Environment.NewLine + task.Exception.InnerException.Message);
+        }
+      }, CancellationToken.None, TaskContinuationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
     }
 
 
@@ -503,9 +504,8 @@ namespace ELVELIA {
         if (scanmode) {
           lblDATE.Visible = false;
         } else {
-          // hh is the 12-hour clock and there is no AM/PM marker, so 13:05 and 01:05 display the
-          // same way.
-          lblDATE.Text = ((DateTime)dgvRecentJob.Rows[0].Cells[19].Value).ToString("yyyy-MM-dd  hh:mm:ss");
+          // HH is the 24-hour clock, so 13:05 and 01:05 display apart.
+          lblDATE.Text = ((DateTime)dgvRecentJob.Rows[0].Cells[19].Value).ToString("yyyy-MM-dd  HH:mm:ss");
           lblDATE.Visible = true;
         }
       }
