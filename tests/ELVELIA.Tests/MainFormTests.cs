@@ -91,7 +91,7 @@ public class MainFormTests
 
     T C<T>(string name) => w.Get<T>(name);
 
-    void Pull(string source, DateTime from, DateTime to, Action<Form7> scanOnly = null)
+    void Pull(string source, DateTime from, DateTime to, Action<Form7> scanOnly = null, string zip = null)
     {
         Action start = () =>
         {
@@ -105,7 +105,7 @@ public class MainFormTests
             if (source == "radioButton2")
             {
                 // what Browse does once a file is chosen
-                C<TextBox>("tbPrinterLog").Text = MainWindow.Zip;
+                C<TextBox>("tbPrinterLog").Text = zip ?? MainWindow.Zip;
                 C<Button>("btnPullInfo").Enabled = true;
             }
             C<Button>("btnPullInfo").PerformClick();
@@ -194,6 +194,11 @@ public class MainFormTests
             Assert.True(C<Panel>("panelScanSum").Visible);
             Assert.EndsWith("Scan Co", C<ToolStripTextBox>("menuStripCustomerTb").Text);
             Assert.EndsWith("SC77", C<ToolStripTextBox>("menuStripSerialTb").Text);
+
+            // the older scan job, HOSP-7, was scanned in the afternoon
+            C<ToolStripButton>("toolStripButton7").PerformClick();
+            C<Button>("btnUserUp").PerformClick();
+            Assert.Equal("16:21:40", Cell(C<DataGridView>("dgvRecentJobFiles"), 0, 3));
             C<ToolStripButton>("toolStripButton1").PerformClick();
         });
     }
@@ -257,6 +262,10 @@ public class MainFormTests
             Assert.Equal("elev.pdf", Cell(C<DataGridView>("dgvRecentJobFiles"), 0, 0));
             C<Button>("btnUserDown").PerformClick();
             Assert.Equal("000104", Cell(C<DataGridView>("dgvRecentJob"), 0, 18));
+            // an emptied job box counts as 0: up steps on from the job shown
+            C<TextBox>("tbLastJob").Text = "";
+            C<Button>("btnUserUp").PerformClick();
+            Assert.Equal("2", C<TextBox>("tbLastJob").Text);
         });
         // the recent job page's chart is drawn for the printed page, before the print dialog
         w.Modal<Form>(() => C<ToolStripMenuItem>("printToolStripMenuItem").PerformClick(), dialog => dialog.Close(), "Print");
@@ -310,20 +319,27 @@ public class MainFormTests
     {
         Pull("radioButton2", Nov1, Nov30);
         bool metric = Settings.Default.UseMetric;
+        CheckState cyan = Settings.Default.CyanMode;
+        var cyanmode = typeof(frmCostAppHome).GetField("cyanmode", BindingFlags.NonPublic | BindingFlags.Instance);
         try
         {
             w.Modal<frmConfig>(() => C<ToolStripMenuItem>("optionsToolStripMenuItem1").PerformClick(), c =>
             {
                 Of<RadioButton>(c, "radMet").Checked = !metric;
+                Of<CheckBox>(c, "cbCyanMode").Checked = cyan != CheckState.Checked;
                 Of<Button>(c, "btnOKC").PerformClick();
             });
-            // pulled again: the area grid is in the other unit now
+            // pulled again: the area grid is in the other unit now, and the daily averages
+            // chart's title has the cyan average only in cyan mode
             w.Do(() => Assert.StartsWith(metric ? "15." : "1.39", Cell(C<DataGridView>("dataGridView3"), 0, 0)));
+            Assert.Equal(cyan != CheckState.Checked, w.Do(() => C<System.Windows.Forms.DataVisualization.Charting.Chart>("chart3").Titles[0].Text.Contains("2748")));
         }
         finally
         {
             Settings.Default.UseMetric = metric;
+            Settings.Default.CyanMode = cyan;
             Settings.Default.Save();
+            cyanmode.SetValue(w.Form, cyan == CheckState.Checked);
         }
     }
 
@@ -378,6 +394,12 @@ public class MainFormTests
         var saved = new[] { "EmailPromptCheck", "EmailToAddr", "SMTPServer", "SMTPPortNum", "SMTPFromAddr" }.ToDictionary(n => n, n => Settings.Default[n]);
         try
         {
+            // a send that fails outside SMTP, here on the recipient, is reported
+            Settings.Default.EmailPromptCheck = false;
+            Settings.Default.EmailToAddr = "no address";
+            Settings.Default.SMTPServer = "127.0.0.1";
+            w.Modal<Form>(() => C<ToolStripMenuItem>("eMailToolStripMenuItem").PerformClick(), message => message.Close(), "");
+
             var received = SmtpSink(out int port);
             Settings.Default.EmailPromptCheck = true;
             Settings.Default.EmailToAddr = "office@example.com";
@@ -417,6 +439,52 @@ public class MainFormTests
         WaitForPrint(before);
         w.Modal<Form>(() => C<ToolStripMenuItem>("printToolStripMenuItem").PerformClick(), PressPrintOk, "Print");
         WaitForPrint(before + 1);
+
+        // the jobs page's printed period starts at midnight
+        w.Do(() => C<ToolStripButton>("toolStripButton6").PerformClick());
+        w.Modal<Form>(() => C<ToolStripMenuItem>("printToolStripMenuItem").PerformClick(), dialog => dialog.Close(), "Print");
+        Assert.Equal("2026-11-01  00:00:00", w.Do(() => C<Label>("lblP2T3v").Text));
+    }
+
+    [Fact]
+    public void RecentJobFilesRunOntoASecondPageOnEveryPrint()
+    {
+        // Two jobs of one-page files, each with more files than the first page holds and fewer
+        // than two pages: 000202, the newest, has 12 and 000201 has 20. Printed one after the
+        // other, each is two pages.
+        string dir = Path.Combine(Path.GetTempPath(), "jobs-" + Guid.NewGuid().ToString("N")), zip = dir + ".zip";
+        Directory.CreateDirectory(dir);
+        File.Copy(Path.Combine(PrinterStandIn.Disk, "StatInfo", "IPSUnattend.dat"), Path.Combine(dir, "IPSUnattend.dat"));
+        var page = File.ReadLines(Path.Combine(PrinterStandIn.Disk, "Logdir", "ColorLog-Nov26.Log")).First().Split(',');
+        var log = new System.Collections.Generic.List<string>();
+        foreach (var (job, files, day) in new[] { ("000201", 20, 5), ("000202", 12, 10) })
+            for (int i = 0; i < files; i++)
+            {
+                page[0] = "\"" + job + "\""; page[1] = page[2] = "1"; page[8] = "\"f" + i + ".pdf\"";
+                page[21] = page[22] = new DateTime(2026, 10, day, 10, i, 0).ToString("yyyy-MM-dd HH:mm:ss");
+                log.Add(string.Join(",", page));
+            }
+        File.WriteAllLines(Path.Combine(dir, "ColorLog-Oct26.Log"), log);
+        System.IO.Compression.ZipFile.CreateFromDirectory(dir, zip);
+        try
+        {
+            Pull("radioButton2", new DateTime(2026, 10, 1), new DateTime(2026, 10, 31), zip: zip);
+            int PagesToPrint()
+            {
+                w.Modal<Form>(() => C<ToolStripMenuItem>("printToolStripMenuItem").PerformClick(), dialog => dialog.Close(), "Print");
+                return w.Get<int>("pages_to_print");
+            }
+            w.Do(() => C<ToolStripButton>("toolStripButton7").PerformClick());
+            int first = PagesToPrint();
+            w.Do(() => C<Button>("btnUserUp").PerformClick());
+            // the leftover rows of either job fit on one more page
+            Assert.Equal(new[] { 2, 2 }, new[] { first, PagesToPrint() });
+        }
+        finally
+        {
+            Directory.Delete(dir, true);
+            File.Delete(zip);
+        }
     }
 
     [Fact]

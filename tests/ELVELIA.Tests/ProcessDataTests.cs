@@ -84,7 +84,9 @@ public class ProcessDataTests : IDisposable
         for (int i = 0; i < 200 && box == null; i++)
         {
             Thread.Sleep(50);
-            box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Print Cost Center");
+            // the list is read off the window thread, so it may change under the read: read again
+            try { box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Print Cost Center"); }
+            catch (InvalidOperationException) { }
         }
         Assert.NotNull(box);
         box.Invoke(new Action(box.Close));
