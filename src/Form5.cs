@@ -491,34 +491,34 @@ namespace ELVELIA
         private void reportPrintDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
             // Format of report header and lines
-            using (var printFormat = new StringFormat(StringFormat.GenericTypographic))
-            using (var font = new Font("Consolas", 8))
-            {
-                // Tab stops every 8 points keep the tab-separated report columns aligned in the
-                // fixed-width font.
-                var tabStops = new[] {8f, 16f, 24f, 32f, 40f, 48f, 56f, 64f, 72f};
+            var printFormat = new StringFormat(StringFormat.GenericTypographic);
+            var font = new Font("Consolas", 8);
+            // Tab stops every 8 points keep the tab-separated report columns aligned in the
+            // fixed-width font.
+            var tabStops = new[] {8f, 16f, 24f, 32f, 40f, 48f, 56f, 64f, 72f};
 
-                printFormat.SetTabStops(0, tabStops);
+            printFormat.SetTabStops(0, tabStops);
 
-                int chars;
-                int lines;
+            int chars;
+            int lines;
 
-                // chars is the number of characters that fit in the margin bounds, the box they are
-                // drawn in. Those characters are removed after drawing, and whatever remains is
-                // carried to the next page. HasMorePages stays true until the text is used up, or
-                // until not one character fits.
-                e.Graphics.MeasureString(reportToPrint, font, e.MarginBounds.Size, printFormat, out chars,
-                    out lines);
+            // chars is the number of characters that fit in the margin bounds, the box they are
+            // drawn in. Those characters are removed after drawing, and whatever remains is
+            // carried to the next page. HasMorePages stays true until the text is used up, or
+            // until not one character fits.
+            e.Graphics.MeasureString(reportToPrint, font, e.MarginBounds.Size, printFormat, out chars,
+                out lines);
 
-                e.Graphics.DrawString(reportToPrint
-                    , font, Brushes.Black
-                    , e.MarginBounds
-                    , printFormat);
+            e.Graphics.DrawString(reportToPrint
+                , font, Brushes.Black
+                , e.MarginBounds
+                , printFormat);
+            font.Dispose();
+            printFormat.Dispose();
 
-                reportToPrint = reportToPrint.Substring(chars);
+            reportToPrint = reportToPrint.Substring(chars);
 
-                e.HasMorePages = chars > 0 && reportToPrint.Length > 0;
-            }
+            e.HasMorePages = chars > 0 && reportToPrint.Length > 0;
         }
 
 
