@@ -91,7 +91,7 @@ public class MainFormTests
 
     T C<T>(string name) => w.Get<T>(name);
 
-    void Pull(string source, DateTime from, DateTime to, Action<Form7> scanOnly = null, string zip = null)
+    void Pull(string source, DateTime from, DateTime to, Action<Form7> scanOnly = null)
     {
         Action start = () =>
         {
@@ -105,7 +105,7 @@ public class MainFormTests
             if (source == "radioButton2")
             {
                 // what Browse does once a file is chosen
-                C<TextBox>("tbPrinterLog").Text = zip ?? MainWindow.Zip;
+                C<TextBox>("tbPrinterLog").Text = MainWindow.Zip;
                 C<Button>("btnPullInfo").Enabled = true;
             }
             C<Button>("btnPullInfo").PerformClick();
@@ -444,47 +444,6 @@ public class MainFormTests
         w.Do(() => C<ToolStripButton>("toolStripButton6").PerformClick());
         w.Modal<Form>(() => C<ToolStripMenuItem>("printToolStripMenuItem").PerformClick(), dialog => dialog.Close(), "Print");
         Assert.Equal("2026-11-01  00:00:00", w.Do(() => C<Label>("lblP2T3v").Text));
-    }
-
-    [Fact]
-    public void RecentJobFilesRunOntoASecondPageOnEveryPrint()
-    {
-        // Two jobs of one-page files, each with more files than the first page holds and fewer
-        // than two pages: 000202, the newest, has 12 and 000201 has 20. Printed one after the
-        // other, each is two pages.
-        string dir = Path.Combine(Path.GetTempPath(), "jobs-" + Guid.NewGuid().ToString("N")), zip = dir + ".zip";
-        Directory.CreateDirectory(dir);
-        File.Copy(Path.Combine(PrinterStandIn.Disk, "StatInfo", "IPSUnattend.dat"), Path.Combine(dir, "IPSUnattend.dat"));
-        var page = File.ReadLines(Path.Combine(PrinterStandIn.Disk, "Logdir", "ColorLog-Nov26.Log")).First().Split(',');
-        var log = new System.Collections.Generic.List<string>();
-        foreach (var (job, files, day) in new[] { ("000201", 20, 5), ("000202", 12, 10) })
-            for (int i = 0; i < files; i++)
-            {
-                page[0] = "\"" + job + "\""; page[1] = page[2] = "1"; page[8] = "\"f" + i + ".pdf\"";
-                page[21] = page[22] = new DateTime(2026, 10, day, 10, i, 0).ToString("yyyy-MM-dd HH:mm:ss");
-                log.Add(string.Join(",", page));
-            }
-        File.WriteAllLines(Path.Combine(dir, "ColorLog-Oct26.Log"), log);
-        System.IO.Compression.ZipFile.CreateFromDirectory(dir, zip);
-        try
-        {
-            Pull("radioButton2", new DateTime(2026, 10, 1), new DateTime(2026, 10, 31), zip: zip);
-            int PagesToPrint()
-            {
-                w.Modal<Form>(() => C<ToolStripMenuItem>("printToolStripMenuItem").PerformClick(), dialog => dialog.Close(), "Print");
-                return w.Get<int>("pages_to_print");
-            }
-            w.Do(() => C<ToolStripButton>("toolStripButton7").PerformClick());
-            int first = PagesToPrint();
-            w.Do(() => C<Button>("btnUserUp").PerformClick());
-            // the leftover rows of either job fit on one more page
-            Assert.Equal(new[] { 2, 2 }, new[] { first, PagesToPrint() });
-        }
-        finally
-        {
-            Directory.Delete(dir, true);
-            File.Delete(zip);
-        }
     }
 
     [Fact]

@@ -85,7 +85,7 @@ public class ProcessDataTests : IDisposable
         {
             Thread.Sleep(50);
             // the list is read off the window thread, so it may change under the read: read again
-            try { box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Print Cost Center"); }
+            try { box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Print Cost Center" && f.Visible); }
             catch (InvalidOperationException) { }
         }
         Assert.NotNull(box);
