@@ -404,20 +404,20 @@ namespace ELVELIA
                 tfsChartB.Titles.Clear();
                 if (dataGridViewScanSum.Rows.Count > 0)
                 {
-                    // Column 0 goes into aScanToPortalCopy and column 1 into aScanToFile, and each
+                    // Column 0 goes into aScanMono and column 1 into aScanColor, and each
                     // is printed next to its own label in the title string.
-                    int aScanToPortalCopy = (Convert.ToInt32(dataGridViewScanSum.Rows[0].Cells[0].Value)) / i;
-                    int aScanToFile = (Convert.ToInt32(dataGridViewScanSum.Rows[0].Cells[1].Value)) / i;
+                    int aScanMono = (Convert.ToInt32(dataGridViewScanSum.Rows[0].Cells[0].Value)) / i;
+                    int aScanColor = (Convert.ToInt32(dataGridViewScanSum.Rows[0].Cells[1].Value)) / i;
                     int aScanned = (Convert.ToInt32(dataGridViewScanSum.Rows[0].Cells[2].Value)) / i;
-                    string scantofileaverage = " - (" + gs(2535) + ":" + aScanToFile + "   " + gs(2536) + ":" + aScanToPortalCopy + "   " + gs(2537) + ":" + aScanned + " )";
+                    string scantofileaverage = " - (" + gs(2535) + ":" + aScanColor + "   " + gs(2536) + ":" + aScanMono + "   " + gs(2537) + ":" + aScanned + " )";
                     tfsChartB.Titles.Add(gs(2676) + " " + scantofileaverage);
                 }
                 if (dataGridViewScanToCopy.Rows.Count > 0)
                 {
-                    int aScanToPortalCopy = (Convert.ToInt32(dataGridViewScanToCopy.Rows[0].Cells[0].Value)) / i;
-                    int aScanToFile = (Convert.ToInt32(dataGridViewScanToCopy.Rows[0].Cells[1].Value)) / i;
+                    int aScanMono = (Convert.ToInt32(dataGridViewScanToCopy.Rows[0].Cells[0].Value)) / i;
+                    int aScanColor = (Convert.ToInt32(dataGridViewScanToCopy.Rows[0].Cells[1].Value)) / i;
                     int aScanned = (Convert.ToInt32(dataGridViewScanToCopy.Rows[0].Cells[2].Value)) / i;
-                    string scantoportalcopyaverage = " - (" + gs(2535) + ":" + aScanToFile + "   " + gs(2536) + ":" + aScanToPortalCopy + "   " + gs(2537) + ":" + aScanned + " )";
+                    string scantoportalcopyaverage = " - (" + gs(2535) + ":" + aScanColor + "   " + gs(2536) + ":" + aScanMono + "   " + gs(2537) + ":" + aScanned + " )";
                     tfsChartB.Titles.Add(gs(2766) + " " + scantoportalcopyaverage);
                 }
 
