@@ -527,13 +527,13 @@ namespace ELVELIA
                         // their columns sit at one position. The (double) cast requires the cell
                         // to hold a boxed double.
                         tfsChartC.Series[gs(2531)].Points.AddXY((Math.Round((double)dataGridViewScanSumUnits.Rows[0].Cells[2].Value, 2)), (dataGridViewScanSumUnits.Rows[0].Cells[1].Value));
-                        double tempdouble1;
-                        double.TryParse(dataGridViewScanSumUnits.Rows[0].Cells[1].Value.ToString(), out tempdouble1);
-                        tfsChartC.Series[gs(2531)].Label = gs(2531) + " - " + tempdouble1.ToString("F3");
+                        double scanColorArea;
+                        double.TryParse(dataGridViewScanSumUnits.Rows[0].Cells[1].Value.ToString(), out scanColorArea);
+                        tfsChartC.Series[gs(2531)].Label = gs(2531) + " - " + scanColorArea.ToString("F3");
                         tfsChartC.Series[gs(2530)].Points.AddXY((Math.Round((double)dataGridViewScanSumUnits.Rows[0].Cells[2].Value, 2)), (dataGridViewScanSumUnits.Rows[0].Cells[0].Value));
-                        double tempdouble2;
-                        double.TryParse(dataGridViewScanSumUnits.Rows[0].Cells[0].Value.ToString(), out tempdouble2);
-                        tfsChartC.Series[gs(2530)].Label = gs(2530) + " - " + tempdouble2.ToString("F3");
+                        double scanMonoArea;
+                        double.TryParse(dataGridViewScanSumUnits.Rows[0].Cells[0].Value.ToString(), out scanMonoArea);
+                        tfsChartC.Series[gs(2530)].Label = gs(2530) + " - " + scanMonoArea.ToString("F3");
                     }
                     else
                     {
@@ -830,24 +830,24 @@ namespace ELVELIA
                 // As in the scan chart, all series share one X value, so their columns stand side
                 // by side at one position.
                 chart2.Series[gs(2531)].Points.AddXY(Math.Round((double)dataGridView3.Rows[0].Cells[2].Value, 2), (dataGridView3.Rows[0].Cells[1].Value));
-                double tempdouble3;
-                double.TryParse(dataGridView3.Rows[0].Cells[1].Value.ToString(), out tempdouble3);
-                chart2.Series[gs(2531)].Label = gs(2531) + " - " + tempdouble3.ToString("F3");
+                double colorArea;
+                double.TryParse(dataGridView3.Rows[0].Cells[1].Value.ToString(), out colorArea);
+                chart2.Series[gs(2531)].Label = gs(2531) + " - " + colorArea.ToString("F3");
                 // Smart labels may move above the plot area instead of overlapping the column
                 // markers.
                 chart2.Series[gs(2531)].SmartLabelStyle.AllowOutsidePlotArea = System.Windows.Forms.DataVisualization.Charting.LabelOutsidePlotAreaStyle.Yes;
                 chart2.Series[gs(2531)].SmartLabelStyle.IsMarkerOverlappingAllowed = false;
                 chart2.Series[gs(2531)].SmartLabelStyle.MovingDirection = System.Windows.Forms.DataVisualization.Charting.LabelAlignmentStyles.Top;
                 chart2.Series[gs(2530)].Points.AddXY((Math.Round((double)dataGridView3.Rows[0].Cells[2].Value, 2)), (dataGridView3.Rows[0].Cells[0].Value));
-                double tempdouble4;
-                double.TryParse(dataGridView3.Rows[0].Cells[0].Value.ToString(), out tempdouble4);
-                chart2.Series[gs(2530)].Label = gs(2530) + " - " + tempdouble4.ToString("F3");
+                double monoArea;
+                double.TryParse(dataGridView3.Rows[0].Cells[0].Value.ToString(), out monoArea);
+                chart2.Series[gs(2530)].Label = gs(2530) + " - " + monoArea.ToString("F3");
                 if (cyanmode)
                 {
                     chart2.Series[gs(2608)].Points.AddXY((Math.Round((double)dataGridView3.Rows[0].Cells[2].Value, 2)), (dataGridView3.Rows[0].Cells[2].Value));
-                    double tempdouble5;
-                    double.TryParse(dataGridView3.Rows[0].Cells[2].Value.ToString(), out tempdouble5);
-                    chart2.Series[gs(2608)].Label = gs(2608) + " - " + tempdouble5.ToString("F3");
+                    double cyanArea;
+                    double.TryParse(dataGridView3.Rows[0].Cells[2].Value.ToString(), out cyanArea);
+                    chart2.Series[gs(2608)].Label = gs(2608) + " - " + cyanArea.ToString("F3");
                 }
 
                 if (ELVELIA.Properties.Settings.Default.UseMetric)
