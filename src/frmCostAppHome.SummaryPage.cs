@@ -969,11 +969,10 @@ namespace ELVELIA
                 {
                     strPrintAverage = " - (" + gs(2535) + ":" + aColor + "   " + gs(2536) + ":" + aMono + "   " + gs(2748) + aCyan + "   " + gs(2537) + ":" + aTotal + " )";
                 }
-                string comparepageunits = strPrintAverage;
                 // Like the other charts, the title is made again on every build, so it shows the
                 // current averages.
                 chart3.Titles.Clear();
-                chart3.Titles.Add(gs(2534) + comparepageunits);
+                chart3.Titles.Add(gs(2534) + strPrintAverage);
                 chart3.ChartAreas[0].Area3DStyle.Enable3D = false;
                 chart3.ChartAreas[0].Area3DStyle.Rotation = 0;
                 chart3.ChartAreas[0].Area3DStyle.Inclination = 0;
