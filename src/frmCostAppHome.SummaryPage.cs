@@ -21,11 +21,11 @@ namespace ELVELIA
                 // Creating and quitting an Excel instance checks whether Office Interop can be
                 // used here; if construction throws, the export menu is disabled and relabelled
                 // instead of failing later.
-                Microsoft.Office.Interop.Excel.Application exceltype = new Microsoft.Office.Interop.Excel.Application();
-                exceltype.Quit();
+                Microsoft.Office.Interop.Excel.Application excelApp = new Microsoft.Office.Interop.Excel.Application();
+                excelApp.Quit();
                 // Releasing the COM reference after Quit keeps the probe from leaving an Excel
                 // process running in the background.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(exceltype);
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
             }
             catch (Exception)
             {
