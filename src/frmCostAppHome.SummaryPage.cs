@@ -357,31 +357,31 @@ namespace ELVELIA
 
                 foreach (DataRow r in ScanCountbyDate.Select())
                 {
-                    DateTime xx;
-                    // If the date cell does not parse, xx stays DateTime.MinValue and the point is
+                    DateTime date;
+                    // If the date cell does not parse, date stays DateTime.MinValue and the point is
                     // plotted at that date.
-                    DateTime.TryParse(r[0].ToString(), out xx);
-                    tfsChartB.Series[gs(2531)].Points.AddXY(xx.Date, r.ItemArray[1]);
+                    DateTime.TryParse(r[0].ToString(), out date);
+                    tfsChartB.Series[gs(2531)].Points.AddXY(date.Date, r.ItemArray[1]);
                 }
                 foreach (DataRow r in ScanCountbyDate.Select())
                 {
-                    DateTime xx;
-                    DateTime.TryParse(r[0].ToString(), out xx);
-                    tfsChartB.Series[gs(2530)].Points.AddXY(xx.Date, r.ItemArray[2]);
+                    DateTime date;
+                    DateTime.TryParse(r[0].ToString(), out date);
+                    tfsChartB.Series[gs(2530)].Points.AddXY(date.Date, r.ItemArray[2]);
                 }
                 foreach (DataRow r in ScanCountbyDate.Select())
                 {
-                    DateTime xx;
-                    DateTime.TryParse(r[0].ToString(), out xx);
+                    DateTime date;
+                    DateTime.TryParse(r[0].ToString(), out date);
                     // The two scan-to-copy series use the full parsed value, time included, while
                     // the two series above use only .Date.
-                    tfsChartB.Series[gs(2531) + gs(1364)].Points.AddXY(xx, r.ItemArray[3]);
+                    tfsChartB.Series[gs(2531) + gs(1364)].Points.AddXY(date, r.ItemArray[3]);
                 }
                 foreach (DataRow r in ScanCountbyDate.Select())
                 {
-                    DateTime xx;
-                    DateTime.TryParse(r[0].ToString(), out xx);
-                    tfsChartB.Series[gs(2530) + gs(1364)].Points.AddXY(xx, r.ItemArray[4]);
+                    DateTime date;
+                    DateTime.TryParse(r[0].ToString(), out date);
+                    tfsChartB.Series[gs(2530) + gs(1364)].Points.AddXY(date, r.ItemArray[4]);
                 }
                 // A border width of 5 makes the lines thick enough to read on the resized chart.
                 tfsChartB.Series[gs(2531)].BorderWidth = 5;
@@ -919,23 +919,23 @@ namespace ELVELIA
                 // used, so points of one day line up.
                 foreach (DataRow r in PrintCountbyDate.Select())
                 {
-                    DateTime xx;
-                    DateTime.TryParse(r[0].ToString(), out xx);
-                    chart3.Series[gs(2531)].Points.AddXY(xx.Date, r.ItemArray[1]);
+                    DateTime date;
+                    DateTime.TryParse(r[0].ToString(), out date);
+                    chart3.Series[gs(2531)].Points.AddXY(date.Date, r.ItemArray[1]);
                 }
                 foreach (DataRow r in PrintCountbyDate.Select())
                 {
-                    DateTime xx;
-                    DateTime.TryParse(r[0].ToString(), out xx);
-                    chart3.Series[gs(2530)].Points.AddXY(xx.Date, r.ItemArray[2]);
+                    DateTime date;
+                    DateTime.TryParse(r[0].ToString(), out date);
+                    chart3.Series[gs(2530)].Points.AddXY(date.Date, r.ItemArray[2]);
                 }
                 if (cyanmode)
                 {
                     foreach (DataRow r in PrintCountbyDate.Select())
                     {
-                        DateTime xx;
-                        DateTime.TryParse(r[0].ToString(), out xx);
-                        chart3.Series[gs(2608)].Points.AddXY(xx.Date, r.ItemArray[3]);
+                        DateTime date;
+                        DateTime.TryParse(r[0].ToString(), out date);
+                        chart3.Series[gs(2608)].Points.AddXY(date.Date, r.ItemArray[3]);
                     }
                     chart3.Series[gs(2608)].BorderWidth = 5;
                 }
