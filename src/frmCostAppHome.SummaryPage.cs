@@ -395,28 +395,28 @@ namespace ELVELIA
                 tfsChartB.ChartAreas[0].AxisX.Title = gs(2538);
                 tfsChartB.ChartAreas[0].AxisY.Title = gs(2615);
 
-                // The range is counted inclusively. A difference of 2 whole days gives i = 3.
+                // The range is counted inclusively. A difference of 2 whole days gives dayCount = 3.
                 TimeSpan ts1 = dateTimePicker2.Value - dateTimePicker1.Value;
-                // Because i is an int, the averages below use integer division and are truncated.
-                // For example, 10 scans over i = 3 gives 3.
-                int i = ts1.Days + 1; //convert days to integer because timespan cannot divide by integer and double cannot divide into timespan properly
+                // Because dayCount is an int, the averages below use integer division and are
+                // truncated. For example, 10 scans over dayCount = 3 gives 3.
+                int dayCount = ts1.Days + 1; //convert days to integer because timespan cannot divide by integer and double cannot divide into timespan properly
 
                 tfsChartB.Titles.Clear();
                 if (dataGridViewScanSum.Rows.Count > 0)
                 {
                     // Column 0 goes into aScanMono and column 1 into aScanColor, and each
                     // is printed next to its own label in the title string.
-                    int aScanMono = (Convert.ToInt32(dataGridViewScanSum.Rows[0].Cells[0].Value)) / i;
-                    int aScanColor = (Convert.ToInt32(dataGridViewScanSum.Rows[0].Cells[1].Value)) / i;
-                    int aScanned = (Convert.ToInt32(dataGridViewScanSum.Rows[0].Cells[2].Value)) / i;
+                    int aScanMono = (Convert.ToInt32(dataGridViewScanSum.Rows[0].Cells[0].Value)) / dayCount;
+                    int aScanColor = (Convert.ToInt32(dataGridViewScanSum.Rows[0].Cells[1].Value)) / dayCount;
+                    int aScanned = (Convert.ToInt32(dataGridViewScanSum.Rows[0].Cells[2].Value)) / dayCount;
                     string scantofileaverage = " - (" + gs(2535) + ":" + aScanColor + "   " + gs(2536) + ":" + aScanMono + "   " + gs(2537) + ":" + aScanned + " )";
                     tfsChartB.Titles.Add(gs(2676) + " " + scantofileaverage);
                 }
                 if (dataGridViewScanToCopy.Rows.Count > 0)
                 {
-                    int aScanMono = (Convert.ToInt32(dataGridViewScanToCopy.Rows[0].Cells[0].Value)) / i;
-                    int aScanColor = (Convert.ToInt32(dataGridViewScanToCopy.Rows[0].Cells[1].Value)) / i;
-                    int aScanned = (Convert.ToInt32(dataGridViewScanToCopy.Rows[0].Cells[2].Value)) / i;
+                    int aScanMono = (Convert.ToInt32(dataGridViewScanToCopy.Rows[0].Cells[0].Value)) / dayCount;
+                    int aScanColor = (Convert.ToInt32(dataGridViewScanToCopy.Rows[0].Cells[1].Value)) / dayCount;
+                    int aScanned = (Convert.ToInt32(dataGridViewScanToCopy.Rows[0].Cells[2].Value)) / dayCount;
                     string scantoportalcopyaverage = " - (" + gs(2535) + ":" + aScanColor + "   " + gs(2536) + ":" + aScanMono + "   " + gs(2537) + ":" + aScanned + " )";
                     tfsChartB.Titles.Add(gs(2766) + " " + scantoportalcopyaverage);
                 }
@@ -950,15 +950,15 @@ namespace ELVELIA
                 DateTime fromtime = dateTimePicker1.Value;
                 DateTime totime = dateTimePicker2.Value;
                 TimeSpan ts2 = totime - fromtime;
-                // Same inclusive day count as for scans. With j = 3, a total of 100 pages averages
+                // Same inclusive day count as for scans. With dayCount = 3, a total of 100 pages averages
                 // 33 per day.
-                int j = ts2.Days + 1;
-                int aMono = (Convert.ToInt32(dataGridView2.Rows[0].Cells[0].Value)) / j;
-                int aColor = (Convert.ToInt32(dataGridView2.Rows[0].Cells[1].Value)) / j;
+                int dayCount = ts2.Days + 1;
+                int aMono = (Convert.ToInt32(dataGridView2.Rows[0].Cells[0].Value)) / dayCount;
+                int aColor = (Convert.ToInt32(dataGridView2.Rows[0].Cells[1].Value)) / dayCount;
                 // The cyan average is computed in every mode, but it appears in the title only in
                 // cyan mode.
-                int aCyan = (Convert.ToInt32(dataGridView2.Rows[0].Cells[2].Value)) / j;
-                int aTotal = (Convert.ToInt32(dataGridView2.Rows[0].Cells[3].Value)) / j;
+                int aCyan = (Convert.ToInt32(dataGridView2.Rows[0].Cells[2].Value)) / dayCount;
+                int aTotal = (Convert.ToInt32(dataGridView2.Rows[0].Cells[3].Value)) / dayCount;
 
                 string strPrintAverage;
                 if (!cyanmode)
