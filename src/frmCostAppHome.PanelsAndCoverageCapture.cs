@@ -208,136 +208,136 @@ namespace ELVELIA
             // The header panel is centred within the 0x31c (796) by 0x40c (1036) print panel.
             this.panelHeaderCoveragePrintPanel.Left = (this.coveragePrintPanel.Width / 2) - (this.panelHeaderCoveragePrintPanel.Width / 2);
             string currencySymbol = Properties.Settings.Default.CurrencySymbol;
-            double num = 0.0;
-            double num2 = 0.0;
-            double num3 = 0.0;
-            double num4 = 0.0;
-            int num5 = 0;
-            int num6 = 0;
-            int num7 = 0;
-            double num8 = 0.0;
-            double num9 = 0.0;
-            double num10 = 0.0;
+            double tonerMono = 0.0;
+            double tonerColor = 0.0;
+            double tonerCyan = 0.0;
+            double baseRate = 0.0;
+            int allowanceMono = 0;
+            int allowanceColor = 0;
+            int allowanceCyan = 0;
+            double chargeMono = 0.0;
+            double chargeColor = 0.0;
+            double chargeCyan = 0.0;
             // The model name is compared in upper case. A model that no case matches keeps every
             // price, allowance and charge at zero, and the page then prints those zeros.
             string str2 = this.ModelName.ToUpper();
             switch (str2)
             {
                 case "DDP480":
-                    num = Properties.Settings.Default.TonerMonoDDP480;
-                    num2 = Properties.Settings.Default.TonerColorDDP480;
-                    num3 = Properties.Settings.Default.TonerCyanDDP480;
-                    num4 = Properties.Settings.Default.BMRDDP480Color;
-                    num5 = Properties.Settings.Default.PADDP480Mono;
-                    num6 = Properties.Settings.Default.PADDP480Color;
-                    num7 = Properties.Settings.Default.PADDP480Cyan;
-                    num8 = Properties.Settings.Default.CHGDDP480Mono;
-                    num9 = Properties.Settings.Default.CHGDDP480Color;
-                    num10 = Properties.Settings.Default.CHGDDP480Cyan;
+                    tonerMono = Properties.Settings.Default.TonerMonoDDP480;
+                    tonerColor = Properties.Settings.Default.TonerColorDDP480;
+                    tonerCyan = Properties.Settings.Default.TonerCyanDDP480;
+                    baseRate = Properties.Settings.Default.BMRDDP480Color;
+                    allowanceMono = Properties.Settings.Default.PADDP480Mono;
+                    allowanceColor = Properties.Settings.Default.PADDP480Color;
+                    allowanceCyan = Properties.Settings.Default.PADDP480Cyan;
+                    chargeMono = Properties.Settings.Default.CHGDDP480Mono;
+                    chargeColor = Properties.Settings.Default.CHGDDP480Color;
+                    chargeCyan = Properties.Settings.Default.CHGDDP480Cyan;
                     break;
 
                 case "EST480":
-                    num = Properties.Settings.Default.TonerMonoEST480;
-                    num2 = Properties.Settings.Default.TonerColorEST480;
-                    num3 = Properties.Settings.Default.TonerCyanEST480;
-                    num4 = Properties.Settings.Default.BMREST480Color;
-                    num5 = Properties.Settings.Default.PAEST480Mono;
-                    num6 = Properties.Settings.Default.PAEST480Color;
-                    num7 = Properties.Settings.Default.PAEST480Cyan;
-                    num8 = Properties.Settings.Default.CHGEST480Mono;
-                    num9 = Properties.Settings.Default.CHGEST480Color;
-                    num10 = Properties.Settings.Default.CHGEST480Cyan;
+                    tonerMono = Properties.Settings.Default.TonerMonoEST480;
+                    tonerColor = Properties.Settings.Default.TonerColorEST480;
+                    tonerCyan = Properties.Settings.Default.TonerCyanEST480;
+                    baseRate = Properties.Settings.Default.BMREST480Color;
+                    allowanceMono = Properties.Settings.Default.PAEST480Mono;
+                    allowanceColor = Properties.Settings.Default.PAEST480Color;
+                    allowanceCyan = Properties.Settings.Default.PAEST480Cyan;
+                    chargeMono = Properties.Settings.Default.CHGEST480Mono;
+                    chargeColor = Properties.Settings.Default.CHGEST480Color;
+                    chargeCyan = Properties.Settings.Default.CHGEST480Cyan;
                     break;
 
                 case "600":
-                    num = Properties.Settings.Default.TonerMono600;
-                    num2 = Properties.Settings.Default.TonerColor600;
-                    num3 = Properties.Settings.Default.TonerCyan600;
-                    num4 = Properties.Settings.Default.BMR600Color;
-                    num5 = Properties.Settings.Default.PA600Mono;
-                    num6 = Properties.Settings.Default.PA600Color;
-                    num7 = Properties.Settings.Default.PA600Cyan;
-                    num8 = Properties.Settings.Default.CHG600Mono;
-                    num9 = Properties.Settings.Default.CHG600Color;
-                    num10 = Properties.Settings.Default.CHG600Cyan;
+                    tonerMono = Properties.Settings.Default.TonerMono600;
+                    tonerColor = Properties.Settings.Default.TonerColor600;
+                    tonerCyan = Properties.Settings.Default.TonerCyan600;
+                    baseRate = Properties.Settings.Default.BMR600Color;
+                    allowanceMono = Properties.Settings.Default.PA600Mono;
+                    allowanceColor = Properties.Settings.Default.PA600Color;
+                    allowanceCyan = Properties.Settings.Default.PA600Cyan;
+                    chargeMono = Properties.Settings.Default.CHG600Mono;
+                    chargeColor = Properties.Settings.Default.CHG600Color;
+                    chargeCyan = Properties.Settings.Default.CHG600Cyan;
                     break;
 
                 case "800":
-                    num = Properties.Settings.Default.TonerMono800;
-                    num2 = Properties.Settings.Default.TonerColor800;
-                    num3 = Properties.Settings.Default.TonerCyan800;
-                    num4 = Properties.Settings.Default.BMR800Color;
-                    num5 = Properties.Settings.Default.PA800Mono;
-                    num6 = Properties.Settings.Default.PA800Color;
-                    num7 = Properties.Settings.Default.PA800Cyan;
-                    num8 = Properties.Settings.Default.CHG800Mono;
-                    num9 = Properties.Settings.Default.CHG800Color;
-                    num10 = Properties.Settings.Default.CHG800Cyan;
+                    tonerMono = Properties.Settings.Default.TonerMono800;
+                    tonerColor = Properties.Settings.Default.TonerColor800;
+                    tonerCyan = Properties.Settings.Default.TonerCyan800;
+                    baseRate = Properties.Settings.Default.BMR800Color;
+                    allowanceMono = Properties.Settings.Default.PA800Mono;
+                    allowanceColor = Properties.Settings.Default.PA800Color;
+                    allowanceCyan = Properties.Settings.Default.PA800Cyan;
+                    chargeMono = Properties.Settings.Default.CHG800Mono;
+                    chargeColor = Properties.Settings.Default.CHG800Color;
+                    chargeCyan = Properties.Settings.Default.CHG800Cyan;
                     break;
 
                 case "900":
-                    num = Properties.Settings.Default.TonerMono900;
-                    num2 = Properties.Settings.Default.TonerColor900;
-                    num3 = Properties.Settings.Default.TonerCyan900;
-                    num4 = Properties.Settings.Default.BMR900Color;
-                    num5 = Properties.Settings.Default.PA900Mono;
-                    num6 = Properties.Settings.Default.PA900Color;
-                    num7 = Properties.Settings.Default.PA900Cyan;
-                    num8 = Properties.Settings.Default.CHG900Mono;
-                    num9 = Properties.Settings.Default.CHG900Color;
-                    num10 = Properties.Settings.Default.CHG900Cyan;
+                    tonerMono = Properties.Settings.Default.TonerMono900;
+                    tonerColor = Properties.Settings.Default.TonerColor900;
+                    tonerCyan = Properties.Settings.Default.TonerCyan900;
+                    baseRate = Properties.Settings.Default.BMR900Color;
+                    allowanceMono = Properties.Settings.Default.PA900Mono;
+                    allowanceColor = Properties.Settings.Default.PA900Color;
+                    allowanceCyan = Properties.Settings.Default.PA900Cyan;
+                    chargeMono = Properties.Settings.Default.CHG900Mono;
+                    chargeColor = Properties.Settings.Default.CHG900Color;
+                    chargeCyan = Properties.Settings.Default.CHG900Cyan;
                     break;
 
                 // This model reads the toner prices for mono and colour from the setting names
                 // that have no model suffix.
                 case "940":
-                    num = Properties.Settings.Default.TonerMono;
-                    num2 = Properties.Settings.Default.TonerColor;
-                    num3 = Properties.Settings.Default.TonerCyan940;
-                    num4 = Properties.Settings.Default.BMR940Color;
-                    num5 = Properties.Settings.Default.PA940Mono;
-                    num6 = Properties.Settings.Default.PA940Color;
-                    num7 = Properties.Settings.Default.PA940Cyan;
-                    num8 = Properties.Settings.Default.CHG940Mono;
-                    num9 = Properties.Settings.Default.CHG940Color;
-                    num10 = Properties.Settings.Default.CHG940Cyan;
+                    tonerMono = Properties.Settings.Default.TonerMono;
+                    tonerColor = Properties.Settings.Default.TonerColor;
+                    tonerCyan = Properties.Settings.Default.TonerCyan940;
+                    baseRate = Properties.Settings.Default.BMR940Color;
+                    allowanceMono = Properties.Settings.Default.PA940Mono;
+                    allowanceColor = Properties.Settings.Default.PA940Color;
+                    allowanceCyan = Properties.Settings.Default.PA940Cyan;
+                    chargeMono = Properties.Settings.Default.CHG940Mono;
+                    chargeColor = Properties.Settings.Default.CHG940Color;
+                    chargeCyan = Properties.Settings.Default.CHG940Cyan;
                     break;
 
                 // The K models set only the mono toner, base rate, allowance and charge. Their
                 // colour and cyan values stay zero.
                 case "770K":
-                    num = Properties.Settings.Default.T770;
-                    num4 = Properties.Settings.Default.BMR770;
-                    num5 = Properties.Settings.Default.PA770;
-                    num8 = Properties.Settings.Default.CHG770;
+                    tonerMono = Properties.Settings.Default.T770;
+                    baseRate = Properties.Settings.Default.BMR770;
+                    allowanceMono = Properties.Settings.Default.PA770;
+                    chargeMono = Properties.Settings.Default.CHG770;
                     break;
 
                 case "7170K":
-                    num = Properties.Settings.Default.T7170;
-                    num4 = Properties.Settings.Default.BMR7170;
-                    num5 = Properties.Settings.Default.PA7170;
-                    num8 = Properties.Settings.Default.CHG7170;
+                    tonerMono = Properties.Settings.Default.T7170;
+                    baseRate = Properties.Settings.Default.BMR7170;
+                    allowanceMono = Properties.Settings.Default.PA7170;
+                    chargeMono = Properties.Settings.Default.CHG7170;
                     break;
 
                 case "7570K":
-                    num = Properties.Settings.Default.T7570;
-                    num4 = Properties.Settings.Default.BMR7570;
-                    num5 = Properties.Settings.Default.PA7570;
-                    num8 = Properties.Settings.Default.CHG7570;
+                    tonerMono = Properties.Settings.Default.T7570;
+                    baseRate = Properties.Settings.Default.BMR7570;
+                    allowanceMono = Properties.Settings.Default.PA7570;
+                    chargeMono = Properties.Settings.Default.CHG7570;
                     break;
 
                 case "7770K":
-                    num = Properties.Settings.Default.T7770;
-                    num4 = Properties.Settings.Default.BMR7770;
-                    num5 = Properties.Settings.Default.PA7770;
-                    num8 = Properties.Settings.Default.CHG7770;
+                    tonerMono = Properties.Settings.Default.T7770;
+                    baseRate = Properties.Settings.Default.BMR7770;
+                    allowanceMono = Properties.Settings.Default.PA7770;
+                    chargeMono = Properties.Settings.Default.CHG7770;
                     break;
 
                 case "7970K":
-                    num = Properties.Settings.Default.T7970;
-                    num4 = Properties.Settings.Default.BMR7970;
-                    num5 = Properties.Settings.Default.PA7970;
-                    num8 = Properties.Settings.Default.CHG7970;
+                    tonerMono = Properties.Settings.Default.T7970;
+                    baseRate = Properties.Settings.Default.BMR7970;
+                    allowanceMono = Properties.Settings.Default.PA7970;
+                    chargeMono = Properties.Settings.Default.CHG7970;
                     break;
             }
             this.lblHCCA.Text = gs(2639) + ":";
@@ -345,12 +345,12 @@ namespace ELVELIA
             // N/A. Excess charges and toner prices are printed in both modes.
             if (this.monthlymode)
             {
-                this.lblHCBMR.Text = gs(2716) + ": " + currencySymbol + num4.ToString("N2");
-                this.lblHCAllowanceBW.Text = gs(2717) + " " + gs(2530) + ": " + num5;
-                this.lblHCAllowanceColor.Text = gs(2717) + " " + gs(2531) + ": " + num6;
+                this.lblHCBMR.Text = gs(2716) + ": " + currencySymbol + baseRate.ToString("N2");
+                this.lblHCAllowanceBW.Text = gs(2717) + " " + gs(2530) + ": " + allowanceMono;
+                this.lblHCAllowanceColor.Text = gs(2717) + " " + gs(2531) + ": " + allowanceColor;
                 // When cyanmode is off, the cyan lines are set to an empty string so they print as
                 // nothing.
-                this.lblHCAllowanceCyan.Text = this.cyanmode ? (gs(2717) + " " + gs(2608) + ": " + num7) : "";
+                this.lblHCAllowanceCyan.Text = this.cyanmode ? (gs(2717) + " " + gs(2608) + ": " + allowanceCyan) : "";
             }
             else
             {
@@ -361,12 +361,12 @@ namespace ELVELIA
             }
             // Excess charges use three decimals because they are per-page amounts, while toner
             // prices use two. For example, 0.0125 shows as 0.013 and 89.5 shows as 89.50.
-            this.lblHCExcessChgBW.Text = gs(2718) + " " + gs(2530) + ": " + currencySymbol + num8.ToString("N3");
-            this.lblHCExcessChgColor.Text = gs(2718) + " " + gs(2531) + ": " + currencySymbol + num9.ToString("N3");
-            this.lblHCExcessChgCyan.Text = this.cyanmode ? (gs(2718) + " " + gs(2608) + ": " + currencySymbol + num10.ToString("N3")) : "";
-            this.lblHCTonerCaseBW.Text = gs(2640) + ": " + currencySymbol + num.ToString("N2");
-            this.lblHCTonerCaseColor.Text = gs(2641) + ": " + currencySymbol + num2.ToString("N2");
-            this.lblHCTonerCaseCyan.Text = this.cyanmode ? (gs(2728) + " " + currencySymbol + num3.ToString("N2")) : "";
+            this.lblHCExcessChgBW.Text = gs(2718) + " " + gs(2530) + ": " + currencySymbol + chargeMono.ToString("N3");
+            this.lblHCExcessChgColor.Text = gs(2718) + " " + gs(2531) + ": " + currencySymbol + chargeColor.ToString("N3");
+            this.lblHCExcessChgCyan.Text = this.cyanmode ? (gs(2718) + " " + gs(2608) + ": " + currencySymbol + chargeCyan.ToString("N3")) : "";
+            this.lblHCTonerCaseBW.Text = gs(2640) + ": " + currencySymbol + tonerMono.ToString("N2");
+            this.lblHCTonerCaseColor.Text = gs(2641) + ": " + currencySymbol + tonerColor.ToString("N2");
+            this.lblHCTonerCaseCyan.Text = this.cyanmode ? (gs(2728) + " " + currencySymbol + tonerCyan.ToString("N2")) : "";
             if (!isMedia)
             {
                 Bitmap image;
