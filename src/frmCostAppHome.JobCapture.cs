@@ -379,12 +379,11 @@ namespace ELVELIA
                 panforcap.Width = panPrint2.Width;
                 panforcap.BackColor = panPrint2.BackColor;
 
-                Label lalabelmodel = new Label();
-                // The new Label is replaced right away by the form's own lblP2aModel, so every
+                Label modelLabel = lblP2aModel;
+                // The form's own lblP2aModel is used, so every
                 // page reuses and moves the same designer controls into panforcap; their text is
                 // reset on each pass before capture.
-                lalabelmodel = lblP2aModel;
-                lalabelmodel.Text = lblP2Model.Text;
+                modelLabel.Text = lblP2Model.Text;
                 label74.Text = lblP2T1.Text;
                 label75.Text = lblP2T1v.Text;
                 label76.Text = lblP2T5.Text;
@@ -392,17 +391,15 @@ namespace ELVELIA
                 label78.Text = lblP2T2.Text;
                 label79.Text = lblP2T2v.Text;
 
-                panforcap.Controls.AddRange(new Control[] { lalabelmodel, label74, label75, label76, label77, label78, label79 });
-                Label laabelPage = new Label();
+                panforcap.Controls.AddRange(new Control[] { modelLabel, label74, label75, label76, label77, label78, label79 });
+                Label pageLabel = lblP2aPage;
                 // Same reuse as above: lblP2aPage is moved onto the current capture panel and
                 // relabeled with this page's number.
-                laabelPage = lblP2aPage;
-                panforcap.Controls.Add(laabelPage);
+                panforcap.Controls.Add(pageLabel);
                 // i is zero based and page one is captured separately, so i + 1 gives the human
                 // page number.
-                laabelPage.Text = gs(2356) + " " + (i + 1) + " of " + pages_to_print;
-                PictureBox pbPageHeader = new PictureBox();
-                pbPageHeader = pbP2aHead;
+                pageLabel.Text = gs(2356) + " " + (i + 1) + " of " + pages_to_print;
+                PictureBox pbPageHeader = pbP2aHead;
                 pbPageHeader.Height = dgvJobs.ColumnHeadersHeight;
                 pbPageHeader.Width = pbP2L.Width;
                 pbPageHeader.SizeMode = PictureBoxSizeMode.AutoSize;
@@ -410,8 +407,7 @@ namespace ELVELIA
                 pbPageHeader.Image = cropimagehead;
                 panforcap.Controls.Add(pbPageHeader);
 
-                PictureBox pbForCapture2 = new PictureBox();
-                pbForCapture2 = pbP2a;
+                PictureBox pbForCapture2 = pbP2a;
                 pbForCapture2.Width = pbP2L.Width;
                 pbForCapture2.SizeMode = PictureBoxSizeMode.AutoSize;
                 pbForCapture2.Left = panP2P1.Left;
