@@ -95,10 +95,10 @@ namespace ELVELIA
             #region ... calculations, do not modify ...
             string handlesymbol = Properties.Settings.Default.CurrencySymbol;
             double tmc = 0, tcc = 0 , tyc = 0 , bmr = 0; int pamc = 0, pacc = 0, pacyc = 0; double chgmc = 0, chgcc = 0, chgycc = 0;
-            string myVar1 = Properties.Settings.Default.ScanMono.ToString("N3");
-            string myVar2 = Properties.Settings.Default.ScanColor.ToString("N3");
-            string myVar3 = Properties.Settings.Default.ScanToCopyMono.ToString("N3");
-            string myVar4 = Properties.Settings.Default.ScanToCopyColor.ToString("N3");
+            string scanMono = Properties.Settings.Default.ScanMono.ToString("N3");
+            string scanColor = Properties.Settings.Default.ScanColor.ToString("N3");
+            string scanToCopyMono = Properties.Settings.Default.ScanToCopyMono.ToString("N3");
+            string scanToCopyColor = Properties.Settings.Default.ScanToCopyColor.ToString("N3");
 
             // Models not listed here leave every rate at zero, and the labels below then print
             // zero values.
@@ -216,10 +216,10 @@ namespace ELVELIA
             {
                 // With ScanCostByUnit an extra unit word is inserted before the price; the rate
                 // itself is the same.
-                lblP2v1.Text = Properties.Settings.Default.ScanCostByUnit == true ?  gs(2530) + " " + gs(3697) + " " + gs(2679) + ": " + handlesymbol + myVar1 : gs(2530) + " " + gs(3697) + ": " + handlesymbol + myVar1;
-                label51.Text = Properties.Settings.Default.ScanCostByUnit == true ? gs(2530) + " " + gs(2759) + " " + gs(2679) + ": " + handlesymbol + myVar3 : gs(2530) + " " + gs(2759) + ": " + handlesymbol + myVar3;
-                lblP2v2.Text = Properties.Settings.Default.ScanCostByUnit == true ? gs(2531) + " " + gs(3697) + " " + gs(2679) + ": " + handlesymbol + myVar2 : gs(2531) + " " + gs(3697) + ": " + handlesymbol + myVar2;
-                label52.Text = Properties.Settings.Default.ScanCostByUnit == true ? gs(2531) + " " + gs(2759) + " " + gs(2679) + ": " + handlesymbol + myVar4 : gs(2531) + " " + gs(2759) + ": " + handlesymbol + myVar4;
+                lblP2v1.Text = Properties.Settings.Default.ScanCostByUnit == true ?  gs(2530) + " " + gs(3697) + " " + gs(2679) + ": " + handlesymbol + scanMono : gs(2530) + " " + gs(3697) + ": " + handlesymbol + scanMono;
+                label51.Text = Properties.Settings.Default.ScanCostByUnit == true ? gs(2530) + " " + gs(2759) + " " + gs(2679) + ": " + handlesymbol + scanToCopyMono : gs(2530) + " " + gs(2759) + ": " + handlesymbol + scanToCopyMono;
+                lblP2v2.Text = Properties.Settings.Default.ScanCostByUnit == true ? gs(2531) + " " + gs(3697) + " " + gs(2679) + ": " + handlesymbol + scanColor : gs(2531) + " " + gs(3697) + ": " + handlesymbol + scanColor;
+                label52.Text = Properties.Settings.Default.ScanCostByUnit == true ? gs(2531) + " " + gs(2759) + " " + gs(2679) + ": " + handlesymbol + scanToCopyColor : gs(2531) + " " + gs(2759) + ": " + handlesymbol + scanToCopyColor;
                 // Scan mode clears the print-only rate lines so stale text from an earlier print
                 // run does not show.
                 lblP2v3.Text = "";
