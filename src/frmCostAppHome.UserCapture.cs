@@ -409,11 +409,10 @@ namespace ELVELIA
                 P2.Width = panPrint2.Width;
                 P2.BackColor = panPrint2.BackColor;
 
-                Label P2a = new Label();
-                // The form's own labels and picture boxes are reused, not the new ones. Adding a
+                Label P2a = lblP2aModel;
+                // The form's own labels and picture boxes are reused. Adding a
                 // control to P2 takes it away from its previous parent, so each iteration moves
                 // the same controls onto the new page.
-                P2a = lblP2aModel;
                 P2a.Text = lblP2Model.Text;
 
                 label74.Text = lblP2T1.Text; label75.Text = lblP2T1v.Text;
@@ -422,14 +421,12 @@ namespace ELVELIA
 
                 P2.Controls.AddRange(new Control[] { P2a, label74, label75, label76, label77, label78, label79 });
 
-                Label P2b = new Label();
-                P2b = lblP2aPage;               
+                Label P2b = lblP2aPage;
                 P2.Controls.Add(P2b);
                 // Page numbers shown are 1-based, so slot t prints as page t + 1.
                 P2b.Text = gs(2356) + " " + (t + 1) + " of " + pages_to_print;
                
-                PictureBox Pb2h = new PictureBox();
-                Pb2h = pbP2aHead;
+                PictureBox Pb2h = pbP2aHead;
                 Pb2h.Height = dgvUsers.ColumnHeadersHeight;
                 Pb2h.Width = pbP2L.Width;
                 Pb2h.Left = pbP2L.Left;
@@ -437,8 +434,7 @@ namespace ELVELIA
                 Pb2h.Image = (Image)cloneTec2;
                 P2.Controls.Add(Pb2h);
 
-                PictureBox P2Pb1 = new PictureBox();
-                P2Pb1 = pbP2a;
+                PictureBox P2Pb1 = pbP2a;
                 P2Pb1.Width = pbP2L.Width;
                 P2Pb1.SizeMode = PictureBoxSizeMode.AutoSize;
                 P2Pb1.Left = panP2P1.Left;
