@@ -35,7 +35,7 @@ namespace ELVELIA
                 chart2.Width = 387;
                 chart2.Visible = true;
                 chart2.DrawToBitmap(memoryImage2, new Rectangle(0, 0, chart2.Width, chart2.Height));
-                pbP2C2.Image = (Image)memoryImage2;
+                pbP2C2.Image = memoryImage2;
                 // Give the on-screen chart back its normal size and hide it again once its image
                 // has been taken.
                 chart2.Height = panel2A.Height;
@@ -48,7 +48,7 @@ namespace ELVELIA
                 tfsChartC.Width = 387;
                 tfsChartC.Visible = true;
                 tfsChartC.DrawToBitmap(memoryImage2, new Rectangle(0, 0, tfsChartC.Width, tfsChartC.Height));
-                pbP2C2.Image = (Image)memoryImage2;
+                pbP2C2.Image = memoryImage2;
                 tfsChartC.Height = panel2A.Height;
                 tfsChartC.Width = panel2A.Width;
                 tfsChartC.Visible = false;
@@ -61,7 +61,7 @@ namespace ELVELIA
             chPUser.Width = 387;
             chPUser.Visible = true;
             chPUser.DrawToBitmap(memoryImage2, new Rectangle(0, 0, chPUser.Width, chPUser.Height));
-            pbP2C1.Image = (Image)memoryImage2;
+            pbP2C1.Image = memoryImage2;
             chPUser.Height = panel5A.Height;
             chPUser.Width = panel5A.Width;
             chPUser.Visible = false;
@@ -352,10 +352,10 @@ namespace ELVELIA
             Bitmap bmap1 = new Bitmap(P2CHW, dgvUsers.Height);
             dgvUsers.DrawToBitmap(bmap1, new Rectangle(0, 0, P2CHW, dgvUsers.Height));
 
-            Rectangle clortec = new Rectangle(0, 0, P2CHW, P2CHH);
-            Bitmap cloneTec = (Bitmap)bmap1.Clone(clortec, bmap1.PixelFormat);
+            Rectangle firstPageRect = new Rectangle(0, 0, P2CHW, P2CHH);
+            Bitmap firstPageImage = bmap1.Clone(firstPageRect, bmap1.PixelFormat);
 
-            pbP2L.Image = (Image)cloneTec;
+            pbP2L.Image = firstPageImage;
 
             int pa1h = pbP2a.Height;
 
@@ -395,8 +395,8 @@ namespace ELVELIA
 
             // The top of the grid image, as tall as the column headers, holds them; they are
             // repeated at the top of every continuation page.
-            Rectangle clortec2 = new Rectangle(0, 0, P2CHW, dgvUsers.ColumnHeadersHeight);
-            Bitmap cloneTec2 = (Bitmap)bmap1.Clone(clortec2, bmap1.PixelFormat);
+            Rectangle headerRect = new Rectangle(0, 0, P2CHW, dgvUsers.ColumnHeadersHeight);
+            Bitmap headerImage = bmap1.Clone(headerRect, bmap1.PixelFormat);
 
             bpPrintPages = new Bitmap[pages_to_print];
 
@@ -431,7 +431,7 @@ namespace ELVELIA
                 Pb2h.Width = pbP2L.Width;
                 Pb2h.Left = pbP2L.Left;
                 Pb2h.SizeMode = PictureBoxSizeMode.AutoSize;
-                Pb2h.Image = (Image)cloneTec2;
+                Pb2h.Image = headerImage;
                 P2.Controls.Add(Pb2h);
 
                 PictureBox P2Pb1 = pbP2a;
@@ -445,10 +445,10 @@ namespace ELVELIA
 
                 // The rows for this page start at P2CHH, the offset where the previous page ended,
                 // which moves down by pa1h after each page.
-                Rectangle clortec1 = new Rectangle(0, P2CHH, P2CHW, dgvUsers.Height - P2CHH);
-                Bitmap cloneTec1 = (Bitmap)bmap1.Clone(clortec1, bmap1.PixelFormat);
+                Rectangle bodyRect = new Rectangle(0, P2CHH, P2CHW, dgvUsers.Height - P2CHH);
+                Bitmap bodyImage = bmap1.Clone(bodyRect, bmap1.PixelFormat);
 
-                P2Pb1.Image = (Image)cloneTec1;
+                P2Pb1.Image = bodyImage;
 
                 bpPrintPages[t] = new Bitmap(P2.Width, P2.Height);
                 P2.DrawToBitmap(bpPrintPages[t],
