@@ -506,11 +506,10 @@ namespace ELVELIA
                 ChildPanel.Width = panPrint2.Width;
                 ChildPanel.BackColor = panPrint2.BackColor;
 
-                Label ChildModel = new Label();
-                // The new Label is discarded at once. ChildModel, ChildPage, ChildPBhead and
+                Label ChildModel = lblP2aModel;
+                // ChildModel, ChildPage, ChildPBhead and
                 // ChildPB all refer to the existing designer controls. AddRange then moves those
                 // same controls into each new ChildPanel on every pass.
-                ChildModel = lblP2aModel;
                 ChildModel.Text = lblP2Model.Text;
                 label74.Text = lblP2T1.Text;
                 label75.Text = lblP2T1v.Text;
@@ -521,13 +520,11 @@ namespace ELVELIA
 
                 ChildPanel.Controls.AddRange(new Control[] { ChildModel, label74, label75, label76, label77, label78, label79 });
 
-                Label ChildPage = new Label();
-                ChildPage = lblP2aPage;
+                Label ChildPage = lblP2aPage;
                 ChildPanel.Controls.Add(ChildPage);
                 ChildPage.Text = gs(2356) + " " + (ii + 1) + " of " + pages_to_print;
 
-                PictureBox ChildPBhead = new PictureBox();
-                ChildPBhead = pbP2aHead;
+                PictureBox ChildPBhead = pbP2aHead;
                 ChildPBhead.Height = dgvDesc.ColumnHeadersHeight;
                 ChildPBhead.Width = pbP2L.Width;
                 ChildPBhead.SizeMode = PictureBoxSizeMode.AutoSize;
@@ -536,8 +533,7 @@ namespace ELVELIA
 
                 ChildPanel.Controls.Add(ChildPBhead);
 
-                PictureBox ChildPB = new PictureBox();
-                ChildPB = pbP2a;
+                PictureBox ChildPB = pbP2a;
                 ChildPB.Width = pbP2L.Width;
                 ChildPB.SizeMode = PictureBoxSizeMode.AutoSize;
                 ChildPB.Left = panP2P1.Left;
