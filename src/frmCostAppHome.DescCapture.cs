@@ -124,13 +124,13 @@ namespace ELVELIA
 
             double cyPerpage = 0;
 
-            var editedMono = Properties.Settings.Default.ScanMono.ToString("N3");
+            var scanMono = Properties.Settings.Default.ScanMono.ToString("N3");
 
-            var editedmcolor = Properties.Settings.Default.ScanColor.ToString("N3");
+            var scanColor = Properties.Settings.Default.ScanColor.ToString("N3");
 
-            var editedmmono = Properties.Settings.Default.ScanToCopyMono.ToString("N3");
+            var scanToCopyMono = Properties.Settings.Default.ScanToCopyMono.ToString("N3");
 
-            var editedmColor = Properties.Settings.Default.ScanToCopyColor.ToString("N3");
+            var scanToCopyColor = Properties.Settings.Default.ScanToCopyColor.ToString("N3");
 
             double cbmr = 0;
 
@@ -310,18 +310,18 @@ namespace ELVELIA
             // N/A. ccmr is never assigned, so it always shows 0.
             if (monthlymode)
             {
-                lblP2v1.Text = scanmode ? gs(2530) + " " + gs(3697) + " " + gs(2679) + ": " + cSym + editedMono : gs(2716) + ": " + cSym + cbmr.ToString("N2");
-                label51.Text = scanmode ? gs(2530) + " " + gs(2759) + " " + gs(2679) + ": " + cSym + editedmmono : gs(2716) + " " + gs(2531) + ": " + cSym + ccmr.ToString("N2");
-                lblP2v2.Text = scanmode ? gs(2531) + " " + gs(3697) + " " + gs(2679) + ": " + cSym + editedmcolor : gs(2717) + " " + gs(2530) + ": " + cspmono;
-                label52.Text = scanmode ? gs(2531) + " " + gs(2759) + " " + gs(2679) + ": " + cSym + editedmColor : gs(2717) + " " + gs(2531) + ": " + csPColor;
+                lblP2v1.Text = scanmode ? gs(2530) + " " + gs(3697) + " " + gs(2679) + ": " + cSym + scanMono : gs(2716) + ": " + cSym + cbmr.ToString("N2");
+                label51.Text = scanmode ? gs(2530) + " " + gs(2759) + " " + gs(2679) + ": " + cSym + scanToCopyMono : gs(2716) + " " + gs(2531) + ": " + cSym + ccmr.ToString("N2");
+                lblP2v2.Text = scanmode ? gs(2531) + " " + gs(3697) + " " + gs(2679) + ": " + cSym + scanColor : gs(2717) + " " + gs(2530) + ": " + cspmono;
+                label52.Text = scanmode ? gs(2531) + " " + gs(2759) + " " + gs(2679) + ": " + cSym + scanToCopyColor : gs(2717) + " " + gs(2531) + ": " + csPColor;
 
             }
             else
             {
-                lblP2v1.Text = scanmode ? gs(2530) + " " + gs(3697) + " " + gs(2679) + ": " + cSym + editedMono : gs(2716) + ": N/A";
-                label51.Text = scanmode ? gs(2530) + " " + gs(2759) + " " + gs(2679) + ": " + cSym + editedmmono : gs(2716) + " " + gs(2531) + ": N/A";
-                lblP2v2.Text = scanmode ? gs(2531) + " " + gs(3697) + " " + gs(2679) + ": " + cSym + editedmcolor : gs(2717) + " " + gs(2530) + ": N/A";
-                label52.Text = scanmode ? gs(2531) + " " + gs(2759) + " " + gs(2679) + ": " + cSym + editedmColor : gs(2717) + " " + gs(2531) + ": N/A";
+                lblP2v1.Text = scanmode ? gs(2530) + " " + gs(3697) + " " + gs(2679) + ": " + cSym + scanMono : gs(2716) + ": N/A";
+                label51.Text = scanmode ? gs(2530) + " " + gs(2759) + " " + gs(2679) + ": " + cSym + scanToCopyMono : gs(2716) + " " + gs(2531) + ": N/A";
+                lblP2v2.Text = scanmode ? gs(2531) + " " + gs(3697) + " " + gs(2679) + ": " + cSym + scanColor : gs(2717) + " " + gs(2530) + ": N/A";
+                label52.Text = scanmode ? gs(2531) + " " + gs(2759) + " " + gs(2679) + ": " + cSym + scanToCopyColor : gs(2717) + " " + gs(2531) + ": N/A";
             }
 
             // Scan mode blanks the excess-charge and toner lines, because only the scan rates
