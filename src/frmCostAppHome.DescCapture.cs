@@ -478,11 +478,11 @@ namespace ELVELIA
             // Integer division counts the full pbP2a-height blocks of the remainder beyond the first
             // child page. Example: remainder 700 with pbP2a 300 gives 699 / 300 = 2, so
             // pages_to_print is 4; a remainder of 600 fills two pages and gives 3.
-            int TotalPages = (Remainder - 1) / pbp2aheight;
+            int extraPages = (Remainder - 1) / pbp2aheight;
 
             // Page 0 is panPrint2 with the charts and the first rows. Pages 1 onward are built in
             // the loop below.
-            pages_to_print = 2 + TotalPages; //two fixed pages (1 for charts and one for header) PLUS full child pages
+            pages_to_print = 2 + extraPages; //two fixed pages (1 for charts and one for header) PLUS full child pages
 
             page_to_print = 0;
 
