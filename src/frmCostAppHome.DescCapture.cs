@@ -402,10 +402,10 @@ namespace ELVELIA
 
             // The capture width is the row header plus every column, so the bitmap holds the full
             // table width.
-            int hleft = dgvDesc.RowHeadersWidth;
+            int captureWidth = dgvDesc.RowHeadersWidth;
             foreach (DataGridViewColumn c in dgvDesc.Columns)
             {
-                hleft += c.Width;
+                captureWidth += c.Width;
             }
 
             //determine how many pages will print based on total height of all rows
@@ -441,10 +441,10 @@ namespace ELVELIA
                 }
             }
 
-            Bitmap dgvvBMP = new Bitmap(hleft, dgvDesc.Height); // this is the full height bitmap
-            dgvDesc.DrawToBitmap(dgvvBMP, new System.Drawing.Rectangle(0, 0, hleft, dgvDesc.Height));
+            Bitmap dgvvBMP = new Bitmap(captureWidth, dgvDesc.Height); // this is the full height bitmap
+            dgvDesc.DrawToBitmap(dgvvBMP, new System.Drawing.Rectangle(0, 0, captureWidth, dgvDesc.Height));
 
-            Rectangle lRct = new Rectangle(0, 0, hleft, rowheight);
+            Rectangle lRct = new Rectangle(0, 0, captureWidth, rowheight);
 
             Bitmap newbmp = dgvvBMP.Clone(lRct, dgvvBMP.PixelFormat); //this is the header and whatever rows fit on page 1
             pbP2L.Image = newbmp;
@@ -488,7 +488,7 @@ namespace ELVELIA
 
             // The strip from the top of the full grid image, as tall as the column headers, is
             // reused as the column header on every following page.
-            Rectangle lRct2 = new Rectangle(0, 0, hleft, dgvDesc.ColumnHeadersHeight);
+            Rectangle lRct2 = new Rectangle(0, 0, captureWidth, dgvDesc.ColumnHeadersHeight);
             Bitmap newbmphead = dgvvBMP.Clone(lRct2, dgvvBMP.PixelFormat); //this is the header
 
 
@@ -545,7 +545,7 @@ namespace ELVELIA
                 // Each pass clones from rowheight down to the bottom of the grid image. The
                 // picture box auto-sizes to that clone, and anything beyond the panel's height is
                 // cut off when the panel is drawn.
-                Rectangle rct2 = new Rectangle(0, rowheight, hleft, dgvDesc.Height - rowheight);
+                Rectangle rct2 = new Rectangle(0, rowheight, captureWidth, dgvDesc.Height - rowheight);
                 Bitmap newbmp2 = dgvvBMP.Clone(rct2, dgvvBMP.PixelFormat); //this is the body
 
                 ChildPB.Image = newbmp2;
