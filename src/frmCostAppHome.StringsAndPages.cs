@@ -202,9 +202,9 @@ namespace ELVELIA
             string colorcattotaltest = "b";
             string cyancatpagestest = "a";
             string cyancattotaltest = "b";
-            string monocattotatates = "";
-            string colorcattotatates = "";
-            string cyancattotatates = "";
+            string monocattotalcost = "";
+            string colorcattotalcost = "";
+            string cyancattotalcost = "";
 
 
             // There are nine presets per colour mode, indexes 0 to 8, read from settings every
@@ -238,21 +238,21 @@ namespace ELVELIA
             ProcessData.GetCategoryTotalsbyPercent(ref MonoPerTotals, ref datatest, ref pagetype, ref monopagestest,
                 ref monototaltest, false);
             ProcessData.GetCategoryTotals(ref MonoCatTotals, ref datatest, ref pagetype, ref monocatpagestest,
-                ref monocattotaltest, ref monocattotatates, ref monocatpresets, false);
+                ref monocattotaltest, ref monocattotalcost, ref monocatpresets, false);
 
             pagetype = 2;
             ProcessData.GetCategoryTotalsbyPercent(ref ColorPerTotals, ref datatest, ref pagetype, ref colorpagestest,
                 ref colortotaltest, false);
             pagetype = 2;
             ProcessData.GetCategoryTotals(ref ColorCatTotals, ref datatest, ref pagetype, ref colorcatpagestest,
-                ref colorcattotaltest, ref colorcattotatates, ref colorcatpresets, false);
+                ref colorcattotaltest, ref colorcattotalcost, ref colorcatpresets, false);
 
             pagetype = 3;
             ProcessData.GetCategoryTotalsbyPercent(ref CyanPerTotals, ref datatest, ref pagetype, ref cyanpagestest,
                 ref cyantotaltest, false);
             pagetype = 3;
             ProcessData.GetCategoryTotals(ref CyanCatTotals, ref datatest, ref pagetype, ref cyancatpagestest,
-                ref cyancattotaltest, ref cyancattotatates, ref cyancatpresets, false);
+                ref cyancattotaltest, ref cyancattotalcost, ref cyancatpresets, false);
 
 
             dataGridView8.DataSource = MonoPerTotals;
@@ -285,44 +285,44 @@ namespace ELVELIA
             textBox10.Visible = true;
             label36.Visible = true;
 
-            double monocatdoubletotal;
+            double monodoubletotal;
             // If parsing fails, TryParse leaves the out value at 0, so a total the callee did not
             // overwrite shows as 0.00. Parsing uses the current thread culture, not
             // numberFormatInfo.
-            double.TryParse(monototaltest, out monocatdoubletotal);
-            double monocatdoubletotaltates;
-            double.TryParse(monocattotaltest, out monocatdoubletotaltates);
+            double.TryParse(monototaltest, out monodoubletotal);
+            double monocatdoubletotal;
+            double.TryParse(monocattotaltest, out monocatdoubletotal);
 
             textBox3.Text = monopagestest;
-            textBox4.Text = monocatdoubletotal.ToString("F2");
+            textBox4.Text = monodoubletotal.ToString("F2");
             textBox5.Text = monocatpagestest;
-            textBox6.Text = monocatdoubletotaltates.ToString("F2");
+            textBox6.Text = monocatdoubletotal.ToString("F2");
 
             double colordoubletotal;
             double.TryParse(colortotaltest, out colordoubletotal);
-            double colordoubletotaltates;
-            double.TryParse(colorcattotaltest, out colordoubletotaltates);
+            double colorcatdoubletotal;
+            double.TryParse(colorcattotaltest, out colorcatdoubletotal);
 
             textBox7.Text = colorpagestest;
             textBox8.Text = colordoubletotal.ToString("F2");
             textBox9.Text = colorcatpagestest;
-            textBox10.Text = colordoubletotaltates.ToString("F2");
+            textBox10.Text = colorcatdoubletotal.ToString("F2");
 
             double cyandoubletotal;
             double.TryParse(cyantotaltest, out cyandoubletotal);
-            double cyandoubletotaltates;
-            double.TryParse(cyancattotaltest, out cyandoubletotaltates);
+            double cyancatdoubletotal;
+            double.TryParse(cyancattotaltest, out cyancatdoubletotal);
 
             textBox11.Text = cyanpagestest;
             textBox12.Text = cyandoubletotal.ToString("F2");
             textBox13.Text = cyancatpagestest;
-            textBox14.Text = cyandoubletotaltates.ToString("F2");
+            textBox14.Text = cyancatdoubletotal.ToString("F2");
 
             // The currency symbol is prepended to the raw string returned by GetCategoryTotals,
             // with no numeric formatting applied.
-            textBox15.Text = currsymbol + monocattotatates;
-            textBox16.Text = currsymbol + colorcattotatates;
-            textBox17.Text = currsymbol + cyancattotatates;
+            textBox15.Text = currsymbol + monocattotalcost;
+            textBox16.Text = currsymbol + colorcattotalcost;
+            textBox17.Text = currsymbol + cyancattotalcost;
 
             dataGridView8.ClearSelection();
             dataGridView9.ClearSelection();
