@@ -549,22 +549,22 @@ namespace ELVELIA
             }
             else
             {
-                double colordensity;
-                // Each density is a grid value divided by another grid value: dataGridView6 column
+                double monoServiceRate;
+                // Each rate is a grid value divided by another grid value: dataGridView6 column
                 // 1, rows 0, 1 and 2 over dataGridView3 row 0, columns 0, 1 and 2, in the order
-                // color, mono, cyan. For example, 12.5 over 50 gives 0.25. When both cells are
-                // zero the division yields NaN, and the density is then set to 0. The (double)
+                // mono, color, cyan. For example, 12.5 over 50 gives 0.25. When both cells are
+                // zero the division yields NaN, and the rate is then set to 0. The (double)
                 // casts unbox the cell values, so those cells must hold boxed doubles or an
                 // InvalidCastException is thrown.
-                colordensity = double.IsNaN((double)dataGridView6[1, 0].Value / (double)dataGridView3[0, 0].Value) ? 0 : (double)dataGridView6[1, 0].Value / (double)dataGridView3[0, 0].Value;
-                double monodensity;
-                monodensity = double.IsNaN((double)dataGridView6[1, 1].Value / (double)dataGridView3[1, 0].Value) ? 0 : (double)dataGridView6[1, 1].Value / (double)dataGridView3[1, 0].Value;
-                double cyandensity;
-                cyandensity = double.IsNaN((double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value) ? 0 : (double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value;
+                monoServiceRate = double.IsNaN((double)dataGridView6[1, 0].Value / (double)dataGridView3[0, 0].Value) ? 0 : (double)dataGridView6[1, 0].Value / (double)dataGridView3[0, 0].Value;
+                double colorServiceRate;
+                colorServiceRate = double.IsNaN((double)dataGridView6[1, 1].Value / (double)dataGridView3[1, 0].Value) ? 0 : (double)dataGridView6[1, 1].Value / (double)dataGridView3[1, 0].Value;
+                double cyanServiceRate;
+                cyanServiceRate = double.IsNaN((double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value) ? 0 : (double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value;
 
 
-                ProcessData.GetTotalsByField(ref Unsers, ref datatest, ref userfield, colordensity, monodensity,
-                    cyandensity, false);
+                ProcessData.GetTotalsByField(ref Unsers, ref datatest, ref userfield, monoServiceRate, colorServiceRate,
+                    cyanServiceRate, false);
                 dgvUsers.DataSource = Unsers;
                 Unsers.DefaultView.RowFilter = "";
                 // The header for the print branch combines three localized strings. The scan
