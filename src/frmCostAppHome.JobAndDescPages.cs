@@ -109,17 +109,17 @@ namespace ELVELIA
             }
             else
             {
-                // The wastage ratio is wastage (dataGridView6 column 1) divided by the matching
-                // total (dataGridView3 row 0): row 0 is mono, row 1 colour and row 2 cyan. A 0/0
+                // The service rate is the service cost (dataGridView6 column 1) over the matching
+                // area (dataGridView3 row 0): row 0 is mono, row 1 colour and row 2 cyan. A 0/0
                 // division gives NaN, which is replaced with 0.0 so the totals are not poisoned.
                 // For example, 12 over 240 gives 0.05, and 0 over 0 gives 0.0.
-                double wasted = (Double.IsNaN((double)dataGridView6[1, 0].Value / (double)dataGridView3[0, 0].Value)) ? 0.0 : (double)dataGridView6[1, 0].Value / (double)dataGridView3[0, 0].Value;
-                double wastec = (Double.IsNaN((double)dataGridView6[1, 1].Value / (double)dataGridView3[1, 0].Value)) ? 0.0 : (double)dataGridView6[1, 1].Value / (double)dataGridView3[1, 0].Value;
-                double wastecyan = (Double.IsNaN((double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value)) ? 0.0 : (double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value;
-                // The three ratios are passed in mono, colour, cyan order. Jobs is refilled by
+                double monoServiceRate = (Double.IsNaN((double)dataGridView6[1, 0].Value / (double)dataGridView3[0, 0].Value)) ? 0.0 : (double)dataGridView6[1, 0].Value / (double)dataGridView3[0, 0].Value;
+                double colorServiceRate = (Double.IsNaN((double)dataGridView6[1, 1].Value / (double)dataGridView3[1, 0].Value)) ? 0.0 : (double)dataGridView6[1, 1].Value / (double)dataGridView3[1, 0].Value;
+                double cyanServiceRate = (Double.IsNaN((double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value)) ? 0.0 : (double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value;
+                // The three rates are passed in mono, colour, cyan order. Jobs is refilled by
                 // reference, so it must be a fresh table. The layout below reads columns by
                 // position and depends on the column order this call produces.
-                ProcessData.GetTotalsByField(ref Jobs, ref datatest, ref jb, wasted, wastec, wastecyan, false);
+                ProcessData.GetTotalsByField(ref Jobs, ref datatest, ref jb, monoServiceRate, colorServiceRate, cyanServiceRate, false);
                 lblHeader.Text = gs(2696) + " " + gs(1364) + " + " + gs(2502);
                 if (Jobs.Rows.Count == 0)
                 {
@@ -309,12 +309,12 @@ namespace ELVELIA
             }
             else
             {
-                // The same wastage ratios as in the job report: mono, colour and cyan, each with
+                // The same service rates as in the job report: mono, colour and cyan, each with
                 // 0/0 turned from NaN into 0.0.
-                double wasted = (Double.IsNaN((double)dataGridView6[1, 0].Value / (double)dataGridView3[0, 0].Value)) ? 0.0 : (double)dataGridView6[1, 0].Value / (double)dataGridView3[0, 0].Value;
-                double wastec = (Double.IsNaN((double)dataGridView6[1, 1].Value / (double)dataGridView3[1, 0].Value)) ? 0.0 : (double)dataGridView6[1, 1].Value / (double)dataGridView3[1, 0].Value;
-                double wastecyan = (Double.IsNaN((double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value)) ? 0.0 : (double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value;
-                ProcessData.GetTotalsByField(ref Desc, ref datatest, ref desc, wasted, wastec, wastecyan, false);
+                double monoServiceRate = (Double.IsNaN((double)dataGridView6[1, 0].Value / (double)dataGridView3[0, 0].Value)) ? 0.0 : (double)dataGridView6[1, 0].Value / (double)dataGridView3[0, 0].Value;
+                double colorServiceRate = (Double.IsNaN((double)dataGridView6[1, 1].Value / (double)dataGridView3[1, 0].Value)) ? 0.0 : (double)dataGridView6[1, 1].Value / (double)dataGridView3[1, 0].Value;
+                double cyanServiceRate = (Double.IsNaN((double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value)) ? 0.0 : (double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value;
+                ProcessData.GetTotalsByField(ref Desc, ref datatest, ref desc, monoServiceRate, colorServiceRate, cyanServiceRate, false);
                 lblHeader.Text = gs(2697) + ": " + gs(1364) + " + " + gs(2502);
                 dgvDesc.DataSource = Desc;
                 Desc.DefaultView.RowFilter = "";
