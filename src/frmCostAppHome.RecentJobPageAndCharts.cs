@@ -345,7 +345,7 @@ namespace ELVELIA
                     dgvRecentJobFiles.Columns[9].Visible = false;
                     label33.Left = dgvRecentJob.Left + dgvRecentJobFiles.Columns[0].Width + dgvRecentJobFiles.Columns[1].Width +
                         dgvRecentJobFiles.Columns[2].Width + dgvRecentJobFiles.Columns[3].Width + dgvRecentJobFiles.Columns[4].Width + dgvRecentJobFiles.Columns[5].Width + dgvRecentJobFiles.Columns[6].Width;
-                    label33.Width = label33.Width = dgvRecentJobFiles.Columns[7].Width + dgvRecentJobFiles.Columns[8].Width + dgvRecentJobFiles.Columns[10].Width;
+                    label33.Width = dgvRecentJobFiles.Columns[7].Width + dgvRecentJobFiles.Columns[8].Width + dgvRecentJobFiles.Columns[10].Width;
 
                 }
                 else

@@ -234,7 +234,6 @@ namespace ELVELIA
             // sees its intended value even if the callee changes it. The values are 1 for the mono
             // grids, 2 for color and 3 for cyan.
             int pagetype = 1;
-            pagetype = 1;
             ProcessData.GetCategoryTotalsbyPercent(ref MonoPerTotals, ref datatest, ref pagetype, ref monopagestest,
                 ref monototaltest, false);
             ProcessData.GetCategoryTotals(ref MonoCatTotals, ref datatest, ref pagetype, ref monocatpagestest,
@@ -497,7 +496,7 @@ namespace ELVELIA
                 {
                     dgvUsers.DataSource = Unsers;
                     Unsers.DefaultView.RowFilter = "";
-                    lblHeader.Text = gs(2554) + ": " + gs(206); ;
+                    lblHeader.Text = gs(2554) + ": " + gs(206);
                     dgvUsers.Columns[0].Width = 200;
                     // The header labels are laid out from the column widths, so they must follow
                     // the Width change to column 0. The scan table is indexed up to column 9, so
@@ -538,7 +537,6 @@ namespace ELVELIA
                     dgvUsers.Columns[2].DefaultCellStyle.Format = "F3";
                     dgvUsers.Columns[3].DefaultCellStyle.FormatProvider = numberFormatInfo;
                     dgvUsers.Columns[3].DefaultCellStyle.Format = "C3";
-                    dgvUsers.Columns[5].DefaultCellStyle.Format = "F3";
                     dgvUsers.Columns[5].DefaultCellStyle.Format = "F3";
                     dgvUsers.Columns[6].DefaultCellStyle.FormatProvider = numberFormatInfo;
                     dgvUsers.Columns[6].DefaultCellStyle.Format = "C3";
