@@ -133,16 +133,16 @@ namespace ELVELIA
                     Array.Clear(buf, 0, buf.Length);
                     v4Server.ReceiveFrom(buf, ref v4Endpoint);
                     Console.WriteLine(v4Endpoint.ToString());
-                    int ofs, ofs1, length;
+                    int oidLength, valueLength, valueStart;
                     int name_offset;
                     name_offset = Convert.ToInt16(buf[6]);
-                    ofs = Convert.ToInt16(buf[23 + name_offset]);
-                    ofs1 = Convert.ToInt16(buf[25 + name_offset + ofs]);
+                    oidLength = Convert.ToInt16(buf[23 + name_offset]);
+                    valueLength = Convert.ToInt16(buf[25 + name_offset + oidLength]);
 
-                    length = 26 + name_offset + ofs;
-                    if (Encoding.ASCII.GetString(buf, length, ofs1).Contains("MFG:KIP"))
+                    valueStart = 26 + name_offset + oidLength;
+                    if (Encoding.ASCII.GetString(buf, valueStart, valueLength).Contains("MFG:KIP"))
                     {
-                        this.cbPrinterIP.Invoke(new SetTextCallback(SetText), new object[] { Encoding.ASCII.GetString(buf, length, ofs1) + v4Endpoint });
+                        this.cbPrinterIP.Invoke(new SetTextCallback(SetText), new object[] { Encoding.ASCII.GetString(buf, valueStart, valueLength) + v4Endpoint });
                     }
                 }
                 catch (Exception)
@@ -164,17 +164,17 @@ namespace ELVELIA
                     // Cleared first, so no bytes of an earlier, longer datagram are read with a shorter one.
                     Array.Clear(buf, 0, buf.Length);
                     v6Server.ReceiveFrom(buf, ref v6Endpoint);
-                    int ofs, ofs1, length;
+                    int oidLength, valueLength, valueStart;
                     int name_offset;
                     name_offset = Convert.ToInt16(buf[6]);
-                    ofs = Convert.ToInt16(buf[23 + name_offset]);
-                    ofs1 = Convert.ToInt16(buf[25 + name_offset + ofs]);
+                    oidLength = Convert.ToInt16(buf[23 + name_offset]);
+                    valueLength = Convert.ToInt16(buf[25 + name_offset + oidLength]);
 
-                    length = 26 + name_offset + ofs;
+                    valueStart = 26 + name_offset + oidLength;
 
-                    if (Encoding.ASCII.GetString(buf, length, ofs1).Contains("MFG:KIP"))
+                    if (Encoding.ASCII.GetString(buf, valueStart, valueLength).Contains("MFG:KIP"))
                     {
-                        this.cbPrinterIP.Invoke(new SetTextCallback(Set6Text), new object[] { Encoding.ASCII.GetString(buf, length, ofs1) + v6Endpoint });
+                        this.cbPrinterIP.Invoke(new SetTextCallback(Set6Text), new object[] { Encoding.ASCII.GetString(buf, valueStart, valueLength) + v6Endpoint });
                     }
                 }
                 catch (Exception)
