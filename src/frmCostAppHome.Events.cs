@@ -307,12 +307,12 @@ namespace ELVELIA
                 else if (cbPrinterIP.Text.Contains("-"))
                 {
                     string[] split = cbPrinterIP.Text.Split(new Char[] { '-' });
-                    String tmp = split[1].Trim();
+                    String ipText = split[1].Trim();
                     ModelName = split[0].Trim();
-                    IPAddress discard;
-                    if (IPAddress.TryParse(tmp, out discard))
+                    IPAddress address;
+                    if (IPAddress.TryParse(ipText, out address))
                     {
-                        PrinterIP = discard.ToString();
+                        PrinterIP = address.ToString();
                     }
                     else
                     {
