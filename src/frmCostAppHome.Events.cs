@@ -192,7 +192,7 @@ namespace ELVELIA
             DateTime sdate;
             DateTime edate;
             bool localfiles = false;
-            String[] debugarray;
+            String[] unattendLines;
             sdate = dateTimePicker1.Value;
             edate = dateTimePicker2.Value;
 
@@ -235,8 +235,8 @@ namespace ELVELIA
                         else
                         {
 
-                            debugarray = File.ReadAllLines(temppath + "\\IPSUnattend.dat");
-                            foreach (string s in debugarray)
+                            unattendLines = File.ReadAllLines(temppath + "\\IPSUnattend.dat");
+                            foreach (string s in unattendLines)
                             {
                                 if (s.Contains("Model="))
                                 {
@@ -558,8 +558,8 @@ namespace ELVELIA
                 }
                 if (!exclusivescan)
                 {
-                    debugarray = File.ReadAllLines(temppath + "\\IPSUnattend.dat");
-                    foreach (string s in debugarray)
+                    unattendLines = File.ReadAllLines(temppath + "\\IPSUnattend.dat");
+                    foreach (string s in unattendLines)
                     {
                         if (s.Contains("CustomerName="))
                         {
