@@ -500,13 +500,13 @@ namespace ELVELIA
 			// alive after the form closes.
 			new Thread(new ThreadStart(_v4Listener)) { IsBackground = true }.Start();
 
-			System.Net.IPAddress addy6 = GetV6Adapter();
+			System.Net.IPAddress v6Addr = GetV6Adapter();
 
 			// The single & evaluates both sides; the IPv6 listener and query run only when an IPv6
 			// address was found and the ShowIPv6 setting is on.
-			if (addy6 != null & Properties.Settings.Default.ShowIPv6)
+			if (v6Addr != null & Properties.Settings.Default.ShowIPv6)
 			{
-				EndPoint localEP = new IPEndPoint(addy6, 0);
+				EndPoint localEP = new IPEndPoint(v6Addr, 0);
 
 				new Thread(new ParameterizedThreadStart(_v6Listener)) { IsBackground = true }.Start(localEP);
 
