@@ -910,9 +910,8 @@ namespace ELVELIA
         /// <param name="e">not used</param>
         private void versionInfoToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
         {
-            DialogResult result;
             Form4 f4 = new Form4();
-            result = f4.ShowDialog();
+            f4.ShowDialog();
             f4 = null;
 
         }
