@@ -104,20 +104,20 @@ namespace ELVELIA {
 				Panel panel1 = new Panel(); panel1.Height = panPrint3.Height; panel1.Width = panPrint3.Width; panel1.BackColor = panPrint2.BackColor;
 				// The same form controls are moved into each new panel and their text and images
 				// changed, so each page must be drawn to its bitmap before the next pass.
-				Label lblF2 = new Label(); lblF2 = lblP2aModel; lblF2.Text = lblP2Model.Text;
+				Label lblF2 = lblP2aModel; lblF2.Text = lblP2Model.Text;
 				label74.Text = lblP3Tm.Text; label75.Text = lblP3TmV.Text; label76.Text = lblP3TIp.Text; label77.Text = lblP3TIpV.Text; label78.Text = lblP3TDg.Text; label79.Text = lblP3TDgV.Text;
 				panel1.Controls.AddRange(new System.Windows.Forms.Control[7] { lblF2, label74, label75, label76, label77, label78, label79 });
-				Label lblPage = new Label(); lblPage = lblP2aPage; panel1.Controls.Add(lblPage);
+				panel1.Controls.Add(lblP2aPage);
 				// Page numbers are 1-based, so loop index i prints as i + 1.
 				lblP2aPage.Text = gs(2356) + " " + (i + 1) + " of " + pages_to_print;
-				PictureBox pbHeader = new PictureBox(); pbHeader = pbP2aHead;
+				PictureBox pbHeader = pbP2aHead;
 				pbHeader.Height = dgvRecentJobFiles.ColumnHeadersHeight;
 				pbHeader.Width = pbP3L.Width;
 				pbHeader.SizeMode = PictureBoxSizeMode.AutoSize;
 				pbHeader.Left = panP3P2.Left;
 				pbHeader.Image = bmpHeader;
 				panel1.Controls.Add(pbHeader);
-				PictureBox pb2 = new PictureBox(); pb2 = pbP2a;
+				PictureBox pb2 = pbP2a;
 				pb2.Width = pbP3L.Width;
 				pb2.SizeMode = PictureBoxSizeMode.AutoSize;
 				pb2.Left = panP3P2.Left;
