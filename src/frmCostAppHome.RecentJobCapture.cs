@@ -71,7 +71,7 @@ namespace ELVELIA {
 				Rectangle rectP = new Rectangle(0, 0, printwidth, pos); Bitmap bmp2 = bmp1.Clone(rectP, bmp1.PixelFormat);
 				pbP3L.Image = bmp2;
 			}
-			int plop = pbP2a.Height;
+			int pageHeight = pbP2a.Height;
 			int botheight = dgvRecentJobFiles.Height - pos;
 			// Under 22 pixels left below the first-page cut means there is nothing more to print,
 			// so a single page is built and the grid size and scroll bars are restored before
@@ -90,10 +90,10 @@ namespace ELVELIA {
 			// Integer division of the leftover height, less one pixel, by one later page's picture
 			// height. Example: 1500 pixels left and a 700-pixel picture give 2, so pages_to_print
 			// is 4; 1400 pixels left fill two pages and give 1.
-			int remainder = (botheight - 1) / (plop);
+			int fullPages = (botheight - 1) / pageHeight;
 			// One page for the summary page plus one for the last leftover, plus the whole pages
 			// counted above.
-			pages_to_print = 2 + remainder;
+			pages_to_print = 2 + fullPages;
 			page_to_print = 0;
 			// The column header strip is cut once here and repeated at the top of every later
 			// page.
@@ -133,12 +133,12 @@ namespace ELVELIA {
 				bpPrintPages[i] = new Bitmap(panel1.Width, panel1.Height);
 				panel1.DrawToBitmap(bpPrintPages[i], new Rectangle(0, 0, panel1.Width, panel1.Height));
 				// The next page starts one picture height further down the grid.
-				pos += plop;
+				pos += pageHeight;
 			}
 			// Put the on-screen grid back to its normal size and scrolling before drawing page 0,
 			// and pbP2a back to one page's height, which the next capture reads.
 			dgvRecentJobFiles.Height = oldheight; dgvRecentJobFiles.ScrollBars = ScrollBars.Both;
-			pbP2a.SizeMode = PictureBoxSizeMode.Normal; pbP2a.Height = plop; bmp1.Dispose();
+			pbP2a.SizeMode = PictureBoxSizeMode.Normal; pbP2a.Height = pageHeight; bmp1.Dispose();
 			lblP3Page.Visible = true;
 			lblP3Page.Text = gs(2356) + " 1 of " + pages_to_print;
 			bpPrintPages[0] = new Bitmap(panPrint3.Width, panPrint3.Height);
