@@ -32,34 +32,34 @@ namespace ELVELIA {
       // cells 4 and 3 and the title value in cell 5; in print mode the title value moves to cell
       // 6, with an optional cyan count in cell 5.
       if (scanmode) {
-        var bkend = Convert.ToInt32(dgvRecentJob.Rows[0].Cells[4].Value);
-        charto.Series[0].Points.AddY(bkend);
-        charto.Series[0].Points[0].Label = gs(2417) + " - " + bkend.ToString();
+        var colorCount = Convert.ToInt32(dgvRecentJob.Rows[0].Cells[4].Value);
+        charto.Series[0].Points.AddY(colorCount);
+        charto.Series[0].Points[0].Label = gs(2417) + " - " + colorCount.ToString();
         charto.Series[0].Points[0].LegendText = gs(2531);
 
-        var crs = Convert.ToInt32(dgvRecentJob.Rows[0].Cells[3].Value);
-        charto.Series[0].Points.AddY(crs);
-        charto.Series[0].Points[1].Label = gs(2530) + " - " + crs.ToString();
+        var monoCount = Convert.ToInt32(dgvRecentJob.Rows[0].Cells[3].Value);
+        charto.Series[0].Points.AddY(monoCount);
+        charto.Series[0].Points[1].Label = gs(2530) + " - " + monoCount.ToString();
         charto.Series[0].Points[1].LegendText = gs(2530);
         charto.Titles.Add(gs(2760) + " (" + dgvRecentJob.Rows[0].Cells[5].Value.ToString() + ")");
         // Setting this to null clears any "Outside" style left over from an earlier print-mode
         // draw, because the same chart object is reused on every call.
         charto.Series[0]["PieLabelStyle"] = null;
       } else {
-        var bkend = Convert.ToInt32(dgvRecentJob.Rows[0].Cells[4].Value);
-        charto.Series[0].Points.AddY(bkend);
-        charto.Series[0].Points[0].Label = gs(2417) + " - " + bkend.ToString();
+        var colorCount = Convert.ToInt32(dgvRecentJob.Rows[0].Cells[4].Value);
+        charto.Series[0].Points.AddY(colorCount);
+        charto.Series[0].Points[0].Label = gs(2417) + " - " + colorCount.ToString();
         charto.Series[0].Points[0].LegendText = gs(2531);
 
-        var colr = Convert.ToInt32(dgvRecentJob.Rows[0].Cells[3].Value);
-        charto.Series[0].Points.AddY(colr);
-        charto.Series[0].Points[1].Label = gs(2530) + " - " + colr.ToString();
+        var monoCount = Convert.ToInt32(dgvRecentJob.Rows[0].Cells[3].Value);
+        charto.Series[0].Points.AddY(monoCount);
+        charto.Series[0].Points[1].Label = gs(2530) + " - " + monoCount.ToString();
         charto.Series[0].Points[1].LegendText = gs(2530);
 
         if (cyanmode) {
-          var blu = Convert.ToInt32(dgvRecentJob.Rows[0].Cells[5].Value);
-          charto.Series[0].Points.AddY(blu);
-          charto.Series[0].Points[2].Label = gs(2608) + " - " + blu.ToString();
+          var cyanCount = Convert.ToInt32(dgvRecentJob.Rows[0].Cells[5].Value);
+          charto.Series[0].Points.AddY(cyanCount);
+          charto.Series[0].Points[2].Label = gs(2608) + " - " + cyanCount.ToString();
           charto.Series[0].Points[2].LegendText = gs(2608);
         }
         charto.Titles.Add(gs(2524) + " (" + dgvRecentJob.Rows[0].Cells[6].Value.ToString() + ")");
@@ -90,25 +90,25 @@ namespace ELVELIA {
         charts.Series[1].ChartType = SeriesChartType.Column;
         charts.ChartAreas[0].AxisX.Enabled = AxisEnabled.False;
 
-        double blkcost = double.Parse(dgvRecentJob.Rows[0].Cells[7].Value.ToString());
+        double scanColorArea = double.Parse(dgvRecentJob.Rows[0].Cells[7].Value.ToString());
         // Cell 8 is unboxed straight to double, so it has to hold a boxed double. Any other
-        // numeric type throws InvalidCastException here, whereas the cost cells are safe because
+        // numeric type throws InvalidCastException here, whereas the area cells are safe because
         // they go through ToString and Parse.
-        charts.Series[0].Points.AddXY((double)dgvRecentJob.Rows[0].Cells[8].Value, blkcost);
+        charts.Series[0].Points.AddXY((double)dgvRecentJob.Rows[0].Cells[8].Value, scanColorArea);
         charts.Series[0].Points[0].LegendText = gs(2531);
-        charts.Series[0].Label = gs(2531) + "-" + blkcost.ToString("F3");
+        charts.Series[0].Label = gs(2531) + "-" + scanColorArea.ToString("F3");
 
-        double colcost = double.Parse(dgvRecentJob.Rows[0].Cells[6].Value.ToString());
-        charts.Series[1].Points.AddXY((double)dgvRecentJob.Rows[0].Cells[8].Value, colcost);
+        double scanMonoArea = double.Parse(dgvRecentJob.Rows[0].Cells[6].Value.ToString());
+        charts.Series[1].Points.AddXY((double)dgvRecentJob.Rows[0].Cells[8].Value, scanMonoArea);
         charts.Series[1].Points[0].LegendText = gs(2530);
-        charts.Series[1].Label = gs(2530) + "-" + colcost.ToString("F3");
+        charts.Series[1].Label = gs(2530) + "-" + scanMonoArea.ToString("F3");
 
         if (Properties.Settings.Default.UseMetric) {
-          // The title shows the sum of both costs. For example, 1.2345 + 0.5 prints as "1.735"
+          // The title shows the sum of both areas. For example, 1.2345 + 0.5 prints as "1.735"
           // because of the F3 format.
-          charts.Titles.Add(gs(2543) + " (" + (colcost + blkcost).ToString("F3") + ")");
+          charts.Titles.Add(gs(2543) + " (" + (scanMonoArea + scanColorArea).ToString("F3") + ")");
         } else {
-          charts.Titles.Add(gs(2542) + " (" + (colcost + blkcost).ToString("F3") + ")");
+          charts.Titles.Add(gs(2542) + " (" + (scanMonoArea + scanColorArea).ToString("F3") + ")");
         }
         charts.ChartAreas[0].Area3DStyle.Enable3D = true;
         charts.ChartAreas[0].Area3DStyle.Rotation = -85;
@@ -135,40 +135,40 @@ namespace ELVELIA {
       }
       charts.ChartAreas[0].AxisX.Enabled = AxisEnabled.False;
 
-      // In print mode the costs shift to cells 8 (black), 7 (color) and 9 (cyan), and the X value
+      // In print mode the areas shift to cells 8 (color), 7 (mono) and 9 (cyan), and the X value
       // moves to cell 10.
-      var blackcost = double.Parse(dgvRecentJob.Rows[0].Cells[8].Value.ToString());
-      charts.Series[0].Points.AddXY((double)dgvRecentJob.Rows[0].Cells[10].Value, blackcost);
+      var colorArea = double.Parse(dgvRecentJob.Rows[0].Cells[8].Value.ToString());
+      charts.Series[0].Points.AddXY((double)dgvRecentJob.Rows[0].Cells[10].Value, colorArea);
       charts.Series[0].Points[0].LegendText = gs(2531);
-      charts.Series[0].Label = gs(2531) + "-" + blackcost.ToString("F3");
+      charts.Series[0].Label = gs(2531) + "-" + colorArea.ToString("F3");
 
-      double colorcost = double.Parse(dgvRecentJob.Rows[0].Cells[7].Value.ToString());
-      charts.Series[1].Points.AddXY((double)dgvRecentJob.Rows[0].Cells[10].Value, colorcost);
+      double monoArea = double.Parse(dgvRecentJob.Rows[0].Cells[7].Value.ToString());
+      charts.Series[1].Points.AddXY((double)dgvRecentJob.Rows[0].Cells[10].Value, monoArea);
       charts.Series[1].Points[0].LegendText = gs(2530);
-      charts.Series[1].Label = gs(2530) + "-" + colorcost.ToString("F3");
+      charts.Series[1].Label = gs(2530) + "-" + monoArea.ToString("F3");
 
-      // These settings apply only to the color series and let its label move above the plot so it
-      // does not collide with the black label.
+      // These settings apply only to the mono series and let its label move above the plot so it
+      // does not collide with the color label.
       charts.Series[1].SmartLabelStyle.AllowOutsidePlotArea = LabelOutsidePlotAreaStyle.Yes;
       charts.Series[1].SmartLabelStyle.IsMarkerOverlappingAllowed = false;
       charts.Series[1].SmartLabelStyle.MovingDirection = LabelAlignmentStyles.Top;
 
-      // Cyan cost is parsed even when cyanmode is off, so cell 9 must still hold a parseable
+      // Cyan area is parsed even when cyanmode is off, so cell 9 must still hold a parseable
       // value. It is added to the title only in cyan mode.
-      double cyancost = double.Parse(dgvRecentJob.Rows[0].Cells[9].Value.ToString());
+      double cyanArea = double.Parse(dgvRecentJob.Rows[0].Cells[9].Value.ToString());
       if (cyanmode) {
-        charts.Series[2].Points.AddXY((double)dgvRecentJob.Rows[0].Cells[10].Value, cyancost);
+        charts.Series[2].Points.AddXY((double)dgvRecentJob.Rows[0].Cells[10].Value, cyanArea);
         charts.Series[2].Points[0].LegendText = gs(2608);
-        charts.Series[2].Label = gs(2608) + "-" + cyancost.ToString("F3");
+        charts.Series[2].Label = gs(2608) + "-" + cyanArea.ToString("F3");
       }
       if (Properties.Settings.Default.UseMetric) {
         charts.Titles.Add(cyanmode
-                            ? gs(2735) + " (" + (colorcost + blackcost + cyancost).ToString("F3") + ")"
-                            : gs(2543) + " (" + (colorcost + blackcost).ToString("F3") + ")");
+                            ? gs(2735) + " (" + (monoArea + colorArea + cyanArea).ToString("F3") + ")"
+                            : gs(2543) + " (" + (monoArea + colorArea).ToString("F3") + ")");
       } else {
         charts.Titles.Add(cyanmode
-                            ? gs(2736) + " (" + (colorcost + blackcost + cyancost).ToString("F3") + ")"
-                            : gs(2542) + " (" + (colorcost + blackcost).ToString("F3") + ")");
+                            ? gs(2736) + " (" + (monoArea + colorArea + cyanArea).ToString("F3") + ")"
+                            : gs(2542) + " (" + (monoArea + colorArea).ToString("F3") + ")");
       }
       charts.ChartAreas[0].Area3DStyle.Enable3D = true;
       charts.ChartAreas[0].Area3DStyle.Rotation = -85;
