@@ -231,13 +231,13 @@ namespace ELVELIA {
 
         if (print_mode == 1 | print_mode == 7) {
           // printing the first page in here for summary or media reports
-          string pdfPath = Environment.GetEnvironmentVariable("TMP") + "/namename.jpeg";
+          string imagePath = Environment.GetEnvironmentVariable("TMP") + "/namename.jpeg";
 
           string outPath = (print_mode == 1) ? Environment.GetEnvironmentVariable("TMP") + "/ELVELIA_Report_Summary.pdf" : Environment.GetEnvironmentVariable("TMP") + "/ELVELIA_Report_Details.pdf";
 
           // Old output is deleted first because the same fixed paths are reused on every send.
-          if (File.Exists(pdfPath)) {
-            File.Delete(pdfPath);
+          if (File.Exists(imagePath)) {
+            File.Delete(imagePath);
           }
           if (File.Exists(outPath)) {
             File.Delete(outPath);
@@ -252,13 +252,13 @@ namespace ELVELIA {
             // These pixel sizes keep the page's aspect ratio. 1614x2298 suits A4 portrait and
             // 1660x2160 suits Letter portrait, and the image is centred on the page below.
             Bitmap pdfimg = Utilities.ResizeImage(memoryImage, 1614, 2298);
-            pdfimg.Save(pdfPath, ImageFormat.Jpeg);
+            pdfimg.Save(imagePath, ImageFormat.Jpeg);
             pdfimg.Dispose();
             page.Size = PageSize.A4;
             page.Orientation = PageOrientation.Portrait;
           } else {
             Bitmap pdfimg = Utilities.ResizeImage(memoryImage, 1660, 2160);
-            pdfimg.Save(pdfPath, ImageFormat.Jpeg);
+            pdfimg.Save(imagePath, ImageFormat.Jpeg);
             pdfimg.Dispose();
             page.Size = PageSize.Letter;
             page.Orientation = PageOrientation.Portrait;
@@ -273,7 +273,7 @@ namespace ELVELIA {
           document.Info.Title = "DORRELOR Cost Center";
 
           XGraphics gfx = XGraphics.FromPdfPage(page);
-          var image = XImage.FromFile(pdfPath);
+          var image = XImage.FromFile(imagePath);
           // The image is centred by subtracting half of the image size from half of the page size
           // on each axis.
           gfx.DrawImage(image, (gfx.PageSize.Width/2) - (image.PointWidth/2),
