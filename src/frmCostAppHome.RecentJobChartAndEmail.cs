@@ -464,10 +464,6 @@ namespace ELVELIA {
         newCyanClicks = double.IsNaN((double)dataGridView6[1, 2].Value/(double)dataGridView3[2, 0].Value)
                           ? 0
                           : (double)dataGridView6[1, 2].Value/(double)dataGridView3[2, 0].Value;
-
-        double blackCount = (double)dataGridView3[0, 0].Value;
-        double colorCount = (double)dataGridView3[1, 0].Value;
-        double cyanCount = (double)dataGridView3[2, 0].Value;
       }
 
       int lastjobmax = Properties.Settings.Default.RecentJobMax;
