@@ -62,8 +62,8 @@ namespace ELVELIA
                 case 0:
                     {
                         double totalArea = 0.0;
+                        double jobArea = 0.0;
                         double projectArea = 0.0;
-                        double combinedTotal = 0.0;
                         string currentProject = string.Empty;
 
                         // Sorting by project groups each project's rows together. The
@@ -103,17 +103,17 @@ namespace ELVELIA
 
                         foreach (DataRow r in rows)
                         {
-                            string job = r["PROJECT"].ToString();
+                            string project = r["PROJECT"].ToString();
                             // When the project changes, the previous project's total is closed off
                             // and a fresh header is started. The final project's total is written
                             // after the loop.
-                            if (job != currentProject)
+                            if (project != currentProject)
                             {
                                 Console.WriteLine("JOB CHANGED");
                                 //Print total area
                                 asciiReport.AppendLine("------------------------------------------------------------------------------------------------------------------------");
-                                asciiReport.AppendLine("Total:\t\t\t\t\t\t\t\t\t\t\t\t" + Math.Round(combinedTotal, 2).ToString("F2"));
-                                combinedTotal = 0.0;
+                                asciiReport.AppendLine("Total:\t\t\t\t\t\t\t\t\t\t\t\t" + Math.Round(projectArea, 2).ToString("F2"));
+                                projectArea = 0.0;
                                 //Add spacing
                                 asciiReport.AppendLine();
                                 asciiReport.AppendLine();
@@ -143,7 +143,7 @@ namespace ELVELIA
                             // Areas add up page by page. A line is written only on a job's last
                             // page (PAGE NUMBER equals TOTAL PAGES), so the area on that line is
                             // the whole job. Example: pages of 2.00, 2.50 and 3.00 print as 7.50.
-                            projectArea += (double)r["SQ FOOTAGE"];
+                            jobArea += (double)r["SQ FOOTAGE"];
                             totalArea += (double)r["SQ FOOTAGE"];
                             // Earlier pages of a multi-page job produce no line. They only add to
                             // the running area.
@@ -174,16 +174,16 @@ namespace ELVELIA
                                 // 12 pages over 3 sets shows 4. A TOTAL SETS of zero throws
                                 // DivideByZeroException.
                                 asciiReport.AppendLine(d.ToString("d") + "\t" + d.ToString("h:mm tt", System.Globalization.CultureInfo.InvariantCulture) + " \t" + r["USER"] + "\t" + r["MEDIA NAME"] + "\t" + (Int32)r["TOTAL PAGES"] / (Int32)r["TOTAL SETS"] +
-                                    "\t\t" + r["TOTAL SETS"] + "\t\t" + Math.Round(projectArea, 2).ToString("F2"));
+                                    "\t\t" + r["TOTAL SETS"] + "\t\t" + Math.Round(jobArea, 2).ToString("F2"));
                                 // The job's area moves into the section total and the job
                                 // accumulator is reset for the next job.
-                                combinedTotal += projectArea; 
-                                projectArea = 0.0;
+                                projectArea += jobArea; 
+                                jobArea = 0.0;
                             }
                             
                         }
                         asciiReport.AppendLine("------------------------------------------------------------------------------------------------------------------------");
-                        asciiReport.AppendLine("Total:\t\t\t\t\t\t\t\t\t\t\t\t" + Math.Round(combinedTotal, 2).ToString("F2"));
+                        asciiReport.AppendLine("Total:\t\t\t\t\t\t\t\t\t\t\t\t" + Math.Round(projectArea, 2).ToString("F2"));
                         asciiReport.AppendLine();
                         asciiReport.AppendLine();
                         asciiReport.AppendLine("************************************************************************************************************************");
@@ -235,8 +235,8 @@ namespace ELVELIA
 
                         foreach (DataRow r in rows)
                         {
-                            string job = r["PROJECT"].ToString();
-                            if (job != currentProject)
+                            string project = r["PROJECT"].ToString();
+                            if (project != currentProject)
                             {
                                 Console.WriteLine("JOB CHANGED");
                                 //Print total area
