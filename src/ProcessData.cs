@@ -344,7 +344,7 @@ namespace ELVELIA
                 page => columnOfClass[PrintClass(page)], page => 1);
         }
 
-        public static void GetCounters(ref string[] Counters, ref DateTime fromdate, ref string logname, ref bool tempmetric, ref bool CBonly)
+        public static void GetCounters(ref string[] Counters, ref DateTime fromdate, ref string logname, ref bool english, ref bool CBonly)
         {
             // The counters as the end month's meter log has them at the end of fromdate, in value and unit pairs.
             string file = Path.Combine(Environment.GetEnvironmentVariable("Temp"), "Meter" + fromdate.ToString("MMMyy", enUS) + ".Log");
@@ -356,12 +356,12 @@ namespace ELVELIA
             int[] at = { 1, 2, 3, 4, 6, 7 };
             for (int i = 0; i < 6; i++)
                 Counters[i] = last != null && last.Length > at[i] ? last[at[i]] : i % 2 == 0 ? "N/A" : "";
-            // A counter in an area unit is shown in the chosen one: sq ft when tempmetric, else sq m.
+            // A counter in an area unit is shown in the chosen one: sq ft when english, else sq m.
             for (int i = 0; i < 6; i += 2)
                 if (Counters[i + 1] == "SQ FT" || Counters[i + 1] == "SQ M")
                 {
-                    Counters[i] = Area(double.Parse(Counters[i], enUS), Counters[i + 1] == "SQ M" ? "Metric" : "", tempmetric).ToString("F0");
-                    Counters[i + 1] = tempmetric ? "SQ FT" : "SQ M";
+                    Counters[i] = Area(double.Parse(Counters[i], enUS), Counters[i + 1] == "SQ M" ? "Metric" : "", english).ToString("F0");
+                    Counters[i + 1] = english ? "SQ FT" : "SQ M";
                 }
         }
 
