@@ -344,14 +344,14 @@ namespace ELVELIA
                 page => columnOfClass[PrintClass(page)], page => 1);
         }
 
-        public static void GetCounters(ref string[] Counters, ref DateTime fromdate, ref string logname, ref bool english, ref bool CBonly)
+        public static void GetCounters(ref string[] Counters, ref DateTime enddate, ref string logname, ref bool english, ref bool CBonly)
         {
-            // The counters as the end month's meter log has them at the end of fromdate, in value and unit pairs.
-            string file = Path.Combine(Environment.GetEnvironmentVariable("Temp"), "Meter" + fromdate.ToString("MMMyy", enUS) + ".Log");
+            // The counters as the end month's meter log has them at the end of enddate, in value and unit pairs.
+            string file = Path.Combine(Environment.GetEnvironmentVariable("Temp"), "Meter" + enddate.ToString("MMMyy", enUS) + ".Log");
             string[] last = null;
             if (File.Exists(file))
                 foreach (var f in Fields(file))
-                    if (DateTime.Parse(f[0], enUS, DateTimeStyles.None) < fromdate.Date.AddDays(1))
+                    if (DateTime.Parse(f[0], enUS, DateTimeStyles.None) < enddate.Date.AddDays(1))
                         last = f;
             int[] at = { 1, 2, 3, 4, 6, 7 };
             for (int i = 0; i < 6; i++)
