@@ -311,7 +311,7 @@ namespace ELVELIA
                                     }
                                 }
 
-                                var logFile = logFileDataTable.NewRow();
+                                var logRow = logFileDataTable.NewRow();
 
                                 var index = 0;
 
@@ -328,18 +328,18 @@ namespace ELVELIA
                                         // type, so "3" becomes the int 3.
                                         if (index == 9 | index == 10 | index == 11 | index == 15 | index == 19 | index == 23
                                             | index == 24 | index == 25 | index == 26 | index == 27)       // DOUBLE FIELDS
-                                            logFile[index] = double.Parse(logEntry, 
+                                            logRow[index] = double.Parse(logEntry, 
                                                 System.Globalization.NumberStyles.AllowDecimalPoint, numberFormat);
                                         else if (index == 21 | index == 22) // DATETIME FIELDS
-                                            logFile[index] = DateTime.Parse(logEntry, cultureInfo, System.Globalization.DateTimeStyles.None);
+                                            logRow[index] = DateTime.Parse(logEntry, cultureInfo, System.Globalization.DateTimeStyles.None);
                                         else                    // STRING FIELDS
-                                            logFile[index] = logEntry;
+                                            logRow[index] = logEntry;
 
                                         index++;
                                     }
 
                                     // Append log entry to datatable
-                                    logFileDataTable.Rows.Add(logFile);
+                                    logFileDataTable.Rows.Add(logRow);
                                 }
 
                                 if (reportType == 1)        // SCAN REPORT
@@ -352,20 +352,20 @@ namespace ELVELIA
                                         // are DateTime. The order of these tests matters, because
                                         // position 13 must be checked before any general parsing.
                                         if (index == 13 & string.IsNullOrWhiteSpace(logEntry))
-                                            logFile[index] = 0;
+                                            logRow[index] = 0;
                                         else if (index == 14)   // DOUBLE FIELD
-                                            logFile[index] = double.Parse(logEntry, System.Globalization.NumberStyles.AllowDecimalPoint,
+                                            logRow[index] = double.Parse(logEntry, System.Globalization.NumberStyles.AllowDecimalPoint,
                                                 numberFormat);
                                         else if (index == 15 | index == 16) // DATETIME FIELDS
-                                            logFile[index] = DateTime.Parse(logEntry, cultureInfo, System.Globalization.DateTimeStyles.None);
+                                            logRow[index] = DateTime.Parse(logEntry, cultureInfo, System.Globalization.DateTimeStyles.None);
                                         else                    // STRING FIELD
-                                            logFile[index] = logEntry;
+                                            logRow[index] = logEntry;
 
                                         index++;
                                     }
 
                                     // Append log entry to datatable
-                                    logFileDataTable.Rows.Add(logFile);
+                                    logFileDataTable.Rows.Add(logRow);
                                 }
 
                                 if (reportType == 2)        // METER REPORT
@@ -379,15 +379,15 @@ namespace ELVELIA
                                             break;
 
                                         if (index == 0)     // DATETIME FIELD
-                                            logFile[index] = DateTime.Parse(logEntry, cultureInfo, System.Globalization.DateTimeStyles.None);
+                                            logRow[index] = DateTime.Parse(logEntry, cultureInfo, System.Globalization.DateTimeStyles.None);
                                         else                // STRING FIELD
-                                            logFile[index] = logEntry;
+                                            logRow[index] = logEntry;
 
                                         index++;
                                     }
 
                                     // Append log entry to datatable
-                                    logFileDataTable.Rows.Add(logFile);
+                                    logFileDataTable.Rows.Add(logRow);
                                 }
                             }
 
