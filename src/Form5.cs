@@ -444,10 +444,9 @@ namespace ELVELIA
 
                                 reportDocumentContents = reportToPrint;
 
-                                var myPrintDocument = reportPrintDocument;
-                                myPrintDocument.DocumentName = @"Print Cost Center: Simple Report";
+                                reportPrintDocument.DocumentName = @"Print Cost Center: Simple Report";
 
-                                var myPrintDialog = new PrintDialog {Document = myPrintDocument};
+                                var myPrintDialog = new PrintDialog {Document = reportPrintDocument};
 
                                 // Show print dialog
                                 if (myPrintDialog.ShowDialog() == DialogResult.OK)
