@@ -28,27 +28,27 @@ namespace ELVELIA
             int mibLen = mibs.Length;
 
             int j = 0;
-            int num, index;
+            int arc, index;
 
             index = 0;
 
             for (; index < mibLen; index++)
             {
                 // Convert.ToInt16 throws on non-numeric arcs and on values above 32767.
-                num = Convert.ToInt16(mibs[index]);
+                arc = Convert.ToInt16(mibs[index]);
                 j = content.Count - index;
                 // Splits the arc into base-128 groups, inserting each one ahead of the last so the
                 // most significant group comes first. The high bit marks continuation. An arc of 0
                 // still gets its one byte.
                 do
                 {
-                    byte[] tmp = BitConverter.GetBytes(num);
+                    byte[] tmp = BitConverter.GetBytes(arc);
                     if (0 == (tmp[0] & 0x80))
                     {
                         tmp[0] |= 0x80;
                     }
                     content.Insert(index + j, tmp[0]);
-                } while (0 != (num >>= 7));
+                } while (0 != (arc >>= 7));
 
                 // The last byte of an arc has its continuation bit cleared.
                 content[content.Count - 1] = Convert.ToByte((content[content.Count - 1] & 0x7F));
@@ -123,7 +123,7 @@ namespace ELVELIA
                                    // covers.
                                    for (i = 2 ; i < content.Count; i++ )
                                    {
-                                       packet[idx++] = Convert.ToByte(content[i]);
+                                       packet[idx++] = content[i];
                                    }
 
                                    // The value is NULL, as requests carry no value.
