@@ -153,8 +153,8 @@ namespace ELVELIA
         {
             TextBox thisBox = (TextBox)sender;
             double Scratch;
-            bool isToner = Double.TryParse(thisBox.Text, out Scratch);
-            if (isToner)
+            bool isService = Double.TryParse(thisBox.Text, out Scratch);
+            if (isService)
             {
                 thisBox.Text = Scratch.ToString("F3");
             }
@@ -320,8 +320,8 @@ namespace ELVELIA
         {
             TextBox thisBox = (TextBox)sender;
             int Scratch;
-            bool isToner = Int32.TryParse(thisBox.Text, out Scratch);
-            if (isToner)
+            bool isPA = Int32.TryParse(thisBox.Text, out Scratch);
+            if (isPA)
             {
                 thisBox.Text = Scratch.ToString();
             }
@@ -432,16 +432,16 @@ namespace ELVELIA
                         dataGrid.ClearSelection();
 
                         int cntr;
-                        int intTest;
-                        bool res;
+                        int range;
+                        bool isRange;
 
                         for (cntr = 0; cntr <= dataGrid.RowCount - 1; cntr++)
                         {
                             if (dataGrid[0, cntr].Value != null)
                             {
-                                res = (int.TryParse(dataGrid[0, cntr].Value.ToString(), out intTest));
+                                isRange = (int.TryParse(dataGrid[0, cntr].Value.ToString(), out range));
 
-                                if (!res || intTest <= 0)
+                                if (!isRange || range <= 0)
                                 {
                                     dataGrid[0, cntr].Value = null;
                                     continue;
