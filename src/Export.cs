@@ -12,8 +12,8 @@ namespace ELVELIA
         {
             try
             {
-                int intX = 1;
-                int intY = 1;
+                int lastRow = 1;
+                int lastColumn = 1;
                 //Create new Excel Application and get Workbook
                 var excel = (Microsoft.Office.Interop.Excel.Application) Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
                 if (excel == null)
@@ -32,13 +32,13 @@ namespace ELVELIA
                     return;
                 }
                 
-                intX = ArrayToImport.GetUpperBound(0); //Row
-                intY = ArrayToImport.GetUpperBound(1); //Column
+                lastRow = ArrayToImport.GetUpperBound(0); //Row
+                lastColumn = ArrayToImport.GetUpperBound(1); //Column
 
                 Range range = workSheet.Cells[1, 1];
                 // Resize takes a count, not a bound; the array is assumed zero-based, so upper
                 // bounds 4 and 9 give a 5 by 10 block starting at A1.
-                range = range.Resize[intX + 1, intY + 1];
+                range = range.Resize[lastRow + 1, lastColumn + 1];
                 Range range2 = workSheet.Cells[1, 38];
 
                 // Column 38 is set to text before the values are written, so its entries keep
