@@ -42,12 +42,12 @@ namespace ELVELIA
                 // still gets its one byte.
                 do
                 {
-                    byte[] tmp = BitConverter.GetBytes(arc);
-                    if (0 == (tmp[0] & 0x80))
+                    byte[] arcBytes = BitConverter.GetBytes(arc);
+                    if (0 == (arcBytes[0] & 0x80))
                     {
-                        tmp[0] |= 0x80;
+                        arcBytes[0] |= 0x80;
                     }
-                    content.Insert(index + j, tmp[0]);
+                    content.Insert(index + j, arcBytes[0]);
                 } while (0 != (arc >>= 7));
 
                 // The last byte of an arc has its continuation bit cleared.
