@@ -48,9 +48,9 @@ namespace ELVELIA
             double blackref = 0;
             int Paraff = 0, Paraff_color = 0, Paraff_cyan = 0;
             double chg = 0, chg_color = 0, chg_cyan = 0;
-            // fromdate is the end of the selected range (dateTimePicker2), not the start. It is
-            // passed to GetCounters.
-            DateTime fromdate = dateTimePicker2.Value;
+            // enddate is the end of the selected range (dateTimePicker2). It is passed to
+            // GetCounters.
+            DateTime enddate = dateTimePicker2.Value;
 
             // Each model has its own divisor for CartsUsed and its own settings keys. Monthly
             // reference and allowance values apply only in monthly mode and are zero otherwise.
@@ -560,16 +560,16 @@ namespace ELVELIA
             if (radioButton2.Checked)
                 CBonly = true;
 
-            // tempmetric is the inverse of the UseMetric setting: it is true only when imperial
+            // english is the inverse of the UseMetric setting: it is true only when imperial
             // units are selected, and it is passed as-is to GetCounters.
-            bool tempmetric = true;
+            bool english = true;
             if (ELVELIA.Properties.Settings.Default.UseMetric)
-                tempmetric = false;
+                english = false;
 
             string logname = tbPrinterLog.Text;
             // Counters is filled here, before the grids are bound, because its values are written
             // into dataGridView7 further down.
-            ProcessData.GetCounters(ref Counters, ref fromdate, ref logname, ref tempmetric, ref CBonly);
+            ProcessData.GetCounters(ref Counters, ref enddate, ref logname, ref english, ref CBonly);
 
             //set the tables
             dataGridView2.DataSource = printtotals;
