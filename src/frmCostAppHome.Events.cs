@@ -743,7 +743,7 @@ namespace ELVELIA
         /// <param name="e">not used</param>
         private void button3_Click(object sender, EventArgs e)
         {
-            Unsers.DefaultView.RowFilter = "User Like '%" + EscapeLikeValue(this.textBox1.Text) + "%' ";
+            Users.DefaultView.RowFilter = "User Like '%" + EscapeLikeValue(this.textBox1.Text) + "%' ";
         }
         /// <summary>
         /// Generates an email based on what current page is being viewed
@@ -880,7 +880,7 @@ namespace ELVELIA
         /// <param name="e">not used</param>
         private void button5_Click(object sender, EventArgs e)
         {
-            Unsers.DefaultView.RowFilter = "";
+            Users.DefaultView.RowFilter = "";
         }
         /// <summary>
         /// search or filter feature for job code tab

@@ -477,25 +477,25 @@ namespace ELVELIA
             // DataSource is cleared and a new table is created, so columns from an earlier scan or
             // print result are not kept when the other branch binds.
             dgvUsers.DataSource = null;
-            Unsers = new DataTable();
+            Users = new DataTable();
             string userfield;
 
             userfield = "User";
             if (scanmode)
             {
-                ProcessData.GetScanTotalsByField(ref Unsers, ref scandata, ref userfield);
+                ProcessData.GetScanTotalsByField(ref Users, ref scandata, ref userfield);
                 // If the scan log has no user rows, the method returns with all panels hidden,
                 // only the message shown in lblWorking, and the Email and Print buttons left as
                 // they were.
-                if (Unsers.Rows.Count == 0)
+                if (Users.Rows.Count == 0)
                 {
                     lblWorking.Text = gs(2749);
                     return;
                 }
                 else
                 {
-                    dgvUsers.DataSource = Unsers;
-                    Unsers.DefaultView.RowFilter = "";
+                    dgvUsers.DataSource = Users;
+                    Users.DefaultView.RowFilter = "";
                     lblHeader.Text = gs(2554) + ": " + gs(206);
                     dgvUsers.Columns[0].Width = 200;
                     // The header labels are laid out from the column widths, so they must follow
@@ -561,10 +561,10 @@ namespace ELVELIA
                 cyanServiceRate = double.IsNaN((double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value) ? 0 : (double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value;
 
 
-                ProcessData.GetTotalsByField(ref Unsers, ref datatest, ref userfield, monoServiceRate, colorServiceRate,
+                ProcessData.GetTotalsByField(ref Users, ref datatest, ref userfield, monoServiceRate, colorServiceRate,
                     cyanServiceRate, false);
-                dgvUsers.DataSource = Unsers;
-                Unsers.DefaultView.RowFilter = "";
+                dgvUsers.DataSource = Users;
+                Users.DefaultView.RowFilter = "";
                 // The header for the print branch combines three localized strings. The scan
                 // branch at the top uses a different pair.
                 lblHeader.Text = gs(2554) + ": " + gs(1364) + " + " + gs(2502);

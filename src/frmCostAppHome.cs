@@ -32,7 +32,7 @@ namespace ELVELIA
 		/// Counters holds exactly six entries, indexed 0 to 5.
 		/// </summary>
 		private String[] Counters = new String[6];
-		private DataTable Unsers = new DataTable();
+		private DataTable Users = new DataTable();
 		private DataTable Jobs = new DataTable();
 		private DataTable Desc = new DataTable();
 		private DataTable LastJob = new DataTable();
