@@ -389,13 +389,13 @@ namespace ELVELIA
                         {
                             ColorType = 3;
 
-                            tfeem = (double)Properties.Settings.Default.TonerMono600 / 1000D;
-                            tfeec = (double)Properties.Settings.Default.TonerColor600 / 1000D;
-                            tfeecyan = (double)Properties.Settings.Default.TonerCyan600 / 1000D;
-                            scanfeem = (double)Properties.Settings.Default.ScanMono;
-                            scanfeec = (double)Properties.Settings.Default.ScanColor;
-                            scantocopyfeem = (double)Properties.Settings.Default.ScanToCopyMono;
-                            scantocopyfeec = (double)Properties.Settings.Default.ScanToCopyColor;
+                            tfeem = Properties.Settings.Default.TonerMono600 / 1000D;
+                            tfeec = Properties.Settings.Default.TonerColor600 / 1000D;
+                            tfeecyan = Properties.Settings.Default.TonerCyan600 / 1000D;
+                            scanfeem = Properties.Settings.Default.ScanMono;
+                            scanfeec = Properties.Settings.Default.ScanColor;
+                            scantocopyfeem = Properties.Settings.Default.ScanToCopyMono;
+                            scantocopyfeec = Properties.Settings.Default.ScanToCopyColor;
                             break;
                         }
 
@@ -413,13 +413,13 @@ namespace ELVELIA
 
                     case "900":
                         ColorType = 4;
-                        tfeem = (double)Properties.Settings.Default.TonerMono900 / 3000D;
-                        tfeec = (double)Properties.Settings.Default.TonerColor900 / 3000D;
-                        tfeecyan = (double)Properties.Settings.Default.TonerCyan900 / 3000D;
-                        scanfeem = (double)Properties.Settings.Default.ScanMono;
-                        scanfeec = (double)Properties.Settings.Default.ScanColor;
-                        scantocopyfeem = (double)Properties.Settings.Default.ScanToCopyMono;
-                        scantocopyfeec = (double)Properties.Settings.Default.ScanToCopyColor;
+                        tfeem = Properties.Settings.Default.TonerMono900 / 3000D;
+                        tfeec = Properties.Settings.Default.TonerColor900 / 3000D;
+                        tfeecyan = Properties.Settings.Default.TonerCyan900 / 3000D;
+                        scanfeem = Properties.Settings.Default.ScanMono;
+                        scanfeec = Properties.Settings.Default.ScanColor;
+                        scantocopyfeem = Properties.Settings.Default.ScanToCopyMono;
+                        scantocopyfeec = Properties.Settings.Default.ScanToCopyColor;
 
                         break;
 
@@ -428,11 +428,11 @@ namespace ELVELIA
 
                         tfeem = Properties.Settings.Default.TonerMono / 2000D;
                         tfeec = Properties.Settings.Default.TonerColor / 2000D;
-                        tfeecyan = (double)Properties.Settings.Default.TonerCyan940 / 2000D;
-                        scanfeem = (double)Properties.Settings.Default.ScanMono;
-                        scanfeec = (double)Properties.Settings.Default.ScanColor;
-                        scantocopyfeem = (double)Properties.Settings.Default.ScanToCopyMono;
-                        scantocopyfeec = (double)Properties.Settings.Default.ScanToCopyColor;
+                        tfeecyan = Properties.Settings.Default.TonerCyan940 / 2000D;
+                        scanfeem = Properties.Settings.Default.ScanMono;
+                        scanfeec = Properties.Settings.Default.ScanColor;
+                        scantocopyfeem = Properties.Settings.Default.ScanToCopyMono;
+                        scantocopyfeec = Properties.Settings.Default.ScanToCopyColor;
                         break;
 
 
@@ -442,10 +442,10 @@ namespace ELVELIA
                         GramsPerCart = 200D;
 
                         tfeem = Properties.Settings.Default.T770 / 400D;
-                        scanfeem = (double)Properties.Settings.Default.ScanMono;
-                        scanfeec = (double)Properties.Settings.Default.ScanColor;
-                        scantocopyfeem = (double)Properties.Settings.Default.ScanToCopyMono;
-                        scantocopyfeec = (double)Properties.Settings.Default.ScanToCopyColor;
+                        scanfeem = Properties.Settings.Default.ScanMono;
+                        scanfeec = Properties.Settings.Default.ScanColor;
+                        scantocopyfeem = Properties.Settings.Default.ScanToCopyMono;
+                        scantocopyfeec = Properties.Settings.Default.ScanToCopyColor;
                         break;
 
                     case "7170K":
@@ -454,10 +454,10 @@ namespace ELVELIA
                         GramsPerCart = 400D;
 
                         tfeem = Properties.Settings.Default.T7170 / 800D;
-                        scanfeem = (double)Properties.Settings.Default.ScanMono;
-                        scanfeec = (double)Properties.Settings.Default.ScanColor;
-                        scantocopyfeem = (double)Properties.Settings.Default.ScanToCopyMono;
-                        scantocopyfeec = (double)Properties.Settings.Default.ScanToCopyColor;
+                        scanfeem = Properties.Settings.Default.ScanMono;
+                        scanfeec = Properties.Settings.Default.ScanColor;
+                        scantocopyfeem = Properties.Settings.Default.ScanToCopyMono;
+                        scantocopyfeec = Properties.Settings.Default.ScanToCopyColor;
                         break;
 
                     case "7570K":
@@ -465,10 +465,10 @@ namespace ELVELIA
                         FivePercCov = .029;
                         GramsPerCart = 600D;
                         tfeem = Properties.Settings.Default.T7570 / 1200D;
-                        scanfeem = (double)Properties.Settings.Default.ScanMono;
-                        scanfeec = (double)Properties.Settings.Default.ScanColor;
-                        scantocopyfeem = (double)Properties.Settings.Default.ScanToCopyMono;
-                        scantocopyfeec = (double)Properties.Settings.Default.ScanToCopyColor;
+                        scanfeem = Properties.Settings.Default.ScanMono;
+                        scanfeec = Properties.Settings.Default.ScanColor;
+                        scantocopyfeem = Properties.Settings.Default.ScanToCopyMono;
+                        scantocopyfeec = Properties.Settings.Default.ScanToCopyColor;
                         break;
 
                     case "7770K":
@@ -476,51 +476,51 @@ namespace ELVELIA
                         FivePercCov = .0359;
                         GramsPerCart = 550D;
 
-                        tfeem = (double)Properties.Settings.Default.T7770 / 2200D;
-                        scanfeem = (double)Properties.Settings.Default.ScanMono;
-                        scanfeec = (double)Properties.Settings.Default.ScanColor;
-                        scantocopyfeem = (double)Properties.Settings.Default.ScanToCopyMono;
-                        scantocopyfeec = (double)Properties.Settings.Default.ScanToCopyColor;
+                        tfeem = Properties.Settings.Default.T7770 / 2200D;
+                        scanfeem = Properties.Settings.Default.ScanMono;
+                        scanfeec = Properties.Settings.Default.ScanColor;
+                        scantocopyfeem = Properties.Settings.Default.ScanToCopyMono;
+                        scantocopyfeec = Properties.Settings.Default.ScanToCopyColor;
                         break;
 
                     case "7970K":
                         Mono = true;
                         FivePercCov = .0359;
                         GramsPerCart = 700D;
-                        tfeem = (double)Properties.Settings.Default.T7970 / 2800D;
-                        scanfeem = (double)Properties.Settings.Default.ScanMono;
-                        scanfeec = (double)Properties.Settings.Default.ScanColor;
-                        scantocopyfeem = (double)Properties.Settings.Default.ScanToCopyMono;
-                        scantocopyfeec = (double)Properties.Settings.Default.ScanToCopyColor;
+                        tfeem = Properties.Settings.Default.T7970 / 2800D;
+                        scanfeem = Properties.Settings.Default.ScanMono;
+                        scanfeec = Properties.Settings.Default.ScanColor;
+                        scantocopyfeem = Properties.Settings.Default.ScanToCopyMono;
+                        scantocopyfeec = Properties.Settings.Default.ScanToCopyColor;
                         break;
 
                     case "DDP480":
                         ColorType = 3;
-                        tfeem = (double)Properties.Settings.Default.TonerMonoDDP480 / 2000D;
-                        tfeec = (double)Properties.Settings.Default.TonerColorDDP480 / 2000D;
-                        tfeecyan = (double)Properties.Settings.Default.TonerCyanDDP480 / 2000D;
-                        scanfeem = (double)Properties.Settings.Default.ScanMono;
-                        scanfeec = (double)Properties.Settings.Default.ScanColor;
-                        scantocopyfeem = (double)Properties.Settings.Default.ScanToCopyMono;
-                        scantocopyfeec = (double)Properties.Settings.Default.ScanToCopyColor;
+                        tfeem = Properties.Settings.Default.TonerMonoDDP480 / 2000D;
+                        tfeec = Properties.Settings.Default.TonerColorDDP480 / 2000D;
+                        tfeecyan = Properties.Settings.Default.TonerCyanDDP480 / 2000D;
+                        scanfeem = Properties.Settings.Default.ScanMono;
+                        scanfeec = Properties.Settings.Default.ScanColor;
+                        scantocopyfeem = Properties.Settings.Default.ScanToCopyMono;
+                        scantocopyfeec = Properties.Settings.Default.ScanToCopyColor;
                         break;
 
                     case "EST480":
                         ColorType = 3;
-                        tfeem = (double)Properties.Settings.Default.TonerMonoEST480 / 2000D;
-                        tfeec = (double)Properties.Settings.Default.TonerColorEST480 / 2000D;
-                        tfeecyan = (double)Properties.Settings.Default.TonerCyanEST480 / 2000D;
-                        scanfeem = (double)Properties.Settings.Default.ScanMono;
-                        scanfeec = (double)Properties.Settings.Default.ScanColor;
-                        scantocopyfeem = (double)Properties.Settings.Default.ScanToCopyMono;
-                        scantocopyfeec = (double)Properties.Settings.Default.ScanToCopyColor;
+                        tfeem = Properties.Settings.Default.TonerMonoEST480 / 2000D;
+                        tfeec = Properties.Settings.Default.TonerColorEST480 / 2000D;
+                        tfeecyan = Properties.Settings.Default.TonerCyanEST480 / 2000D;
+                        scanfeem = Properties.Settings.Default.ScanMono;
+                        scanfeec = Properties.Settings.Default.ScanColor;
+                        scantocopyfeem = Properties.Settings.Default.ScanToCopyMono;
+                        scantocopyfeec = Properties.Settings.Default.ScanToCopyColor;
                         break;
 
                     case "KIP SCANNER":
-                        scanfeem = (double)Properties.Settings.Default.ScanMono;
-                        scanfeec = (double)Properties.Settings.Default.ScanColor;
-                        scantocopyfeem = (double)Properties.Settings.Default.ScanToCopyMono;
-                        scantocopyfeec = (double)Properties.Settings.Default.ScanToCopyColor;
+                        scanfeem = Properties.Settings.Default.ScanMono;
+                        scanfeec = Properties.Settings.Default.ScanColor;
+                        scantocopyfeem = Properties.Settings.Default.ScanToCopyMono;
+                        scantocopyfeec = Properties.Settings.Default.ScanToCopyColor;
                         break;
 
                     default:
