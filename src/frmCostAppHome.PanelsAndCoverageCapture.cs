@@ -220,8 +220,7 @@ namespace ELVELIA
             double chargeCyan = 0.0;
             // The model name is compared in upper case. A model that no case matches keeps every
             // price, allowance and charge at zero, and the page then prints those zeros.
-            string str2 = this.ModelName.ToUpper();
-            switch (str2)
+            switch (this.ModelName.ToUpper())
             {
                 case "DDP480":
                     tonerMono = Properties.Settings.Default.TonerMonoDDP480;
@@ -370,8 +369,8 @@ namespace ELVELIA
             if (!isMedia)
             {
                 Bitmap image;
-                int num11 = this.groupBox1.Width;
-                int val = this.dataGridView8.Width;
+                int groupBoxWidth = this.groupBox1.Width;
+                int gridWidth = this.dataGridView8.Width;
                 this.pbCoverages.Visible = true;
                 this.pbRanges.Visible = true;
                 // The group boxes and grids are given fixed widths only while capturing, so every
@@ -417,18 +416,18 @@ namespace ELVELIA
                 this.groupBox6.BackColor = Color.White;
                 this.groupBox7.BackColor = Color.White;
                 int height = this.dataGridView8.Height;
-                int num14 = this.dataGridView8.ColumnHeadersHeight;
+                int gridHeight = this.dataGridView8.ColumnHeadersHeight;
                 // The summed height is column header plus every row, so the grid shows all rows
                 // with no scroll bar when drawn. With no rows it is just the header height.
                 for (int i = 0; i <= (this.dataGridView8.Rows.Count - 1); i++)
                 {
-                    num14 += this.dataGridView8.Rows[i].Height;
+                    gridHeight += this.dataGridView8.Rows[i].Height;
                 }
                 // Scroll bars are turned off before the height is grown, so the captured image has
                 // no scroll bar strip. They are turned back on and the saved height restored right
                 // after the capture, and the on-screen grid depends on that restore happening.
                 this.dataGridView8.ScrollBars = ScrollBars.None;
-                this.dataGridView8.Height = num14;
+                this.dataGridView8.Height = gridHeight;
                 // The total boxes and their label sit just under each grid, so they have to be
                 // moved again every time a grid's height changes. Otherwise the captured group box
                 // would show them at the old position, overlapping the rows.
@@ -452,17 +451,17 @@ namespace ELVELIA
                     using (Bitmap full = image) image = Utilities.ResizeImage(full, this.groupBox1.Width, 780);
                 }
                 this.pbCoverages.Height = image.Height;
-                this.pbCoverages.Image = (Image) image;
+                this.pbCoverages.Image = image;
                 this.dataGridView8.ScrollBars = ScrollBars.Both;
                 this.dataGridView8.Height = height;
                 height = this.dataGridView9.Height;
-                num14 = this.dataGridView9.ColumnHeadersHeight;
+                gridHeight = this.dataGridView9.ColumnHeadersHeight;
                 for (int j = 0; j <= (this.dataGridView9.Rows.Count - 1); j++)
                 {
-                    num14 += this.dataGridView9.Rows[j].Height;
+                    gridHeight += this.dataGridView9.Rows[j].Height;
                 }
                 this.dataGridView9.ScrollBars = ScrollBars.None;
-                this.dataGridView9.Height = num14;
+                this.dataGridView9.Height = gridHeight;
                 this.PositionSomeBoxes();
                 image = new Bitmap(this.groupBox2.Width, this.groupBox2.Height);
                 this.groupBox2.DrawToBitmap(image, new Rectangle(0, 0, image.Width, image.Height));
@@ -471,7 +470,7 @@ namespace ELVELIA
                     using (Bitmap full = image) image = Utilities.ResizeImage(full, this.groupBox2.Width, 780);
                 }
                 this.pbRanges.Height = image.Height;
-                this.pbRanges.Image = (Image) image;
+                this.pbRanges.Image = image;
                 this.dataGridView9.ScrollBars = ScrollBars.Both;
                 this.dataGridView9.Height = height;
                 // Each page gets its own new bitmap, so the earlier entries in bpPrintPages are
@@ -486,13 +485,13 @@ namespace ELVELIA
                 // into pbCoverages and the second into pbRanges.
                 this.bpPrintPages[0] = this.memoryImage;
                 height = this.dataGridView10.Height;
-                num14 = this.dataGridView10.ColumnHeadersHeight;
+                gridHeight = this.dataGridView10.ColumnHeadersHeight;
                 for (int k = 0; k <= (this.dataGridView10.Rows.Count - 1); k++)
                 {
-                    num14 += this.dataGridView10.Rows[k].Height;
+                    gridHeight += this.dataGridView10.Rows[k].Height;
                 }
                 this.dataGridView10.ScrollBars = ScrollBars.None;
-                this.dataGridView10.Height = num14;
+                this.dataGridView10.Height = gridHeight;
                 this.PositionSomeBoxes();
                 if (this.monthlymode)
                 {
@@ -509,17 +508,17 @@ namespace ELVELIA
                     using (Bitmap full = image) image = Utilities.ResizeImage(full, this.groupBox3.Width, 780);
                 }
                 this.pbCoverages.Height = image.Height;
-                this.pbCoverages.Image = (Image) image;
+                this.pbCoverages.Image = image;
                 this.dataGridView10.ScrollBars = ScrollBars.Both;
                 this.dataGridView10.Height = height;
                 height = this.dataGridView11.Height;
-                num14 = this.dataGridView11.ColumnHeadersHeight;
+                gridHeight = this.dataGridView11.ColumnHeadersHeight;
                 for (int m = 0; m <= (this.dataGridView11.Rows.Count - 1); m++)
                 {
-                    num14 += this.dataGridView11.Rows[m].Height;
+                    gridHeight += this.dataGridView11.Rows[m].Height;
                 }
                 this.dataGridView11.ScrollBars = ScrollBars.None;
-                this.dataGridView11.Height = num14;
+                this.dataGridView11.Height = gridHeight;
                 this.PositionSomeBoxes();
                 image = new Bitmap(this.groupBox4.Width, this.groupBox4.Height);
                 this.groupBox4.DrawToBitmap(image, new Rectangle(0, 0, image.Width, image.Height));
@@ -528,7 +527,7 @@ namespace ELVELIA
                     using (Bitmap full = image) image = Utilities.ResizeImage(full, this.groupBox4.Width, 780);
                 }
                 this.pbRanges.Height = image.Height;
-                this.pbRanges.Image = (Image) image;
+                this.pbRanges.Image = image;
                 this.dataGridView11.ScrollBars = ScrollBars.Both;
                 this.dataGridView11.Height = height;
                 this.memoryImage = new Bitmap(this.coveragePrintPanel.Width, this.coveragePrintPanel.Height);
@@ -539,13 +538,13 @@ namespace ELVELIA
                 if (this.cyanmode)
                 {
                     height = this.dataGridView13.Height;
-                    num14 = this.dataGridView13.ColumnHeadersHeight;
+                    gridHeight = this.dataGridView13.ColumnHeadersHeight;
                     for (int n = 0; n <= (this.dataGridView13.Rows.Count - 1); n++)
                     {
-                        num14 += this.dataGridView13.Rows[n].Height;
+                        gridHeight += this.dataGridView13.Rows[n].Height;
                     }
                     this.dataGridView13.ScrollBars = ScrollBars.None;
-                    this.dataGridView13.Height = num14;
+                    this.dataGridView13.Height = gridHeight;
                     this.PositionSomeBoxes();
                     if (this.monthlymode)
                     {
@@ -562,17 +561,17 @@ namespace ELVELIA
                         using (Bitmap full = image) image = Utilities.ResizeImage(full, this.groupBox6.Width, 780);
                     }
                     this.pbCoverages.Height = image.Height;
-                    this.pbCoverages.Image = (Image) image;
+                    this.pbCoverages.Image = image;
                     this.dataGridView13.ScrollBars = ScrollBars.Both;
                     this.dataGridView13.Height = height;
                     height = this.dataGridView14.Height;
-                    num14 = this.dataGridView14.ColumnHeadersHeight;
-                    for (int num22 = 0; num22 <= (this.dataGridView14.Rows.Count - 1); num22++)
+                    gridHeight = this.dataGridView14.ColumnHeadersHeight;
+                    for (int row = 0; row <= (this.dataGridView14.Rows.Count - 1); row++)
                     {
-                        num14 += this.dataGridView14.Rows[num22].Height;
+                        gridHeight += this.dataGridView14.Rows[row].Height;
                     }
                     this.dataGridView14.ScrollBars = ScrollBars.None;
-                    this.dataGridView14.Height = num14;
+                    this.dataGridView14.Height = gridHeight;
                     this.PositionSomeBoxes();
                     image = new Bitmap(this.groupBox7.Width, this.groupBox7.Height);
                     this.groupBox7.DrawToBitmap(image, new Rectangle(0, 0, image.Width, image.Height));
@@ -581,7 +580,7 @@ namespace ELVELIA
                         using (Bitmap full = image) image = Utilities.ResizeImage(full, this.groupBox7.Width, 780);
                     }
                     this.pbRanges.Height = image.Height;
-                    this.pbRanges.Image = (Image) image;
+                    this.pbRanges.Image = image;
                     this.dataGridView14.ScrollBars = ScrollBars.Both;
                     this.dataGridView14.Height = height;
                     this.memoryImage = new Bitmap(this.coveragePrintPanel.Width, this.coveragePrintPanel.Height);
@@ -602,18 +601,18 @@ namespace ELVELIA
                 this.groupBox7.AutoSize = false;
                 this.groupBox6.BackColor = SystemColors.Control;
                 this.groupBox7.BackColor = SystemColors.Control;
-                this.groupBox1.Width = num11;
-                this.groupBox2.Width = num11;
-                this.groupBox3.Width = num11;
-                this.groupBox4.Width = num11;
-                this.groupBox6.Width = num11;
-                this.groupBox7.Width = num11;
-                this.dataGridView8.Width = val;
-                this.dataGridView9.Width = val;
-                this.dataGridView10.Width = val;
-                this.dataGridView11.Width = val;
-                this.dataGridView13.Width = val;
-                this.dataGridView14.Width = val;
+                this.groupBox1.Width = groupBoxWidth;
+                this.groupBox2.Width = groupBoxWidth;
+                this.groupBox3.Width = groupBoxWidth;
+                this.groupBox4.Width = groupBoxWidth;
+                this.groupBox6.Width = groupBoxWidth;
+                this.groupBox7.Width = groupBoxWidth;
+                this.dataGridView8.Width = gridWidth;
+                this.dataGridView9.Width = gridWidth;
+                this.dataGridView10.Width = gridWidth;
+                this.dataGridView11.Width = gridWidth;
+                this.dataGridView13.Width = gridWidth;
+                this.dataGridView14.Width = gridWidth;
                 this.PositionSomeBoxes();
             }
             else
@@ -635,7 +634,7 @@ namespace ELVELIA
                 this.dataGridView12.DrawToBitmap(bitmap2, new Rectangle(0, 0, bitmap2.Width, bitmap2.Height));
                 this.pbCoverages.Width = bitmap2.Width;
                 this.pbCoverages.Height = bitmap2.Height;
-                this.pbCoverages.Image = (Image) bitmap2;
+                this.pbCoverages.Image = bitmap2;
                 this.pbCoverages.Left = (this.coveragePrintPanel.Width / 2) - (this.pbCoverages.Width / 2);
                 this.memoryImage = new Bitmap(this.coveragePrintPanel.Width, this.coveragePrintPanel.Height);
                 this.coveragePrintPanel.Visible = true;

@@ -66,7 +66,7 @@ namespace ELVELIA
             }
             // pbData now holds the same Bitmap object as memoryImage; memoryImage is pointed at a
             // fresh bitmap further down, so this image stays with pbData.
-            pbData.Image = (Image)memoryImage;
+            pbData.Image = memoryImage;
 
             // Each small chart is half the width of panel2A minus 3 pixels so two of them fit side
             // by side with the 4 pixel gap set below. For example, an 800 pixel panel gives 397
@@ -95,7 +95,7 @@ namespace ELVELIA
                 tfsChart.Width = panel2A.Width;
                 tfsChart.Visible = false;
             }
-            pbChart1.Image = (Image)memoryImage2;
+            pbChart1.Image = memoryImage2;
             // A new bitmap is needed for every chart; reusing memoryImage2 would draw over the
             // image already given to pbChart1.
             memoryImage2 = new Bitmap(panel2A.Width / 2 - 3, panel2A.Height / 2);
@@ -121,7 +121,7 @@ namespace ELVELIA
                 tfsChartC.Width = panel2A.Width;
                 tfsChartC.Visible = false;
             }
-            pbChart2.Image = (Image)memoryImage2;
+            pbChart2.Image = memoryImage2;
             // The third chart is full width and half height, so only its height is halved below
             // and its width is left as it is.
             memoryImage2 = new Bitmap(panel2A.Width, panel2A.Height / 2);
@@ -142,7 +142,7 @@ namespace ELVELIA
                 tfsChartB.Visible = false;
             }
 
-            pbChart3.Image = (Image)memoryImage2;
+            pbChart3.Image = memoryImage2;
 
             //// restore
             panel2A.BackColor = SystemColors.Control;
@@ -194,7 +194,7 @@ namespace ELVELIA
                 double tm = 0;
                 double tc = 0;
                 double ty = 0;
-                double tk = 0;
+                double bmr = 0;
                 int pam = 0;
                 int pac = 0;
                 int pay = 0;
@@ -215,7 +215,7 @@ namespace ELVELIA
                         tm = Properties.Settings.Default.TonerMonoDDP480;
                         tc = Properties.Settings.Default.TonerColorDDP480;
                         ty = Properties.Settings.Default.TonerCyanDDP480;
-                        tk = Properties.Settings.Default.BMRDDP480Color;
+                        bmr = Properties.Settings.Default.BMRDDP480Color;
                         pam = Properties.Settings.Default.PADDP480Mono;
                         pac = Properties.Settings.Default.PADDP480Color;
                         pay = Properties.Settings.Default.PADDP480Cyan;
@@ -227,7 +227,7 @@ namespace ELVELIA
                         tm = Properties.Settings.Default.TonerMonoEST480;
                         tc = Properties.Settings.Default.TonerColorEST480;
                         ty = Properties.Settings.Default.TonerCyanEST480;
-                        tk = Properties.Settings.Default.BMREST480Color;
+                        bmr = Properties.Settings.Default.BMREST480Color;
                         pam = Properties.Settings.Default.PAEST480Mono;
                         pac = Properties.Settings.Default.PAEST480Color;
                         pay = Properties.Settings.Default.PAEST480Cyan;
@@ -239,7 +239,7 @@ namespace ELVELIA
                         tm = Properties.Settings.Default.TonerMono800;
                         tc = Properties.Settings.Default.TonerColor800;
                         ty = Properties.Settings.Default.TonerCyan800;
-                        tk = Properties.Settings.Default.BMR800Color;
+                        bmr = Properties.Settings.Default.BMR800Color;
                         pam = Properties.Settings.Default.PA800Mono;
                         pac = Properties.Settings.Default.PA800Color;
                         pay = Properties.Settings.Default.PA800Cyan;
@@ -251,7 +251,7 @@ namespace ELVELIA
                         tm = Properties.Settings.Default.TonerMono600;
                         tc = Properties.Settings.Default.TonerColor600;
                         ty = Properties.Settings.Default.TonerCyan600;
-                        tk = Properties.Settings.Default.BMR600Color;
+                        bmr = Properties.Settings.Default.BMR600Color;
                         pam = Properties.Settings.Default.PA600Mono;
                         pac = Properties.Settings.Default.PA600Color;
                         pay = Properties.Settings.Default.PA600Cyan;
@@ -263,7 +263,7 @@ namespace ELVELIA
                         tm = Properties.Settings.Default.TonerMono900;
                         tc = Properties.Settings.Default.TonerColor900;
                         ty = Properties.Settings.Default.TonerCyan900;
-                        tk = Properties.Settings.Default.BMR900Color;
+                        bmr = Properties.Settings.Default.BMR900Color;
                         pam = Properties.Settings.Default.PA900Mono;
                         pac = Properties.Settings.Default.PA900Color;
                         pay = Properties.Settings.Default.PA900Cyan;
@@ -277,7 +277,7 @@ namespace ELVELIA
                         tm = Properties.Settings.Default.TonerMono;
                         tc = Properties.Settings.Default.TonerColor;
                         ty = Properties.Settings.Default.TonerCyan940;
-                        tk = Properties.Settings.Default.BMR940Color;
+                        bmr = Properties.Settings.Default.BMR940Color;
                         pam = Properties.Settings.Default.PA940Mono;
                         pac = Properties.Settings.Default.PA940Color;
                         pay = Properties.Settings.Default.PA940Cyan;
@@ -289,31 +289,31 @@ namespace ELVELIA
                     // colour and cyan values stay zero, so the colour lines print zero.
                     case "770K":
                         tm = Properties.Settings.Default.T770;
-                        tk = Properties.Settings.Default.BMR770;
+                        bmr = Properties.Settings.Default.BMR770;
                         pam = Properties.Settings.Default.PA770;
                         chm = Properties.Settings.Default.CHG770;
                         break;
                     case "7170K":
                         tm = Properties.Settings.Default.T7170;
-                        tk = Properties.Settings.Default.BMR7170;
+                        bmr = Properties.Settings.Default.BMR7170;
                         pam = Properties.Settings.Default.PA7170;
                         chm = Properties.Settings.Default.CHG7170;
                         break;
                     case "7570K":
                         tm = Properties.Settings.Default.T7570;
-                        tk = Properties.Settings.Default.BMR7570;
+                        bmr = Properties.Settings.Default.BMR7570;
                         pam = Properties.Settings.Default.PA7570;
                         chm = Properties.Settings.Default.CHG7570;
                         break;
                     case "7770K":
                         tm = Properties.Settings.Default.T7770;
-                        tk = Properties.Settings.Default.BMR7770;
+                        bmr = Properties.Settings.Default.BMR7770;
                         pam = Properties.Settings.Default.PA7770;
                         chm = Properties.Settings.Default.CHG7770;
                         break;
                     case "7970K":
                         tm = Properties.Settings.Default.T7970;
-                        tk = Properties.Settings.Default.BMR7970;
+                        bmr = Properties.Settings.Default.BMR7970;
                         pam = Properties.Settings.Default.PA7970;
                         chm = Properties.Settings.Default.CHG7970;
                         break;
@@ -324,7 +324,7 @@ namespace ELVELIA
                     // The allowance and base fee only apply to monthly billing. Per-use mode
                     // prints N/A in their place, while the click charges and toner prices still
                     // print.
-                    label47.Text = scanmode ? gs(2530) + " " + gs(3697) + " " + gs(2679) + ": " + sym + scm : gs(2716) + ": " + sym + tk.ToString("N2");
+                    label47.Text = scanmode ? gs(2530) + " " + gs(3697) + " " + gs(2679) + ": " + sym + scm : gs(2716) + ": " + sym + bmr.ToString("N2");
                     label45.Text = scanmode ? gs(2530) + " " + gs(2759) + " " + gs(2679) + ": " + sym + tcm : "";
                     label48.Text = scanmode ? gs(2531) + " " + gs(3697) + " " + gs(2679) + ": " + sym + scc : gs(2717) + " " + gs(2530) + ": " + pam;
                     label65.Text = scanmode ? gs(2531) + " " + gs(2759) + " " + gs(2679) + ": " + sym + tcc : gs(2717) + " " + gs(2531) + ": " + pac;
