@@ -99,9 +99,9 @@ namespace ELVELIA
             lblP2T7v.Text = dateTimePicker2.Value.ToString("yyyy-MM-dd  HH:mm:ss");
 
             string CurrencySymbol = Properties.Settings.Default.CurrencySymbol;
-            double TonerMono = 0, TonerColor = 0, TonerCyan = 0, BMR3300 = 0;
-            int Mono3300 = 0, Color3300 = 0, Cyan3300 = 0;
-            double ExcMono3300 = 0, ExcColor3300 = 0, ExcCyan3300 = 0;
+            double TonerMono = 0, TonerColor = 0, TonerCyan = 0, BMR = 0;
+            int AllowanceMono = 0, AllowanceColor = 0, AllowanceCyan = 0;
+            double ExcMono = 0, ExcColor = 0, ExcCyan = 0;
 
             string ScanMono = Properties.Settings.Default.ScanMono.ToString("N3");
             string ScanColor = Properties.Settings.Default.ScanColor.ToString("N3");
@@ -117,103 +117,103 @@ namespace ELVELIA
                     TonerMono = Properties.Settings.Default.TonerMonoDDP480;
                     TonerColor = Properties.Settings.Default.TonerColorDDP480;
                     TonerCyan = Properties.Settings.Default.TonerCyanDDP480;
-                    BMR3300 = Properties.Settings.Default.BMRDDP480Color;
-                    Mono3300 = Properties.Settings.Default.PADDP480Mono;
-                    Color3300 = Properties.Settings.Default.PADDP480Color;
-                    Cyan3300 = Properties.Settings.Default.PADDP480Cyan;
-                    ExcMono3300 = Properties.Settings.Default.CHGDDP480Mono;
-                    ExcColor3300 = Properties.Settings.Default.CHGDDP480Color;
-                    ExcCyan3300 = Properties.Settings.Default.CHGDDP480Cyan;
+                    BMR = Properties.Settings.Default.BMRDDP480Color;
+                    AllowanceMono = Properties.Settings.Default.PADDP480Mono;
+                    AllowanceColor = Properties.Settings.Default.PADDP480Color;
+                    AllowanceCyan = Properties.Settings.Default.PADDP480Cyan;
+                    ExcMono = Properties.Settings.Default.CHGDDP480Mono;
+                    ExcColor = Properties.Settings.Default.CHGDDP480Color;
+                    ExcCyan = Properties.Settings.Default.CHGDDP480Cyan;
                     break;
                 case "EST480":
                     TonerMono = Properties.Settings.Default.TonerMonoEST480;
                     TonerColor = Properties.Settings.Default.TonerColorEST480;
                     TonerCyan = Properties.Settings.Default.TonerCyanEST480;
-                    BMR3300 = Properties.Settings.Default.BMREST480Color;
-                    Mono3300 = Properties.Settings.Default.PAEST480Mono;
-                    Color3300 = Properties.Settings.Default.PAEST480Color;
-                    Cyan3300 = Properties.Settings.Default.PAEST480Cyan;
-                    ExcMono3300 = Properties.Settings.Default.CHGEST480Mono;
-                    ExcColor3300 = Properties.Settings.Default.CHGEST480Color;
-                    ExcCyan3300 = Properties.Settings.Default.CHGEST480Cyan;
+                    BMR = Properties.Settings.Default.BMREST480Color;
+                    AllowanceMono = Properties.Settings.Default.PAEST480Mono;
+                    AllowanceColor = Properties.Settings.Default.PAEST480Color;
+                    AllowanceCyan = Properties.Settings.Default.PAEST480Cyan;
+                    ExcMono = Properties.Settings.Default.CHGEST480Mono;
+                    ExcColor = Properties.Settings.Default.CHGEST480Color;
+                    ExcCyan = Properties.Settings.Default.CHGEST480Cyan;
                     break;
                 case "800":
                     TonerMono = Properties.Settings.Default.TonerMono800;
                     TonerColor = Properties.Settings.Default.TonerColor800;
                     TonerCyan = Properties.Settings.Default.TonerCyan800;
-                    BMR3300 = Properties.Settings.Default.BMR800Color;
-                    Mono3300 = Properties.Settings.Default.PA800Mono;
-                    Color3300 = Properties.Settings.Default.PA800Color;
-                    Cyan3300 = Properties.Settings.Default.PA800Cyan;
-                    ExcMono3300 = Properties.Settings.Default.CHG800Mono;
-                    ExcColor3300 = Properties.Settings.Default.CHG800Color;
-                    ExcCyan3300 = Properties.Settings.Default.CHG800Cyan;
+                    BMR = Properties.Settings.Default.BMR800Color;
+                    AllowanceMono = Properties.Settings.Default.PA800Mono;
+                    AllowanceColor = Properties.Settings.Default.PA800Color;
+                    AllowanceCyan = Properties.Settings.Default.PA800Cyan;
+                    ExcMono = Properties.Settings.Default.CHG800Mono;
+                    ExcColor = Properties.Settings.Default.CHG800Color;
+                    ExcCyan = Properties.Settings.Default.CHG800Cyan;
                     break;
                 case "600":
                     TonerMono = Properties.Settings.Default.TonerMono600;
                     TonerColor = Properties.Settings.Default.TonerColor600;
                     TonerCyan = Properties.Settings.Default.TonerCyan600;
-                    BMR3300 = Properties.Settings.Default.BMR600Color;
-                    Mono3300 = Properties.Settings.Default.PA600Mono;
-                    Color3300 = Properties.Settings.Default.PA600Color;
-                    Cyan3300 = Properties.Settings.Default.PA600Cyan;
-                    ExcMono3300 = Properties.Settings.Default.CHG600Mono;
-                    ExcColor3300 = Properties.Settings.Default.CHG600Color;
-                    ExcCyan3300 = Properties.Settings.Default.CHG600Cyan;
+                    BMR = Properties.Settings.Default.BMR600Color;
+                    AllowanceMono = Properties.Settings.Default.PA600Mono;
+                    AllowanceColor = Properties.Settings.Default.PA600Color;
+                    AllowanceCyan = Properties.Settings.Default.PA600Cyan;
+                    ExcMono = Properties.Settings.Default.CHG600Mono;
+                    ExcColor = Properties.Settings.Default.CHG600Color;
+                    ExcCyan = Properties.Settings.Default.CHG600Cyan;
                     break;
                 case "900":
                     TonerMono = Properties.Settings.Default.TonerMono900;
                     TonerColor = Properties.Settings.Default.TonerColor900;
                     TonerCyan = Properties.Settings.Default.TonerCyan900;
-                    BMR3300 = Properties.Settings.Default.BMR900Color;
-                    Mono3300 = Properties.Settings.Default.PA900Mono;
-                    Color3300 = Properties.Settings.Default.PA900Color;
-                    Cyan3300 = Properties.Settings.Default.PA900Cyan;
-                    ExcMono3300 = Properties.Settings.Default.CHG900Mono;
-                    ExcColor3300 = Properties.Settings.Default.CHG900Color;
-                    ExcCyan3300 = Properties.Settings.Default.CHG900Cyan;
+                    BMR = Properties.Settings.Default.BMR900Color;
+                    AllowanceMono = Properties.Settings.Default.PA900Mono;
+                    AllowanceColor = Properties.Settings.Default.PA900Color;
+                    AllowanceCyan = Properties.Settings.Default.PA900Cyan;
+                    ExcMono = Properties.Settings.Default.CHG900Mono;
+                    ExcColor = Properties.Settings.Default.CHG900Color;
+                    ExcCyan = Properties.Settings.Default.CHG900Cyan;
                     break;
                 case "940":
                     TonerMono = Properties.Settings.Default.TonerMono;
                     TonerColor = Properties.Settings.Default.TonerColor;
                     TonerCyan = Properties.Settings.Default.TonerCyan940;
-                    BMR3300 = Properties.Settings.Default.BMR940Color;
-                    Mono3300 = Properties.Settings.Default.PA940Mono;
-                    Color3300 = Properties.Settings.Default.PA940Color;
-                    Cyan3300 = Properties.Settings.Default.PA940Cyan;
-                    ExcMono3300 = Properties.Settings.Default.CHG940Mono;
-                    ExcColor3300 = Properties.Settings.Default.CHG940Color;
-                    ExcCyan3300 = Properties.Settings.Default.CHG940Cyan;
+                    BMR = Properties.Settings.Default.BMR940Color;
+                    AllowanceMono = Properties.Settings.Default.PA940Mono;
+                    AllowanceColor = Properties.Settings.Default.PA940Color;
+                    AllowanceCyan = Properties.Settings.Default.PA940Cyan;
+                    ExcMono = Properties.Settings.Default.CHG940Mono;
+                    ExcColor = Properties.Settings.Default.CHG940Color;
+                    ExcCyan = Properties.Settings.Default.CHG940Cyan;
                     break;
                 case "770K":
                     TonerMono = Properties.Settings.Default.T770;
-                    BMR3300 = Properties.Settings.Default.BMR770;
-                    Mono3300 = Properties.Settings.Default.PA770;
-                    ExcMono3300 = Properties.Settings.Default.CHG770;
+                    BMR = Properties.Settings.Default.BMR770;
+                    AllowanceMono = Properties.Settings.Default.PA770;
+                    ExcMono = Properties.Settings.Default.CHG770;
                     break;
                 case "7170K":
                     TonerMono = Properties.Settings.Default.T7170;
-                    BMR3300 = Properties.Settings.Default.BMR7170;
-                    Mono3300 = Properties.Settings.Default.PA7170;
-                    ExcMono3300 = Properties.Settings.Default.CHG7170;
+                    BMR = Properties.Settings.Default.BMR7170;
+                    AllowanceMono = Properties.Settings.Default.PA7170;
+                    ExcMono = Properties.Settings.Default.CHG7170;
                     break;
                 case "7570K":
                     TonerMono = Properties.Settings.Default.T7570;
-                    BMR3300 = Properties.Settings.Default.BMR7570;
-                    Mono3300 = Properties.Settings.Default.PA7570;
-                    ExcMono3300 = Properties.Settings.Default.CHG7570;
+                    BMR = Properties.Settings.Default.BMR7570;
+                    AllowanceMono = Properties.Settings.Default.PA7570;
+                    ExcMono = Properties.Settings.Default.CHG7570;
                     break;
                 case "7770K":
                     TonerMono = Properties.Settings.Default.T7770;
-                    BMR3300 = Properties.Settings.Default.BMR7770;
-                    Mono3300 = Properties.Settings.Default.PA7770;
-                    ExcMono3300 = Properties.Settings.Default.CHG7770;
+                    BMR = Properties.Settings.Default.BMR7770;
+                    AllowanceMono = Properties.Settings.Default.PA7770;
+                    ExcMono = Properties.Settings.Default.CHG7770;
                     break;
                 case "7970K":
                     TonerMono = Properties.Settings.Default.T7970;
-                    BMR3300 = Properties.Settings.Default.BMR7970;
-                    Mono3300 = Properties.Settings.Default.PA7970;
-                    ExcMono3300 = Properties.Settings.Default.CHG7970;
+                    BMR = Properties.Settings.Default.BMR7970;
+                    AllowanceMono = Properties.Settings.Default.PA7970;
+                    ExcMono = Properties.Settings.Default.CHG7970;
                     break;
             }
 
@@ -239,13 +239,13 @@ namespace ELVELIA
                 // fields read N/A, while excess and toner rates are shown in both modes.
                 if (monthlymode)
                 {
-                    lblP2v1.Text = gs(2716) + ": " + CurrencySymbol + BMR3300.ToString("N2");
+                    lblP2v1.Text = gs(2716) + ": " + CurrencySymbol + BMR.ToString("N2");
                     label51.Text = "";
-                    lblP2v2.Text = gs(2717) + " " + gs(2530) + ": " + Mono3300;
-                    label52.Text = gs(2717) + " " + gs(2531) + ": " + Color3300;
+                    lblP2v2.Text = gs(2717) + " " + gs(2530) + ": " + AllowanceMono;
+                    label52.Text = gs(2717) + " " + gs(2531) + ": " + AllowanceColor;
                     // The cyan lines are filled only in cyan mode and are blank otherwise.
-                    lblCyanAllowance.Text = cyanmode ? (gs(2717) + " " + gs(2608) + ": " + Cyan3300) : "";
-                    lblCyanExcess.Text = cyanmode ? (gs(2718) + " " + gs(2608) + ": " + CurrencySymbol + ExcCyan3300.ToString("N3")) : "";
+                    lblCyanAllowance.Text = cyanmode ? (gs(2717) + " " + gs(2608) + ": " + AllowanceCyan) : "";
+                    lblCyanExcess.Text = cyanmode ? (gs(2718) + " " + gs(2608) + ": " + CurrencySymbol + ExcCyan.ToString("N3")) : "";
                     lblCyanTonerCase.Text = cyanmode ? (gs(2728) + " " + CurrencySymbol + TonerCyan.ToString("N2")) : "";
                 }
                 else
@@ -255,12 +255,12 @@ namespace ELVELIA
                     lblP2v2.Text = gs(2717) + " " + gs(2530) + ": N/A";
                     label52.Text = gs(2717) + " " + gs(2531) + ": N/A";
                     lblCyanAllowance.Text = cyanmode ? (gs(2717) + " " + gs(2608) + ": N/A") : "";
-                    lblCyanExcess.Text = cyanmode ? (gs(2718) + " " + gs(2608) + ": " + CurrencySymbol + ExcCyan3300.ToString("N3")) : "";
+                    lblCyanExcess.Text = cyanmode ? (gs(2718) + " " + gs(2608) + ": " + CurrencySymbol + ExcCyan.ToString("N3")) : "";
                     lblCyanTonerCase.Text = cyanmode ? (gs(2728) + " " + CurrencySymbol + TonerCyan.ToString("N2")) : "";
                 }
 
-                lblP2v3.Text = gs(2718) + " " + gs(2530) + ": " + CurrencySymbol + ExcMono3300.ToString("N3");
-                label57.Text = gs(2718) + " " + gs(2531) + ": " + CurrencySymbol + ExcColor3300.ToString("N3");
+                lblP2v3.Text = gs(2718) + " " + gs(2530) + ": " + CurrencySymbol + ExcMono.ToString("N3");
+                label57.Text = gs(2718) + " " + gs(2531) + ": " + CurrencySymbol + ExcColor.ToString("N3");
                 lblP2v4.Text = gs(2640) + ": " + CurrencySymbol + TonerMono.ToString("N2"); label67.Text = gs(2641) + ": " + CurrencySymbol + TonerColor.ToString("N2");
             }
 
