@@ -12,7 +12,7 @@ using ELVELIA.Properties;
 namespace ELVELIA
 {
     /// <summary>
-    /// Reads the printer's logs into datatest and scandata, and computes every total the pages show.
+    /// Reads the printer's logs into printdata and scandata, and computes every total the pages show.
     /// Coverages in the logs are percents; the tables hold fractions. Areas are in the display unit.
     /// </summary>
     public static class ProcessData
@@ -26,28 +26,28 @@ namespace ELVELIA
         static readonly string[] printClassColumns = { "MONO", "COLOR", "CYAN", "TOTAL" };
         static readonly string[] scanClassColumns = { "MONO", "COLOR", "TOTAL" };
 
-        public static bool Get_Log_Info(ref bool localfiles, ref string temppath, ref string PrinterIP, ref DateTime sdate, ref DateTime edate, ref DataTable datatest, ref double tfeem, ref double sfeem, ref int[] MonoArray, ref bool CheckCosts, ref bool UseEnglish, ref double FivePercCov, ref double GramsPerCart, ref DataTable scandata, ref double scanfeem, ref double scanfeec, ref bool scanlogfound, ref double scantocopyfeem, ref double scantocopyfeec)
+        public static bool Get_Log_Info(ref bool localfiles, ref string temppath, ref string PrinterIP, ref DateTime sdate, ref DateTime edate, ref DataTable printdata, ref double tfeem, ref double sfeem, ref int[] MonoArray, ref bool CheckCosts, ref bool UseEnglish, ref double FivePercCov, ref double GramsPerCart, ref DataTable scandata, ref double scanfeem, ref double scanfeec, ref bool scanlogfound, ref double scantocopyfeem, ref double scantocopyfeec)
         {
             return Load(localfiles, temppath, PrinterIP, sdate, edate, "MonoLog-", new[] { tfeem, 0, 0 }, FivePercCov, false, false,
-                new[] { scanfeem, scanfeec, scantocopyfeem, scantocopyfeec }, UseEnglish, out datatest, out scandata, out scanlogfound);
+                new[] { scanfeem, scanfeec, scantocopyfeem, scantocopyfeec }, UseEnglish, out printdata, out scandata, out scanlogfound);
         }
 
-        public static bool Get_Log_Info(ref bool localfiles, ref string temppath, ref string PrinterIP, ref DateTime sdate, ref DateTime edate, ref DataTable datatest, ref double tfeem, ref double tfeec, ref double tfeecyan, ref double sfeem, ref double sfeec, ref double sfeecyan, ref int[] MonoArray, ref int[] ColorArray, ref int[] CyanArray, ref bool CheckCosts, ref bool UseEnglish, ref int ColorType, ref DataTable scandata, ref double scanfeem, ref double scanfeec, ref bool scanlogfound, ref double scantocopyfeem, ref double scantocopyfeec, bool cyanmode, bool exclusivescan)
+        public static bool Get_Log_Info(ref bool localfiles, ref string temppath, ref string PrinterIP, ref DateTime sdate, ref DateTime edate, ref DataTable printdata, ref double tfeem, ref double tfeec, ref double tfeecyan, ref double sfeem, ref double sfeec, ref double sfeecyan, ref int[] MonoArray, ref int[] ColorArray, ref int[] CyanArray, ref bool CheckCosts, ref bool UseEnglish, ref int ColorType, ref DataTable scandata, ref double scanfeem, ref double scanfeec, ref bool scanlogfound, ref double scantocopyfeem, ref double scantocopyfeec, bool cyanmode, bool exclusivescan)
         {
             // ColorType names no toner figure, so every toner of a colour model uses the 5 % figure of the first K models.
             return Load(localfiles, temppath, PrinterIP, sdate, edate, "ColorLog-", new[] { tfeem, tfeec, tfeecyan }, .029, cyanmode, exclusivescan,
-                new[] { scanfeem, scanfeec, scantocopyfeem, scantocopyfeec }, UseEnglish, out datatest, out scandata, out scanlogfound);
+                new[] { scanfeem, scanfeec, scantocopyfeem, scantocopyfeec }, UseEnglish, out printdata, out scandata, out scanlogfound);
         }
 
         /// <summary>
-        /// Fetches the logs through GetIPSData when not local, then fills datatest and scandata with the rows from sdate
+        /// Fetches the logs through GetIPSData when not local, then fills printdata and scandata with the rows from sdate
         /// to edate (end day included). costPerGram is the toner cost by print class, scanRates the scan rates (file mono,
         /// file colour, copy mono, copy colour). Runs on a worker thread: it must not touch the form.
         /// </summary>
         static bool Load(bool localfiles, string tempFolder, string printerIP, DateTime sdate, DateTime edate, string logPrefix, double[] costPerGram,
-            double fivePercCov, bool cyanmode, bool exclusivescan, double[] scanRates, bool english, out DataTable datatest, out DataTable scandata, out bool scanlogfound)
+            double fivePercCov, bool cyanmode, bool exclusivescan, double[] scanRates, bool english, out DataTable printdata, out DataTable scandata, out bool scanlogfound)
         {
-            datatest = new DataTable();
+            printdata = new DataTable();
             scandata = new DataTable();
             scanlogfound = false;
             try
@@ -71,16 +71,16 @@ namespace ELVELIA
                 }
 
                 foreach (var column in Form5.GetPrintColumnHeaders())
-                    datatest.Columns.Add(column);
-                datatest.Columns.Add("JOB NAME");
-                AddColumns(datatest, typeof(double), "AREA", "BLACK GRAMS", "CYAN GRAMS", "MAGENTA GRAMS", "YELLOW GRAMS", "TONER COST");
+                    printdata.Columns.Add(column);
+                printdata.Columns.Add("JOB NAME");
+                AddColumns(printdata, typeof(double), "AREA", "BLACK GRAMS", "CYAN GRAMS", "MAGENTA GRAMS", "YELLOW GRAMS", "TONER COST");
                 foreach (var column in Form5.GetScanColumnHeaders())
                     scandata.Columns.Add(column);
                 AddColumns(scandata, typeof(double), "UNIT AREA", "COST");
 
                 DateTime from = sdate.Date, to = edate.Date.AddDays(1);
                 if (!exclusivescan)
-                    foreach (var page in ParseLogRows(datatest, tempFolder, logPrefix + "*.Log", new[] { 9, 10, 11, 15, 19, 23, 24, 25, 26, 27 }, new[] { 21, 22 }))
+                    foreach (var page in ParseLogRows(printdata, tempFolder, logPrefix + "*.Log", new[] { 9, 10, 11, 15, 19, 23, 24, 25, 26, 27 }, new[] { 21, 22 }))
                     {
                         if ((DateTime)page["DATE STARTED"] < from || (DateTime)page["DATE STARTED"] >= to)
                             continue;
@@ -98,7 +98,7 @@ namespace ELVELIA
                             pageGrams += grams;
                         }
                         page["TONER COST"] = pageGrams * costPerGram[PrintClass(page)];
-                        datatest.Rows.Add(page);
+                        printdata.Rows.Add(page);
                     }
 
                 foreach (var scan in ParseLogRows(scandata, tempFolder, "STF*.Log", new[] { 14 }, new[] { 15, 16 }, 13))
@@ -187,10 +187,10 @@ namespace ELVELIA
         static double PageCount(DataRow scan) => (long)scan["PAGECOUNT"];
         static DateTime ScanTime(DataRow scan) => ((DateTime)scan["DATE"]).Date + ((DateTime)scan["TIME"]).TimeOfDay;
         static double PerUnit(double cost, double units) => units == 0 ? 0 : cost / units;
-        // The datatest or scandata column that a field name of the callers stands for.
+        // The printdata or scandata column that a field name of the callers stands for.
         static string LogColumn(string field) => field == "User" ? "USER" : field == "Job" ? "PROJECT" : field == "Description" ? "DEPARTMENT" : field;
         static IEnumerable<DataRow> RowsOf(DataTable table) => table.Rows.Cast<DataRow>();
-        static List<DataRow> PagesOfClass(DataTable datatest, int printClass) => RowsOf(datatest).Where(page => PrintClass(page) == printClass).ToList();
+        static List<DataRow> PagesOfClass(DataTable printdata, int printClass) => RowsOf(printdata).Where(page => PrintClass(page) == printClass).ToList();
 
         /// <summary>Sums figure per class (0 to classCount - 1), and over all rows at [classCount].</summary>
         static double[] SumByClass(IEnumerable<DataRow> rows, Func<DataRow, int> classOf, int classCount, Func<DataRow, double> figure)
@@ -234,40 +234,40 @@ namespace ELVELIA
             return table;
         }
 
-        public static void PrintTotals(ref DataTable t, ref DataTable datatest, ref int tempdisp)
+        public static void PrintTotals(ref DataTable t, ref DataTable printdata, ref int tempdisp)
         {
             // tempdisp 2 sums the areas; any other value counts the pages.
             bool byArea = tempdisp == 2;
-            t = OneRowTable(printClassColumns, PrintSums(RowsOf(datatest), page => byArea ? PrintArea(page) : 1));
+            t = OneRowTable(printClassColumns, PrintSums(RowsOf(printdata), page => byArea ? PrintArea(page) : 1));
         }
 
-        public static void CartsUsed(ref DataTable t, ref DataTable datatest, ref double divisor)
+        public static void CartsUsed(ref DataTable t, ref DataTable printdata, ref double divisor)
         {
             // Cartridges per toner: its grams over the model's divisor; 0 when the divisor is 0.
             var cartridges = new double[toners.Length];
             for (int i = 0; i < toners.Length; i++)
             {
                 string gramsColumn = toners[i] + " GRAMS";
-                cartridges[i] = divisor == 0 ? 0 : RowsOf(datatest).Sum(page => (double)page[gramsColumn]) / divisor;
+                cartridges[i] = divisor == 0 ? 0 : RowsOf(printdata).Sum(page => (double)page[gramsColumn]) / divisor;
             }
             t = OneRowTable(toners, cartridges);
         }
 
-        public static void AverageCoverage(ref DataTable t, ref DataTable datatest)
+        public static void AverageCoverage(ref DataTable t, ref DataTable printdata)
         {
             // The mean total coverage of each class's pages, as a fraction; 0 for a class with no pages.
             var averages = new double[3];
             for (int printClass = 0; printClass < 3; printClass++)
             {
-                var pages = PagesOfClass(datatest, printClass);
+                var pages = PagesOfClass(printdata, printClass);
                 averages[printClass] = pages.Count == 0 ? 0 : pages.Average(page => (double)page["TOTAL COVERAGE"] / 100);
             }
             t = OneRowTable(new[] { "MONO", "COLOR", "CYAN" }, averages);
         }
 
-        public static void TonerServiceFees(bool monthlymode, ref DataTable t, ref DataTable datatest, double blackref, int Paraff, double chg, int Paraff_color, double chg_color, int Paraff_cyan, double chg_cyan, bool flag)
+        public static void TonerServiceFees(bool monthlymode, ref DataTable t, ref DataTable printdata, double blackref, int Paraff, double chg, int Paraff_color, double chg_color, int Paraff_cyan, double chg_cyan, bool flag)
         {
-            var pages = RowsOf(datatest);
+            var pages = RowsOf(printdata);
             double[] tonerCost = PrintSums(pages, TonerCost), pageCount = PrintSums(pages, page => 1), area = PrintSums(pages, PrintArea);
             double[] chargePerPage = { chg, chg_color, chg_cyan };
             // The page allowances and the base monthly rate apply only in monthly mode.
@@ -336,11 +336,11 @@ namespace ELVELIA
                 scan => (IsCopy(scan) ? 3 : 1) + 1 - ScanClass(scan), PageCount);
         }
 
-        public static void PrintCountbyDateType(ref DataTable t, ref DataTable datatest, bool flag)
+        public static void PrintCountbyDateType(ref DataTable t, ref DataTable printdata, bool flag)
         {
             // Pages per day, in the columns the chart reads: 1 colour, 2 mono, 3 cyan.
             int[] columnOfClass = { 2, 1, 3 };
-            t = SumsPerDay(RowsOf(datatest), page => (DateTime)page["DATE STARTED"], new[] { "COLOR", "MONO", "CYAN" },
+            t = SumsPerDay(RowsOf(printdata), page => (DateTime)page["DATE STARTED"], new[] { "COLOR", "MONO", "CYAN" },
                 page => columnOfClass[PrintClass(page)], page => 1);
         }
 
@@ -365,9 +365,9 @@ namespace ELVELIA
                 }
         }
 
-        public static void GetCategoryTotalsbyPercent(ref DataTable t, ref DataTable datatest, ref int pagetype, ref string pages, ref string total, bool flag)
+        public static void GetCategoryTotalsbyPercent(ref DataTable t, ref DataTable printdata, ref int pagetype, ref string pages, ref string total, bool flag)
         {
-            var pagesOfClass = PagesOfClass(datatest, pagetype - 1);
+            var pagesOfClass = PagesOfClass(printdata, pagetype - 1);
             t = new DataTable();
             AddColumns(t, typeof(double), "COVERAGE", "COUNT", "AREA");
             // One row per whole percent of total coverage (Math.Round: halves to even), lowest first.
@@ -378,9 +378,9 @@ namespace ELVELIA
             total = pagesOfClass.Sum(PrintArea).ToString();
         }
 
-        public static void GetCategoryTotals(ref DataTable t, ref DataTable datatest, ref int pagetype, ref string pages, ref string total, ref string totalcost, ref int[] presets, bool flag)
+        public static void GetCategoryTotals(ref DataTable t, ref DataTable printdata, ref int pagetype, ref string pages, ref string total, ref string totalcost, ref int[] presets, bool flag)
         {
-            var pagesOfClass = PagesOfClass(datatest, pagetype - 1);
+            var pagesOfClass = PagesOfClass(printdata, pagetype - 1);
             // One bucket per preset up to that coverage %, above the one before; a last bucket to 100 % catches the rest.
             var bucketTops = presets.Where(preset => preset > 0).ToList();
             if (bucketTops.Count == 0 || bucketTops.Max() < 100)
@@ -405,12 +405,12 @@ namespace ELVELIA
             totalcost = pagesOfClass.Sum(TonerCost).ToString("F2");
         }
 
-        public static void Media(ref DataTable t, ref DataTable datatest)
+        public static void Media(ref DataTable t, ref DataTable printdata)
         {
             t = new DataTable();
             t.Columns.Add("MEDIA NAME", typeof(string));
             AddColumns(t, typeof(double), "COUNT", "AREA");
-            var byMedia = RowsOf(datatest).GroupBy(page => (string)page["MEDIA NAME"]);
+            var byMedia = RowsOf(printdata).GroupBy(page => (string)page["MEDIA NAME"]);
             foreach (var media in byMedia.OrderBy(media => media.Key))
                 t.Rows.Add(media.Key, media.Count(), media.Sum(PrintArea));
         }
@@ -440,11 +440,11 @@ namespace ELVELIA
             return table;
         }
 
-        public static void GetTotalsByField(ref DataTable t, ref DataTable datatest, ref string field, double rate0, double rate1, double rate2, bool flag)
+        public static void GetTotalsByField(ref DataTable t, ref DataTable printdata, ref string field, double rate0, double rate1, double rate2, bool flag)
         {
             // The cost of a page is its area at its class's rate.
             double[] costPerArea = { rate0, rate1, rate2 };
-            t = TotalsByKey(RowsOf(datatest), field, printClassColumns, PrintClass, page => 1, PrintArea,
+            t = TotalsByKey(RowsOf(printdata), field, printClassColumns, PrintClass, page => 1, PrintArea,
                 page => PrintArea(page) * costPerArea[PrintClass(page)]);
         }
 
@@ -465,14 +465,14 @@ namespace ELVELIA
 
         static DateTime LastEnded(IEnumerable<DataRow> pages) => pages.Max(page => (DateTime)page["DATE ENDED"]);
 
-        public static void GetLastJobs(ref DataTable t, ref DataTable datatest, ref string groupby, ref int lastjobmax, double newBlackClicks, double newColorClicks, double newCyanClicks, bool flag)
+        public static void GetLastJobs(ref DataTable t, ref DataTable printdata, ref string groupby, ref int lastjobmax, double newBlackClicks, double newColorClicks, double newCyanClicks, bool flag)
         {
             double[] costPerArea = { newBlackClicks, newColorClicks, newCyanClicks };
             string key = groupby;
             t = ClearedTable(t, AddLastJobColumns);
             // Even in a table passed in, column 0 is JobCount: the caller picks a job by RowFilter "JobCount='n'".
             t.Columns[0].ColumnName = "JobCount";
-            var jobs = RowsOf(datatest).GroupBy(page => page[key].ToString());
+            var jobs = RowsOf(printdata).GroupBy(page => page[key].ToString());
             // Newest job first, by the end of its last page; jobs that ended at the same time keep their log order.
             int jobCount = 0;
             foreach (var job in jobs.OrderByDescending(job => LastEnded(job)).Take(lastjobmax))
@@ -531,12 +531,12 @@ namespace ELVELIA
         /// <summary>The mean coverage of the pages by one toner ("TOTAL" for all), as a fraction.</summary>
         static double MeanCoverage(IEnumerable<DataRow> pages, string toner) => pages.Average(page => (double)page[toner + " COVERAGE"]) / 100;
 
-        public static void GetFilesforJob(ref DataTable t, ref DataTable datatest, ref string jobname, double newBlackClicks, double newColorClicks, double newCyanClicks, double blackCount, double colorCount, double cyanCount, bool flag)
+        public static void GetFilesforJob(ref DataTable t, ref DataTable printdata, ref string jobname, double newBlackClicks, double newColorClicks, double newCyanClicks, double blackCount, double colorCount, double cyanCount, bool flag)
         {
             double[] costPerArea = { newBlackClicks, newColorClicks, newCyanClicks };
             t = ClearedTable(t, AddJobFileColumns);
             var pagesOfJob = new List<DataRow>();
-            foreach (var page in RowsOf(datatest))
+            foreach (var page in RowsOf(printdata))
                 if (page["JOB NAME"].ToString() == jobname)
                     pagesOfJob.Add(page);
             // One row per file of the job, in log order.

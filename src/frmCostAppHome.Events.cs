@@ -537,14 +537,14 @@ namespace ELVELIA
                     if (Mono)
                     {
                         resp = ProcessData.Get_Log_Info(ref localfiles, ref temppath, ref PrinterIP, ref sdate, ref edate,
-                            ref datatest, ref tfeem, ref sfeem, ref MonoArray, ref CheckCosts, ref UseEnglish, ref FivePercCov,
+                            ref printdata, ref tfeem, ref sfeem, ref MonoArray, ref CheckCosts, ref UseEnglish, ref FivePercCov,
                             ref GramsPerCart, ref scandata, ref scanfeem, ref scanfeec, ref scanlogfound,
                             ref scantocopyfeem, ref scantocopyfeec);
                     }
                     else
                     {
                         resp = ProcessData.Get_Log_Info(ref localfiles, ref temppath, ref PrinterIP, ref sdate, ref edate,
-                    ref datatest, ref tfeem, ref tfeec, ref tfeecyan, ref sfeem, ref sfeec, ref sfeecyan, ref MonoArray, ref ColorArray,
+                    ref printdata, ref tfeem, ref tfeec, ref tfeecyan, ref sfeem, ref sfeec, ref sfeecyan, ref MonoArray, ref ColorArray,
                     ref CyanArray, ref CheckCosts, ref UseEnglish, ref ColorType,
                     ref scandata, ref scanfeem, ref scanfeec, ref scanlogfound, ref scantocopyfeem, ref scantocopyfeec, cyanmode, exclusivescan);
                     }

@@ -62,9 +62,9 @@ namespace ELVELIA
                 }
                 else
                 {
-                    var formattedData = new object[datatest.Rows.Count + 1, datatest.Columns.Count + 1];
+                    var formattedData = new object[printdata.Rows.Count + 1, printdata.Columns.Count + 1];
 
-                    foreach (DataRow dr in datatest.Select())
+                    foreach (DataRow dr in printdata.Select())
                     {
                         for (; c - 1 <= dr.ItemArray.GetUpperBound(0); c++)
                         {
@@ -76,7 +76,7 @@ namespace ELVELIA
                                     {
                                         c = 50;
                                     }
-                                    formattedData[r - 1, c - 1] = datatest.Columns[c - 1].ColumnName;
+                                    formattedData[r - 1, c - 1] = printdata.Columns[c - 1].ColumnName;
                                 }
                                 c = 1;
                                 r++;

@@ -119,7 +119,7 @@ namespace ELVELIA
                 // The three rates are passed in mono, colour, cyan order. Jobs is refilled by
                 // reference, so it must be a fresh table. The layout below reads columns by
                 // position and depends on the column order this call produces.
-                ProcessData.GetTotalsByField(ref Jobs, ref datatest, ref jb, monoServiceRate, colorServiceRate, cyanServiceRate, false);
+                ProcessData.GetTotalsByField(ref Jobs, ref printdata, ref jb, monoServiceRate, colorServiceRate, cyanServiceRate, false);
                 lblHeader.Text = gs(2696) + " " + gs(1364) + " + " + gs(2502);
                 if (Jobs.Rows.Count == 0)
                 {
@@ -314,7 +314,7 @@ namespace ELVELIA
                 double monoServiceRate = (Double.IsNaN((double)dataGridView6[1, 0].Value / (double)dataGridView3[0, 0].Value)) ? 0.0 : (double)dataGridView6[1, 0].Value / (double)dataGridView3[0, 0].Value;
                 double colorServiceRate = (Double.IsNaN((double)dataGridView6[1, 1].Value / (double)dataGridView3[1, 0].Value)) ? 0.0 : (double)dataGridView6[1, 1].Value / (double)dataGridView3[1, 0].Value;
                 double cyanServiceRate = (Double.IsNaN((double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value)) ? 0.0 : (double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value;
-                ProcessData.GetTotalsByField(ref Desc, ref datatest, ref desc, monoServiceRate, colorServiceRate, cyanServiceRate, false);
+                ProcessData.GetTotalsByField(ref Desc, ref printdata, ref desc, monoServiceRate, colorServiceRate, cyanServiceRate, false);
                 lblHeader.Text = gs(2697) + ": " + gs(1364) + " + " + gs(2502);
                 dgvDesc.DataSource = Desc;
                 Desc.DefaultView.RowFilter = "";

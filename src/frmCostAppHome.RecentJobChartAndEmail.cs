@@ -475,7 +475,7 @@ namespace ELVELIA {
         // converts the column.
         LastScanJob.DefaultView.RowFilter = "JobCount='" + (intLastJobNum) + "'";
       } else {
-        ProcessData.GetLastJobs(ref LastJob, ref datatest, ref groupby, ref lastjobmax, newBlackClicks, newColorClicks,
+        ProcessData.GetLastJobs(ref LastJob, ref printdata, ref groupby, ref lastjobmax, newBlackClicks, newColorClicks,
                                 newCyanClicks, false);
         dgvRecentJob.DataSource = LastJob;
         LastJob.DefaultView.RowFilter = "JobCount='" + (intLastJobNum) + "'";
@@ -491,7 +491,7 @@ namespace ELVELIA {
           double cyanCount = (double)dgvRecentJob[9, 0].Value;
 
           jobname = dgvRecentJob.Rows[0].Cells[18].Value.ToString();
-          ProcessData.GetFilesforJob(ref Files, ref datatest, ref jobname, newBlackClicks, newColorClicks, newCyanClicks,
+          ProcessData.GetFilesforJob(ref Files, ref printdata, ref jobname, newBlackClicks, newColorClicks, newCyanClicks,
                                      blackCount, colorCount, cyanCount, false);
           dgvRecentJobFiles.DataSource = Files;
         }

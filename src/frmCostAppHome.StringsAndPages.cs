@@ -234,23 +234,23 @@ namespace ELVELIA
             // sees its intended value even if the callee changes it. The values are 1 for the mono
             // grids, 2 for color and 3 for cyan.
             int pagetype = 1;
-            ProcessData.GetCategoryTotalsbyPercent(ref MonoPerTotals, ref datatest, ref pagetype, ref monopagestest,
+            ProcessData.GetCategoryTotalsbyPercent(ref MonoPerTotals, ref printdata, ref pagetype, ref monopagestest,
                 ref monototaltest, false);
-            ProcessData.GetCategoryTotals(ref MonoCatTotals, ref datatest, ref pagetype, ref monocatpagestest,
+            ProcessData.GetCategoryTotals(ref MonoCatTotals, ref printdata, ref pagetype, ref monocatpagestest,
                 ref monocattotaltest, ref monocattotalcost, ref monocatpresets, false);
 
             pagetype = 2;
-            ProcessData.GetCategoryTotalsbyPercent(ref ColorPerTotals, ref datatest, ref pagetype, ref colorpagestest,
+            ProcessData.GetCategoryTotalsbyPercent(ref ColorPerTotals, ref printdata, ref pagetype, ref colorpagestest,
                 ref colortotaltest, false);
             pagetype = 2;
-            ProcessData.GetCategoryTotals(ref ColorCatTotals, ref datatest, ref pagetype, ref colorcatpagestest,
+            ProcessData.GetCategoryTotals(ref ColorCatTotals, ref printdata, ref pagetype, ref colorcatpagestest,
                 ref colorcattotaltest, ref colorcattotalcost, ref colorcatpresets, false);
 
             pagetype = 3;
-            ProcessData.GetCategoryTotalsbyPercent(ref CyanPerTotals, ref datatest, ref pagetype, ref cyanpagestest,
+            ProcessData.GetCategoryTotalsbyPercent(ref CyanPerTotals, ref printdata, ref pagetype, ref cyanpagestest,
                 ref cyantotaltest, false);
             pagetype = 3;
-            ProcessData.GetCategoryTotals(ref CyanCatTotals, ref datatest, ref pagetype, ref cyancatpagestest,
+            ProcessData.GetCategoryTotals(ref CyanCatTotals, ref printdata, ref pagetype, ref cyancatpagestest,
                 ref cyancattotaltest, ref cyancattotalcost, ref cyancatpresets, false);
 
 
@@ -436,7 +436,7 @@ namespace ELVELIA
             panel4.Visible = true;
             lblHeader.Text = gs(2552);
 
-            ProcessData.Media(ref MediaTotals, ref datatest);
+            ProcessData.Media(ref MediaTotals, ref printdata);
 
             dataGridView12.DataSource = MediaTotals;
 
@@ -561,7 +561,7 @@ namespace ELVELIA
                 cyanServiceRate = double.IsNaN((double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value) ? 0 : (double)dataGridView6[1, 2].Value / (double)dataGridView3[2, 0].Value;
 
 
-                ProcessData.GetTotalsByField(ref Users, ref datatest, ref userfield, monoServiceRate, colorServiceRate,
+                ProcessData.GetTotalsByField(ref Users, ref printdata, ref userfield, monoServiceRate, colorServiceRate,
                     cyanServiceRate, false);
                 dgvUsers.DataSource = Users;
                 Users.DefaultView.RowFilter = "";

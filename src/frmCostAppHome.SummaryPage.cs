@@ -168,15 +168,15 @@ namespace ELVELIA
             if (!exclusivescan)
             {
                 // tempdisp 1 fills printtotals with counts and tempdisp 2 fills PrintUnits with
-                // area, both from the same datatest.
-                ProcessData.PrintTotals(ref printtotals, ref datatest, ref tempdisp);
+                // area, both from the same printdata.
+                ProcessData.PrintTotals(ref printtotals, ref printdata, ref tempdisp);
                 tempdisp = 2;
-                ProcessData.PrintTotals(ref PrintUnits, ref datatest, ref tempdisp);
-                ProcessData.CartsUsed(ref CartsCons, ref datatest, ref divisor);
-                ProcessData.AverageCoverage(ref AveCov, ref datatest);
+                ProcessData.PrintTotals(ref PrintUnits, ref printdata, ref tempdisp);
+                ProcessData.CartsUsed(ref CartsCons, ref printdata, ref divisor);
+                ProcessData.AverageCoverage(ref AveCov, ref printdata);
                 // The final false is passed as the last argument of TonerServiceFees. The color
                 // and cyan values are zero for models that have no such settings.
-                ProcessData.TonerServiceFees(monthlymode, ref TonerService, ref datatest, blackref, Paraff, chg, Paraff_color, chg_color, Paraff_cyan, chg_cyan, false);
+                ProcessData.TonerServiceFees(monthlymode, ref TonerService, ref printdata, blackref, Paraff, chg, Paraff_color, chg_color, Paraff_cyan, chg_cyan, false);
             }
             // Cleared on every visit because the counter row is added again further down; without
             // this, rows would pile up each time the page is shown.
@@ -777,7 +777,7 @@ namespace ELVELIA
                 chart2.Titles.Clear();
                 // PrintUnits is recomputed with tempdisp 2 right before dataGridView3 is used as
                 // the chart's data source.
-                ProcessData.PrintTotals(ref PrintUnits, ref datatest, ref tempdisp);
+                ProcessData.PrintTotals(ref PrintUnits, ref printdata, ref tempdisp);
                 chart2.DataSource = dataGridView3;
                 if (chart2.Series.IndexOf(gs(2531)) == -1)
                 {
@@ -864,7 +864,7 @@ namespace ELVELIA
 
                 // The per-date print table is built here, after chart2 is set up, and chart3 binds
                 // to it below.
-                ProcessData.PrintCountbyDateType(ref PrintCountbyDate, ref datatest, false);
+                ProcessData.PrintCountbyDateType(ref PrintCountbyDate, ref printdata, false);
 
                 chart2.Height = panel2A.Height;
                 chart2.Width = panel2A.Width;

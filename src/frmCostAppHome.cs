@@ -14,7 +14,7 @@ namespace ELVELIA
 {
 	public partial class frmCostAppHome : Form
 	{
-		private DataTable datatest = new DataTable();
+		private DataTable printdata = new DataTable();
 		private DataTable scandata = new DataTable();
 		private DataTable printtotals = new DataTable();
 		private DataTable scantotals = new DataTable();

@@ -20,7 +20,7 @@ public class ProcessDataTests : IDisposable
 {
     static readonly string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "ProcessData");
     readonly string temp = Path.Combine(Path.GetTempPath(), "pd-" + Guid.NewGuid().ToString("N"));
-    DataTable datatest, scandata;
+    DataTable printdata, scandata;
     bool scanlogfound;
 
     public ProcessDataTests()
@@ -45,7 +45,7 @@ public class ProcessDataTests : IDisposable
         Settings.Default.ScanCostByUnit = scanByUnit;
         try
         {
-            return ProcessData.Get_Log_Info(ref local, ref folder, ref ip, ref s, ref e, ref datatest, ref tm, ref tc, ref tcy, ref z, ref z, ref z,
+            return ProcessData.Get_Log_Info(ref local, ref folder, ref ip, ref s, ref e, ref printdata, ref tm, ref tc, ref tcy, ref z, ref z, ref z,
                 ref cats, ref cats, ref cats, ref check, ref english, ref type, ref scandata, ref sm, ref sc, ref scanlogfound, ref cm, ref cc, false, false);
         }
         finally { Settings.Default.ScanCostByUnit = saved; }
@@ -65,13 +65,13 @@ public class ProcessDataTests : IDisposable
     {
         Assert.True(Load(temp));
         Assert.True(scanlogfound);
-        Assert.Equal(new[] { "001", "001", "002", "003" }, datatest.Rows.Cast<DataRow>().Select(r => r["Job Name"]).OrderBy(x => x));
+        Assert.Equal(new[] { "001", "001", "002", "003" }, printdata.Rows.Cast<DataRow>().Select(r => r["Job Name"]).OrderBy(x => x));
         DataTable t = null;
         int disp = 1;
-        ProcessData.PrintTotals(ref t, ref datatest, ref disp);
+        ProcessData.PrintTotals(ref t, ref printdata, ref disp);
         Near(new double[] { 3, 1, 0, 4 }, t);
         disp = 2;
-        ProcessData.PrintTotals(ref t, ref datatest, ref disp);
+        ProcessData.PrintTotals(ref t, ref printdata, ref disp);
         Near(new double[] { 25, 20, 0, 45 }, t);
         Assert.IsType<double>(t.Rows[0][3]);
     }
@@ -119,12 +119,12 @@ public class ProcessDataTests : IDisposable
     {
         Load(temp);
         DataTable t = null;
-        ProcessData.TonerServiceFees(false, ref t, ref datatest, 100, 1, .5, 5, 2, 0, 0, false);
+        ProcessData.TonerServiceFees(false, ref t, ref printdata, 100, 1, .5, 5, 2, 0, 0, false);
         Near(new[] { 2.03, 1.5, 3.53, 3.53 / 25 }, t, 0);
         Near(new[] { 4.64, 2, 6.64, 6.64 / 20 }, t, 1);
         Near(new double[] { 0, 0, 0, 0 }, t, 3);
         Near(new[] { 6.67, 3.5, 10.17, 10.17 / 45 }, t, 4);
-        ProcessData.TonerServiceFees(true, ref t, ref datatest, 100, 1, .5, 5, 2, 0, 0, false);
+        ProcessData.TonerServiceFees(true, ref t, ref printdata, 100, 1, .5, 5, 2, 0, 0, false);
         Near(new[] { 2.03, 1, 3.03 }, t, 0);
         Near(new[] { 4.64, 0, 4.64 }, t, 1);
         Near(new double[] { 0, 100, 100, 0 }, t, 3);
@@ -137,11 +137,11 @@ public class ProcessDataTests : IDisposable
         Load(temp);
         DataTable t = null;
         string field = "Job";
-        ProcessData.GetTotalsByField(ref t, ref datatest, ref field, .1, .2, .3, false);
+        ProcessData.GetTotalsByField(ref t, ref printdata, ref field, .1, .2, .3, false);
         Assert.Equal(13, t.Columns.Count);
         Near(new[] { 2, 20, 2, 1, 20, 4, 0, 0, 0, 3, 40, 6.0 }, t.Select("[Job] Like 'PRJ-A'").Single().ItemArray.Skip(1).ToArray());
         field = "User";
-        ProcessData.GetTotalsByField(ref t, ref datatest, ref field, .1, .2, .3, false);
+        ProcessData.GetTotalsByField(ref t, ref printdata, ref field, .1, .2, .3, false);
         Assert.Equal("User", t.Columns[0].ColumnName);
         Assert.Equal(new object[] { "ann", 3.0, 25.0, 2.5 }, t.Rows[0].ItemArray.Take(4));
     }
@@ -154,7 +154,7 @@ public class ProcessDataTests : IDisposable
         int type = 1;
         string pages = "", total = "", cost = "";
         int[] presets = { 4, 10, 0, 0, 0, 0, 0, 0, 0 };
-        ProcessData.GetCategoryTotals(ref t, ref datatest, ref type, ref pages, ref total, ref cost, ref presets, false);
+        ProcessData.GetCategoryTotals(ref t, ref printdata, ref type, ref pages, ref total, ref cost, ref presets, false);
         Assert.Equal(3, t.Rows.Count);
         Near(new[] { .04, 1, 10, .232, 0 }, t, 0);
         Near(new[] { .10, 1, 10, .348, 1 }, t, 1);
@@ -170,12 +170,12 @@ public class ProcessDataTests : IDisposable
         var keep = t;
         string groupby = "Job Name";
         int max = 2;
-        ProcessData.GetLastJobs(ref t, ref datatest, ref groupby, ref max, .1, .2, .3, false);
+        ProcessData.GetLastJobs(ref t, ref printdata, ref groupby, ref max, .1, .2, .3, false);
         Assert.Equal(new object[] { "002", "003" }, t.Rows.Cast<DataRow>().Select(r => r[18]));
         t.DefaultView.RowFilter = "JobCount='1'";
         Assert.Equal("003", t.DefaultView[0][18]);
         max = 10;
-        ProcessData.GetLastJobs(ref t, ref datatest, ref groupby, ref max, .1, .2, .3, false);
+        ProcessData.GetLastJobs(ref t, ref printdata, ref groupby, ref max, .1, .2, .3, false);
         Assert.Same(keep, t);
         Assert.Equal(3, t.Rows.Count);
         Near(new[] { 2, 0, 0, 2, 20, 0, 0, 20, 2, .1 }, t.Rows[2].ItemArray.Skip(3).ToArray());
