@@ -93,7 +93,7 @@ namespace ELVELIA
             lblP2T3v.Text = dateTimePicker1.Value.ToString("yyyy-MM-dd  HH:mm:ss");
             lblP2T7v.Text = dateTimePicker2.Value.ToString("yyyy-MM-dd  HH:mm:ss");
             #region ... calculations, do not modify ...
-            string handlesymbol = Properties.Settings.Default.CurrencySymbol;
+            string currencySymbol = Properties.Settings.Default.CurrencySymbol;
             double tmc = 0, tcc = 0 , tyc = 0 , bmr = 0; int pamc = 0, pacc = 0, pacyc = 0; double chgmc = 0, chgcc = 0, chgycc = 0;
             string scanMono = Properties.Settings.Default.ScanMono.ToString("N3");
             string scanColor = Properties.Settings.Default.ScanColor.ToString("N3");
@@ -216,10 +216,10 @@ namespace ELVELIA
             {
                 // With ScanCostByUnit an extra unit word is inserted before the price; the rate
                 // itself is the same.
-                lblP2v1.Text = Properties.Settings.Default.ScanCostByUnit == true ?  gs(2530) + " " + gs(3697) + " " + gs(2679) + ": " + handlesymbol + scanMono : gs(2530) + " " + gs(3697) + ": " + handlesymbol + scanMono;
-                label51.Text = Properties.Settings.Default.ScanCostByUnit == true ? gs(2530) + " " + gs(2759) + " " + gs(2679) + ": " + handlesymbol + scanToCopyMono : gs(2530) + " " + gs(2759) + ": " + handlesymbol + scanToCopyMono;
-                lblP2v2.Text = Properties.Settings.Default.ScanCostByUnit == true ? gs(2531) + " " + gs(3697) + " " + gs(2679) + ": " + handlesymbol + scanColor : gs(2531) + " " + gs(3697) + ": " + handlesymbol + scanColor;
-                label52.Text = Properties.Settings.Default.ScanCostByUnit == true ? gs(2531) + " " + gs(2759) + " " + gs(2679) + ": " + handlesymbol + scanToCopyColor : gs(2531) + " " + gs(2759) + ": " + handlesymbol + scanToCopyColor;
+                lblP2v1.Text = Properties.Settings.Default.ScanCostByUnit == true ?  gs(2530) + " " + gs(3697) + " " + gs(2679) + ": " + currencySymbol + scanMono : gs(2530) + " " + gs(3697) + ": " + currencySymbol + scanMono;
+                label51.Text = Properties.Settings.Default.ScanCostByUnit == true ? gs(2530) + " " + gs(2759) + " " + gs(2679) + ": " + currencySymbol + scanToCopyMono : gs(2530) + " " + gs(2759) + ": " + currencySymbol + scanToCopyMono;
+                lblP2v2.Text = Properties.Settings.Default.ScanCostByUnit == true ? gs(2531) + " " + gs(3697) + " " + gs(2679) + ": " + currencySymbol + scanColor : gs(2531) + " " + gs(3697) + ": " + currencySymbol + scanColor;
+                label52.Text = Properties.Settings.Default.ScanCostByUnit == true ? gs(2531) + " " + gs(2759) + " " + gs(2679) + ": " + currencySymbol + scanToCopyColor : gs(2531) + " " + gs(2759) + ": " + currencySymbol + scanToCopyColor;
                 // Scan mode clears the print-only rate lines so stale text from an earlier print
                 // run does not show.
                 lblP2v3.Text = "";
@@ -234,13 +234,13 @@ namespace ELVELIA
             {
                 if (monthlymode == true)
                 {
-                    lblP2v1.Text = gs(2716) + ": " + handlesymbol + bmr.ToString("N2");
+                    lblP2v1.Text = gs(2716) + ": " + currencySymbol + bmr.ToString("N2");
                     label51.Text = "";
                     lblP2v2.Text = gs(2717) + " " + gs(2530) + ": " + pamc;
                     label52.Text = gs(2717) + " " + gs(2531) + ": " + pacc;
                     lblCyanAllowance.Text = cyanmode == false ? "" : gs(2717) + " " + gs(2608) + ": " + pacyc;
-                    lblCyanExcess.Text = cyanmode == false ? "" : gs(2718) + " " + gs(2608) + ": " + handlesymbol + chgycc.ToString("N3");
-                    lblCyanTonerCase.Text = cyanmode == false ? "" : gs(2728) + " " + handlesymbol + tyc.ToString("N2");
+                    lblCyanExcess.Text = cyanmode == false ? "" : gs(2718) + " " + gs(2608) + ": " + currencySymbol + chgycc.ToString("N3");
+                    lblCyanTonerCase.Text = cyanmode == false ? "" : gs(2728) + " " + currencySymbol + tyc.ToString("N2");
                 }
                 else
                 {
@@ -251,13 +251,13 @@ namespace ELVELIA
                     lblP2v2.Text = gs(2717) + " " + gs(2530) + ": N/A";
                     label52.Text = gs(2717) + " " + gs(2531) + ": N/A";
                     lblCyanAllowance.Text = cyanmode == false ? "" : gs(2717) + " " + gs(2608) + ": N/A";
-                    lblCyanExcess.Text = cyanmode == false ? "" : gs(2718) + " " + gs(2608) + ": " + handlesymbol + chgycc.ToString("N3");
-                    lblCyanTonerCase.Text = cyanmode == false ? "" : gs(2728) + " " + handlesymbol + tyc.ToString("N2");
+                    lblCyanExcess.Text = cyanmode == false ? "" : gs(2718) + " " + gs(2608) + ": " + currencySymbol + chgycc.ToString("N3");
+                    lblCyanTonerCase.Text = cyanmode == false ? "" : gs(2728) + " " + currencySymbol + tyc.ToString("N2");
                 }
-                lblP2v3.Text = gs(2718) + " " + gs(2530) + ": " + handlesymbol + chgmc.ToString("N3");
-                label57.Text = gs(2718) + " " + gs(2531) + ": " + handlesymbol + chgcc.ToString("N3");
-                lblP2v4.Text = gs(2640) + ": " + handlesymbol + tmc.ToString("N2");
-                label67.Text = gs(2641) + ": " + handlesymbol + tcc.ToString("N2");
+                lblP2v3.Text = gs(2718) + " " + gs(2530) + ": " + currencySymbol + chgmc.ToString("N3");
+                label57.Text = gs(2718) + " " + gs(2531) + ": " + currencySymbol + chgcc.ToString("N3");
+                lblP2v4.Text = gs(2640) + ": " + currencySymbol + tmc.ToString("N2");
+                label67.Text = gs(2641) + ": " + currencySymbol + tcc.ToString("N2");
             }
 
             int save_height = dgvJobs.Height;
