@@ -171,11 +171,11 @@ namespace ELVELIA
             {
                 ThreadStart delegatedCheckon = delegate
                 {
-                    string kawpdfEXE = frmCostAppHome.kawpdftEXE;
-                    if (File.Exists(kawpdfEXE))
+                    string kawpdftEXE = frmCostAppHome.kawpdftEXE;
+                    if (File.Exists(kawpdftEXE))
                     {
                         ProcessStartInfo start = new ProcessStartInfo();
-                        start.FileName = kawpdfEXE;
+                        start.FileName = kawpdftEXE;
                         start.Arguments = "-r -i " + ip + " -c Logdir\\Rollinfo.dat -u \"" + Environment.GetEnvironmentVariable("Temp") + @"\Rollinfo.dat""";
                         start.WindowStyle = ProcessWindowStyle.Hidden;
                         start.CreateNoWindow = true;

@@ -356,6 +356,6 @@ namespace ELVELIA
         /// A short wrapper that returns IPSLang.GetString for the given number, so the form's text
         /// comes from numbered entries rather than literals.
         /// </summary>
-        private string gs(int tempnum) { return IPSLang.GetString(tempnum); }
+        private string gs(int number) { return IPSLang.GetString(number); }
     }
 }

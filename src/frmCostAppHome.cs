@@ -477,9 +477,9 @@ namespace ELVELIA
 		/// <summary>
 		/// gs is a short wrapper for a localized string looked up by number.
 		/// </summary>
-		private string gs(int tempnum)
+		private string gs(int number)
 		{
-			return IPSLang.GetString(tempnum);
+			return IPSLang.GetString(number);
 		}
 
 		/// <summary>
